@@ -1,0 +1,3 @@
+namespace Pt32WifiMqtt.ViewModels
+{
+}

@@ -1,0 +1,23 @@
+using System;
+using OpenthermDataProject;
+using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
+
+namespace OpenthermDataProject.OtCommunicationProtocol.Responses.ConstantResponses
+{
+	/// <summary>
+	/// Stores the maximum heating temperature from the first payload byte, in whole degrees.
+	/// </summary>
+	public class MaxUtResponse : ConstantResponseBase
+	{
+		public override byte FirstTypeByte => 213;
+		public override byte SecondTypeByte => 88;
+
+		public override Action<byte[]> SaveAction => new Action<byte[]>(obj =>
+		{
+			if (VerifyPayload(obj))
+			{
+				OtConfig.Instance.MaxUtTemp = obj[0];
+			}
+		});
+	}
+}

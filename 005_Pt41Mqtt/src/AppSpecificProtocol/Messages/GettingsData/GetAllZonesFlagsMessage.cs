@@ -1,0 +1,35 @@
+using SharedProjectQuamemex.NewComProtocol;
+using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
+
+namespace Pt41Mqtt.AppSpecificProtocol.Messages.GettingsData
+{
+    /// <summary>
+    /// Requests the flags of all zones. The reply is 32 bytes, one per zone slot.
+    /// </summary>
+    public class GetAllZonesFlagsMessage : MessageGettingData, IMessageAbleToBeChained
+    {
+        public override byte FirstTypeByte
+        {
+            get
+            {
+                return 227;
+            }
+        }
+
+        public override byte SecondTypeByte
+        {
+            get
+            {
+                return 168;
+            }
+        }
+
+        public int ExpectedResponsePayloadLength
+        {
+            get
+            {
+                return 32;
+            }
+        }
+    }
+}

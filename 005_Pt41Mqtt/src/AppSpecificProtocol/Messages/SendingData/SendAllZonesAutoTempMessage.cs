@@ -1,0 +1,47 @@
+using System.Linq;
+using Pt41Mqtt.Data;
+using Pt41Mqtt.Domain;
+using SharedProjectQuamemex.NewComProtocol;
+using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
+
+namespace Pt41Mqtt.AppSpecificProtocol.Messages.SendingData
+{
+    public class SendAllZonesAutoTempMessage : MessageSendingData, IMessageAbleToBeChained, ICounterChanger
+    {
+        public override byte FirstTypeByte
+        {
+            get { return 99; }
+        }
+
+        public override byte SecondTypeByte
+        {
+            get { return 166; }
+        }
+
+        public int ExpectedResponsePayloadLength
+        {
+            get { return 32; }
+        }
+
+        /// <summary>
+        /// Writes one temperature byte per zone in ascending id order. Slots with no zone stay 0.
+        /// </summary>
+        public override byte[] GetPayload()
+        {
+            var payload = new byte[32];
+            var list = Pt41SpecificData.GetInstance().Repositories.ZoneRepository.GetAll().OrderBy(x => x.Id);
+            int i = 0;
+            foreach (var zone in list)
+            {
+                // More than 32 zones would throw IndexOutOfRangeException here.
+                payload[i++] = ComProtocolHelper.GetByteFromTemp(zone.AutoTemp);
+            }
+            return payload;
+        }
+
+        public bool ShouldChangeCounter
+        {
+            get { return true; }
+        }
+    }
+}

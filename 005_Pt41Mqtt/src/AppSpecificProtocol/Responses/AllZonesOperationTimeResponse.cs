@@ -1,0 +1,12 @@
+namespace Pt41Mqtt.AppSpecificProtocol.Responses
+{
+    /// <summary>
+    /// Holds no data or behaviour.
+    /// </summary>
+    public class AllZonesOperationTimeResponse
+    {
+        public AllZonesOperationTimeResponse()
+        {
+        }
+    }
+}

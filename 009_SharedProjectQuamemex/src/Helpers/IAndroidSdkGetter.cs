@@ -1,0 +1,10 @@
+namespace SharedProjectQuamemex.Helpers
+{
+    public interface IAndroidSdkGetter
+    {
+        /// <summary>
+        /// Returns the Android SDK level as an integer.
+        /// </summary>
+        int GetSDKVersion();
+    }
+}

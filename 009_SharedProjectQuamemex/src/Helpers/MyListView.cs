@@ -1,0 +1,134 @@
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using Xamarin.Forms;
+using SharedProjectQuamemex.QuamemexModels;
+
+namespace SharedProjectQuamemex.Helpers
+{
+    /// <summary>
+    /// Mirrors an ObservableCollection of items into views, keyed by item Id; Ids must be unique
+    /// within the tracked items, or the dictionary add throws.
+    /// </summary>
+    public class MyListView<T> where T : ModelBase
+    {
+        readonly Func<T, View> _getNewView;
+        readonly Action<View> _addView;
+        readonly Action<View> _removeView;
+        readonly Dictionary<int, View> _itemsDict;
+
+        ObservableCollection<T> _items;
+        /// <summary>
+        /// Replacing the collection first removes the views of the old items and unsubscribes from
+        /// it; assigning null just clears the tracking.
+        /// </summary>
+        public ObservableCollection<T> Items
+        {
+            get { return _items; }
+            set
+            {
+                if (_items is not null)
+                {
+                    foreach (var item in _items)
+                    {
+                        if (_itemsDict.TryGetValue(item.Id, out var oldView))
+                        {
+                            Device.BeginInvokeOnMainThread(() => _removeView(oldView));
+                            _itemsDict.Remove(item.Id);
+                        }
+                    }
+
+                    _items.CollectionChanged -= ItemsCollChanged;
+                }
+
+                _items = value;
+
+                if (_items is null)
+                {
+                    return;
+                }
+
+
+                // Views are created on the main thread later, so the dictionary fills
+                // asynchronously after this setter returns.
+                AddNewItems(_getNewView, _addView, _items);
+
+                _items.CollectionChanged += ItemsCollChanged;
+            }
+        }
+
+        void ItemsCollChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            var newItems = e.NewItems;
+            var oldItems = e.OldItems;
+
+            if (newItems is not null)
+            {
+                AddNewItems(_getNewView, _addView, newItems);
+            }
+
+            // A Reset carries no OldItems, so every tracked view is removed and the dictionary
+            // emptied.
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                foreach (var itemsDictValue in _itemsDict.Values)
+                {
+                    // Each queued removal captures its own view, so clearing the dictionary
+                    // afterwards does not affect them.
+                    Device.BeginInvokeOnMainThread(() => _removeView(itemsDictValue));
+                }
+                _itemsDict.Clear();
+            }
+
+            if (oldItems is not null)
+            {
+                foreach (var item in oldItems)
+                {
+                    // Items whose view has not been added yet are not in the dictionary and are
+                    // skipped here.
+                    if (_itemsDict.TryGetValue(((T)item).Id, out var oldView))
+                    {
+                        Device.BeginInvokeOnMainThread(() => _removeView(oldView));
+                        _itemsDict.Remove(((T)item).Id);
+                    }
+                }
+            }
+        }
+
+        public MyListView(Func<T, View> getNewView, Action<View> addView, ObservableCollection<T> items, Action<View> removeView, out Action<ObservableCollection<T>> itemsChanged)
+        {
+            _getNewView = getNewView;
+            _addView = addView;
+            _removeView = removeView;
+            _itemsDict = new Dictionary<int, View>();
+            Items = items;
+
+            // Handed back to the caller so it can swap in a new collection through the same setter
+            // logic.
+            itemsChanged = (collection) =>
+            {
+                Items = collection;
+            };
+        }
+
+        /// <summary>
+        /// All views are built and added in one main-thread call, since views must be created and
+        /// attached on the UI thread.
+        /// </summary>
+        void AddNewItems(Func<T, View> getNewView, Action<View> addView, IList newItems)
+        {
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                foreach (var item in newItems)
+                {
+                    var view = getNewView((T)item);
+                    _itemsDict.Add(((T)item).Id, view);
+                    addView(view);
+                }
+            });
+        }
+    }
+}

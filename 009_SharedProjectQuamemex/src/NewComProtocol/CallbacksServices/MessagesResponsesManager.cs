@@ -1,0 +1,188 @@
+using SharedProjectQuamemex.LocalizationManager;
+using SharedProjectQuamemex.NewComProtocol.Helpers;
+using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
+using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
+using Xamarin.Forms;
+using SharedProjectQuamemex.Pages;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SharedProjectQuamemex.Helpers;
+
+namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
+{
+    public class MessagesResponsesManager
+    {
+        private List<MessagesResponsesCallbackData> messagesRespCallbacks;
+        private static MessagesResponsesManager instance;
+        private AppBase currentApp = (AppBase)Application.Current;
+        public DateTime LastMessageSendAt { get; set; }
+        public DateTime LastResponseReceivedAt { get; set; }
+        public DateTime LastSuccesfullMessageSendAt { get; set; }
+
+        private MessagesResponsesManager()
+        {
+            this.messagesRespCallbacks = new List<MessagesResponsesCallbackData>();
+        }
+
+        public static MessagesResponsesManager GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new MessagesResponsesManager();
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// New sends are allowed only while fewer than 4 commands across all batches are still
+        /// unanswered.
+        /// </summary>
+        public bool CanSendMessageMqtt()
+        {
+            return this.GetMessagesWithNoResponse().Count < 4;
+        }
+
+        public List<MessagesResponseDataItem> GetMessagesToBeResend()
+        {
+            List<MessagesResponseDataItem> messagesResponses = this.GetMessagesWithNoResponse();
+            // If no reply of any kind has come for 8 seconds, every unanswered command older than
+            // 8 seconds is due. Otherwise only those sent before LastSuccesfullMessageSendAt are
+            // due. Either way, only items with fewer than 2 no-response retries are returned.
+            if (this.LastResponseReceivedAt.AddSeconds(8) < DateTime.Now)
+            {
+                return messagesResponses.Where(x => x.RetriesCountBecauseOfNoResponse < 2 && x.MessageSendAt < DateTime.Now.AddSeconds(-8)).ToList();
+            }
+
+            return messagesResponses.Where(x => x.RetriesCountBecauseOfNoResponse < 2 && x.MessageSendAt < this.LastSuccesfullMessageSendAt).ToList();
+        }
+
+        private List<MessagesResponseDataItem> GetMessagesWithNoResponse()
+        {
+            List<MessagesResponseDataItem> messagesResponses = new List<MessagesResponseDataItem>();
+
+            // Iterates a copy so that changes to the batch list during the loop do not break
+            // enumeration.
+            foreach (MessagesResponsesCallbackData msgsRespData in new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks))
+            {
+                messagesResponses.AddRange(msgsRespData.GetMessagesWithoutResponse());
+            }
+            return messagesResponses;
+        }
+
+        public void AddMessagesWithCallback(List<MessageBase> messages, Action<CallbackData> callback)
+        {
+            // A null or empty list registers nothing, so the callback is never invoked.
+            if (messages == null || messages.Count == 0)
+            {
+                return;
+            }
+            List<MessagesResponseDataItem> msgResponseItems = new List<MessagesResponseDataItem>();
+            foreach (var msg in messages)
+            {
+                msgResponseItems.Add(new MessagesResponseDataItem() { Message = msg });
+            }
+            MessagesResponsesCallbackData callbackResponsesData = new MessagesResponsesCallbackData(msgResponseItems, callback);
+            this.messagesRespCallbacks.Add(callbackResponsesData);
+        }
+
+        public void SendingMessageToDevice(MessageBase message)
+        {
+            this.LastMessageSendAt = DateTime.Now;
+            MessagesResponseDataItem msgRspItem = null;
+            // Only the first batch that holds this message gets its send time stamped.
+            if (this.messagesRespCallbacks.FirstOrDefault(x => x.TryGetMessageResponseItem(message, out msgRspItem)) != null && msgRspItem != null)
+            {
+                msgRspItem.MessageSendAt = DateTime.Now;
+            }
+        }
+
+        public void RaiseCallbacksOfDoneItems()
+        {
+            // Iterates a copy because done batches are removed inside the loop.
+            foreach (MessagesResponsesCallbackData msgRespCallbck in new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks))
+            {
+                if (msgRespCallbck.GetIsDoneCorrectly())
+                {
+                    // The batch is removed before its callback runs, so anything the callback does
+                    // with this manager no longer sees it.
+                    this.messagesRespCallbacks.Remove(msgRespCallbck);
+                    msgRespCallbck.RaiseCallback();
+                }
+            }
+        }
+        public async Task ResponseReceived(ResponseBase responseFromReceived, bool shouldCheckPayload, bool wasFromInnerMessage, bool isError)
+        {
+            this.LastResponseReceivedAt = DateTime.Now;
+            foreach (MessagesResponsesCallbackData msgsRespsCallbckData in this.messagesRespCallbacks)
+            {
+                MessagesResponseDataItem msgResponseDataItem = msgsRespsCallbckData.GetMessageResponseItem(responseFromReceived, shouldCheckPayload, wasFromInnerMessage);
+                if (msgResponseDataItem != null)
+                {
+                    if (isError)
+                    {
+                        // The counter is checked before it is incremented, so a maximum of 2
+                        // allows 2 resends. Once they run out, the error is shown and handling
+                        // falls through to the payload check and ProcessResponse.
+                        if (msgResponseDataItem.RetriesCountBecauseOfWrongData < responseFromReceived.MaxRetryCountBecauseOfWrongData)
+                        {
+                            msgResponseDataItem.RetriesCountBecauseOfWrongData++;
+                            await Task.Delay(300);
+                            this.currentApp.DataSenderManager.SendMessagePrivateFireForget(msgResponseDataItem.Message);
+                            return;
+                        }
+                        else
+                        {
+                            DialogsManager.ShowError(SharedStrings.Error);
+                        }
+                    }
+
+                    if (responseFromReceived.ShouldTryAgainBecauseOfPayload(msgResponseDataItem.Message))
+                    {
+                        this.LastSuccesfullMessageSendAt = msgResponseDataItem.MessageSendAt;
+                        // The counter is incremented before it is checked, so a maximum of 3
+                        // allows only 2 resends before the error is shown.
+                        msgResponseDataItem.RetriesCountBecauseOfBadPayload++;
+                        if (msgResponseDataItem.RetriesCountBecauseOfBadPayload < responseFromReceived.MaxRetryCountBecauseOfPayload)
+                        {
+                            await Task.Delay(300);
+                            this.currentApp.DataSenderManager.SendMessagePrivateFireForget(msgResponseDataItem.Message);
+                            return;
+                        }
+                        else
+                        {
+                            DialogsManager.ShowError(SharedStrings.Error);
+                        }
+                    }
+
+                    msgsRespsCallbckData.ProcessResponse(msgResponseDataItem, responseFromReceived, isError);
+
+                    if (msgsRespsCallbckData.GetIsDoneCorrectly())
+                    {
+                        this.messagesRespCallbacks.Remove(msgsRespsCallbckData);
+                        msgsRespsCallbckData.RaiseCallback();
+                    }
+                    // Returning straight after the Remove keeps the foreach from continuing over
+                    // the modified list.
+                    return;
+                }
+            }
+        }
+
+        public void ClearAll(bool shouldRaiseCallbacks = true)
+        {
+            List<MessagesResponsesCallbackData> msgsRespsCbsData = new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks);
+            // The list is cleared before callbacks fire, so batches added by those callbacks are
+            // kept.
+            this.messagesRespCallbacks.Clear();
+            if (shouldRaiseCallbacks)
+            {
+                foreach (MessagesResponsesCallbackData msgsRespsCbData in msgsRespsCbsData)
+                {
+                    msgsRespsCbData.FireCallback();
+                }
+            }
+        }
+    }
+}

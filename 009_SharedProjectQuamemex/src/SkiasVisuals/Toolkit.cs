@@ -1,0 +1,10 @@
+namespace SharedProjectQuamemex.SkiasVisuals
+{
+    public static class Toolkit
+    {
+        public static void Init()
+        {
+            Init();
+        }
+    }
+}

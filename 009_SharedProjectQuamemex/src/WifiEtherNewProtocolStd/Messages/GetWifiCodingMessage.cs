@@ -1,0 +1,13 @@
+using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
+
+namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages
+{
+    /// <summary>
+    /// Type bytes 0xB7 0x80, tagged for both module families, with no payload of its own.
+    /// </summary>
+    public class GetWifiCodingMessage : MessageGettingData, ISamsungModuleConfigurationMessage, IRM04ModuleConfigMessage
+    {
+        public override byte FirstTypeByte => 0xB7;
+        public override byte SecondTypeByte => 0x80;
+    }
+}

@@ -1,0 +1,21 @@
+using SharedProjectQuamemex.CustomTypes;
+using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
+using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
+
+namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses
+{
+    /// <summary>
+    /// Fixed error reply: its data is ignored, and it always shows the Wi-Fi connection failure
+    /// text.
+    /// </summary>
+    public class UnableToConnectToWifiResponse : ResponseWithNoData, IResponseShowingMessageBasedOnPayload
+    {
+        public override byte FirstTypeByte => 0x38;
+        public override byte SecondTypeByte => 0xA6;
+
+        public ResponseWithMessageData GetMesssage(byte[] data)
+        {
+            return new ResponseWithMessageData(MessageType.Error, WiFiEtherStrings.UnableToConnectToWifiWifiEther);
+        }
+    }
+}
