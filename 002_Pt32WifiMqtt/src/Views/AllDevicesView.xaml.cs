@@ -17,8 +17,6 @@ using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.SharedHelpers;
 using SharedProjectQuamemex.ValueConverters;
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels;
-using WebModels.Dtos;
-using WebModels.Entities.DbEntities;
 using WebModels.Enums;
 using WebModels.Helpers;
 using Xamarin.Essentials;

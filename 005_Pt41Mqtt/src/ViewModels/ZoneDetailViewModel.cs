@@ -27,8 +27,6 @@ using SharedProjectQuamemex.Views_Layouts;
 using SQLite;
 using System;
 using WebModels;
-using WebModels.AdditionalClasses;
-using WebModels.ViewModelsWebModels.MyDevice;
 using Xamarin.Forms;
 
 namespace Pt41Mqtt.ViewModels

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using WebModels.Dtos.Requests;
-using WebModels.Dtos.Responses;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SharedProjectQuamemex.CustomTypes;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using WebModels.Dtos.Requests;
-using WebModels.Dtos.Responses;
 using SharedProjectQuamemex.CornersProviders;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Helpers;

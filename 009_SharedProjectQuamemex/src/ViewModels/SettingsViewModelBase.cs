@@ -12,9 +12,7 @@ using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.ThemesAndLanguages;
 using SharedProjectQuamemex.Services;
 using SharedProjectQuamemex.SkiasVisuals.ViewModels;
-using WebModels.Dtos.Enums;
 using SharedProjectQuamemex.Pages;
-using WebModels.Dtos.Responses;
 using SharedProjectQuamemex.Connectivity;
 
 namespace SharedProjectQuamemex.ViewModels

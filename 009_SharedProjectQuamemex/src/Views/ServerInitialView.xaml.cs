@@ -3,10 +3,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using WebModels.DbModels;
 using WebModels.Helpers;
-using WebModels.Responses;
-using WebModels.Connection.Connected;
 
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Services;

@@ -1,0 +1,6 @@
+namespace WebModels.Legacy
+{
+    public class Pt32HistoryItemRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WebModels.Models
+{
+    public class UserModel
+    {
+    }
+}
