@@ -185,7 +185,7 @@ namespace Pt32WifiMqtt
 
             // NavigationManager is created before Init and before TopGridManager, which takes it
             // as an argument.
-            NavigationManager = new NavigationManager(new NavigationItem(typeof(FirstPageGrid), typeof(ProgramDetailView), true));
+            NavigationManager = NavigationManager.GetFreshInstance(new NavigationItem(typeof(FirstPageGrid), typeof(ProgramDetailView), true));
             // Device data must be loaded before TopGridManager reads AppWidthDataNotGen and before
             // the first view is shown.
             await Pt32SpecificData.GetInstance().Init();
@@ -200,11 +200,11 @@ namespace Pt32WifiMqtt
             // first-run branch.
             if (SharedConfig.IsStartedForTheFirstTime)
             {
-                NavigationManager.NavigateToView(new NavigationItem(typeof(AppStartedForFirstTimeView)), withoutLog: false);
+                NavigationManager.NavigateToView(new NavigationItem(typeof(AppStartedForFirstTimeView)), false);
             }
             else
             {
-                NavigationManager.NavigateToView(new NavigationItem(typeof(ServerInitialView)), withoutLog: false);
+                NavigationManager.NavigateToView(new NavigationItem(typeof(ServerInitialView)), false);
             }      
             
             // The top bar is added after the first navigation, so it is built once the initial

@@ -13,7 +13,7 @@ namespace Pt32WifiMqttAndroid {
             MainActivity.Instance.GetLocationPermission(wasGooglePlayError);
         }
 
-        public void GetExternalStoragePermision(Action<bool> wasErrorFunc) {
+        public void GetExternalStoragePermission(Action<bool> wasErrorFunc) {
             MainActivity.Instance.GetPickFilePermission(wasErrorFunc);
         }
         #endregion

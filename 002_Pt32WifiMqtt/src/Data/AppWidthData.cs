@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using SharedProjectQuamemex.CustomTypes.DayOfWeek;
+using static SharedProjectQuamemex.CustomTypes.DayOfWeek;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.QuamemexModels;
 using Pt32WifiMqtt.Helpers;

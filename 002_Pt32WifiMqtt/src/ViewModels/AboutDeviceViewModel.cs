@@ -231,7 +231,7 @@ namespace Pt32WifiMqtt.ViewModels
 
                               // When a getter exists, the file load is also started from the
                               // permission callback, separately from the awaited load below.
-                              getter.GetExternalStoragePermision(
+                              getter.GetExternalStoragePermission(
                                   async (b) =>
                                   {
                                       await CurrentApp.AppSpecificData.AppDataObject.LoadDataFromFileContent();   

@@ -62,7 +62,7 @@ namespace Pt32WifiMqtt.ViewModels
 				// selected-device object in place, so existing references to it see the new
 				// values.
 				param.CopyTo(CurrentApp.AppWidthDataBaseNotGeneric.SelectedDevice, true);
-				await new ServerInitialViewModel().DeviceSelected();
+				await new ServerInitialViewModel().DeviceSelected(false);
 			}	
         }
 	}

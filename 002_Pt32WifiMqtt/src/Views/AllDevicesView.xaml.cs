@@ -45,7 +45,7 @@ namespace Pt32WifiMqtt.Views
                 
             
             _options = new MqttClientOptionsBuilder()
-                .WithTcpServer("203.0.113.10", null)
+                .WithTcpServer(ServerConstants.MqttBrokerIpAddress, ServerConstants.MqttBrokerPort)
                 .WithCredentials("<mqtt-user>", "<mqtt-password>")
                 .WithTls(new MqttClientOptionsBuilderTlsParameters
                 {

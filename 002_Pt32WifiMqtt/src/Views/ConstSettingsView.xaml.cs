@@ -21,7 +21,7 @@ using WebModels;
 using WebModels.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SharedProjectQuamemex.Data.Pt59PZModeHelper;
+using static SharedProjectQuamemex.Data.Pt59PZModeHelper;
 
 namespace Pt32WifiMqtt.Views
 {

@@ -116,7 +116,7 @@ namespace Pt41Mqtt.Data
                 await Pt41SpecificData.GetInstance().Repositories.ZoneRepository.SaveItemsAsync(zones);
             });
 
-            WifiEtherConfig.Instance.AddPropertyChanged(nameof(WifiEtherConfig.Instance.PreDeviceType), (o, args) =>
+            WifiEtherConfig.Instance.AddPropertyChanged(nameof(WifiEtherConfig.Instance.ConnectedWifiEtherDeviceType), (o, args) =>
             {
             });
 

@@ -3,7 +3,7 @@ using System.Linq;
 using SharedProjectQuamemex.QuamemexModels;
 using Xamarin.Forms;
 using SharedProjectQuamemex.Data;
-using SharedProjectQuamemex.CustomTypes.DayOfWeek;
+using static SharedProjectQuamemex.CustomTypes.DayOfWeek;
 using SharedProjectQuamemex.Models;
 using SharedProjectQuamemex.DataBinders;
 using Pt41Mqtt.Domain;

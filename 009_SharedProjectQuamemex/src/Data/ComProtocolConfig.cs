@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using SharedHelpers;
 using SharedHelpers.ExtensionMethods;
 using SharedProjectQuamemex.CustomTypes;
-using SharedProjectQuamemex.CustomTypes.DayOfWeek;
+using static SharedProjectQuamemex.CustomTypes.DayOfWeek;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Pages;
 using SharedProjectQuamemex.SharedConstants;
@@ -14,7 +14,7 @@ using WebModels;
 using WebModels.Enums;
 using Xamarin.Forms;
 using Color = Xamarin.Forms.Color;
-using Pt59PZModeHelper;
+using static SharedProjectQuamemex.Data.Pt59PZModeHelper;
 
 
 namespace SharedProjectQuamemex.Data

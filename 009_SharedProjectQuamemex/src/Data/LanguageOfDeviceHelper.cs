@@ -15,7 +15,9 @@ namespace SharedProjectQuamemex.Data
 	    /// </summary>
 	    public enum DeviceLanguage
 	    {
-		    Czech = 0, Poland = 1, English = 2, German = 3, Russian = 4, Slovakia = 5
+		    Czech = 0, Poland = 1, English = 2, German = 3, Russian = 4, Slovakia = 5,
+		    // Default languages the apps pass in.
+		    Translated = English, PT32GSM = English, SecondLanguage = Poland
 	    }
 
 	    private static LanguageOfDeviceHelper instance;

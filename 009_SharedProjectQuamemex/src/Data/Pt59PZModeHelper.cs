@@ -15,7 +15,11 @@ namespace SharedProjectQuamemex.Data
             EarlyStart=1,
             SummerMode=2,
             ConstUT=3,
-            AutoSummerMode=4
+            AutoSummerMode=4,
+            // Names the PT32 app uses for the modes above.
+            OpenthermSetOffsetAroundUt=ConstUT,
+            TempBased=ConstUT,
+            pt59HomogenousHeating=Normal
         }
 
         public Pt59PZModeHelper(Pt59PzMode defaultValue) : base(defaultValue)

@@ -40,7 +40,7 @@ namespace SharedProjectQuamemex.Data
                                    // The current name is offered as the default. A cancelled or
                                    // empty answer changes nothing.
                                    string name = await DialogsManager.PromptAsync(SharedStrings.Rename, _currentApp.AppWidthDataBaseNotGeneric.SelectedDevice.Name,
-                                       SharedStrings.SetNameToDevice);
+                                       SharedStrings.SetNameToDevice, DialogsManager.DialogType.Info);
                                    if (!string.IsNullOrEmpty(name))
                                    {
                                        // The server is renamed only for a logged-in user. If that
@@ -65,7 +65,7 @@ namespace SharedProjectQuamemex.Data
 
                                        // Runs after Name is set, so the users' device list takes
                                        // the new name.
-                                       AppWidthDataHelpers.UsersDevicesHelper.UpdateUsersDevicesFromSelectedDevice();
+                                       Helpers.AppWidthDataHelpers.UsersDevicesHelper.UpdateUsersDevicesFromSelectedDevice();
 
                                        await _currentApp.AppSpecificData.UsedDevicesRepositoryBase
                                        .SaveItemBasedOnName(_currentApp.AppWidthDataBaseNotGeneric

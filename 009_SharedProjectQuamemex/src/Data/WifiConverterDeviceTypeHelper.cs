@@ -9,7 +9,8 @@ namespace SharedProjectQuamemex.Data
         public enum WifiEtherDeviceType
         {
             WifiWireless=1,
-            Eth=2
+            Eth=2,
+            APMODE=3
         }
 
         private Dictionary<WifiEtherDeviceType,string> _converterDict;

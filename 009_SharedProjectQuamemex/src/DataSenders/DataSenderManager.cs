@@ -7,7 +7,6 @@ using Plugin.Connectivity;
 using SharedHelpers;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.EventDrivenDataSenders;
-using SharedProjectQuamemex.Extensions;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol;
@@ -15,10 +14,7 @@ using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
 using SharedProjectQuamemex.NewComProtocol.Messages;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.Pages;
-using SharedProjectQuamemex.Pages.MqttDownloadPages;
-using SharedProjectQuamemex.Pages.WifiEtherSubmenuPages;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
-using SharedProjectQuamemex.Workspace;
 using WebModels.Enums;
 using WebModels.Models;
 using Device = Xamarin.Forms.Device;
@@ -181,7 +177,7 @@ namespace SharedProjectQuamemex.DataSenders
 			try
 			{
 				SavingSemaphore.WaitOne();
-				await ComProtocolHelpers.MessagesProcessor.ProcessResponse(bytes, false);
+				await Helpers.ComProtocolHelpers.MessagesProcessor.ProcessResponse(bytes, false);
 			}
 			catch (Exception ex)
 			{

@@ -8,6 +8,7 @@ namespace SharedProjectQuamemex.DataSenders
         Usb,
         Wifi,
         Mqtt,
+        WifiBluetooth,
         None
     }
 }

@@ -12,8 +12,8 @@ namespace SharedProjectQuamemex.DataSenders
     {
         private static Semaphore mqttSemaphore = new Semaphore(1, 1);
 
-        public async Task<CommunicationResult> ComunicateWithUnitWithRetries(Func<byte[], bool> responseMatcFunc,
-            byte[] payload, string subscribeTopic, string publishTopic, string userName, string password)
+        public async Task<CommunicationResult> ComunicateWithUnitWithRetries(Func<byte[], bool> isResponseCorrect,
+            byte[] dataToSend, string subscribeTopic, string publishTopic, string login, string password)
         {
             // WaitOne blocks a thread, so the wait runs on the thread pool instead of the caller's
             // thread. The semaphore lets only one exchange run at a time across all instances.
@@ -22,8 +22,8 @@ namespace SharedProjectQuamemex.DataSenders
                 mqttSemaphore.WaitOne();
                 try
                 {
-                    return await InnerCommunicateWithUnitWithRetries(payload, subscribeTopic, publishTopic,
-                        responseMatcFunc, userName, password);
+                    return await InnerCommunicateWithUnitWithRetries(dataToSend, subscribeTopic, publishTopic,
+                        isResponseCorrect, login, password);
                 }
                 finally
                 {
@@ -99,7 +99,7 @@ namespace SharedProjectQuamemex.DataSenders
                 var mqttFactory = new MqttFactory();
                 mqttClient = mqttFactory.CreateMqttClient();
                 var options = new MqttClientOptionsBuilder()
-                    .WithTcpServer("203.0.113.10")
+                    .WithTcpServer(Helpers.ServerConstants.MqttBrokerIpAddress, Helpers.ServerConstants.MqttBrokerPort)
                     .WithTls()
                     .WithCredentials(userName, password)
                     .WithCleanSession(true).Build();
@@ -133,11 +133,11 @@ namespace SharedProjectQuamemex.DataSenders
                     }
 
                     // Replies that do not match are ignored and the wait goes on until a match or
-                    // the timeout.
-                    if (isResponseMatching(args.ApplicationMessage.Payload))
+                    // the timeout. The device publishes its frames as base64 text.
+                    var frame = EncodingHelper.Base64Decode(EncodingHelper.FromBytesToAscii(args.ApplicationMessage.Payload, false));
+                    if (frame != null && isResponseMatching(frame))
                     {
-                        tcs.TrySetResult(new CommunicationResult(false, string.Empty,
-                            args.ApplicationMessage.Payload));
+                        tcs.TrySetResult(new CommunicationResult(false, string.Empty, frame));
                     }
                 };
 

@@ -9,7 +9,6 @@ using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
 using SharedProjectQuamemex.NewComProtocol.Messages;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.NewComProtocol.Messages.LowLevelMessages;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages;
 
 namespace SharedProjectQuamemex.EventDrivenDataSenders

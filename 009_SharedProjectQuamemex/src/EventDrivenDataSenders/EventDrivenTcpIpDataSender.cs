@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
-using SharedProjectQuamemex.CustomTypes.CommonCsharp;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.Helpers.FileHelpers;
@@ -122,14 +121,20 @@ namespace SharedProjectQuamemex.EventDrivenDataSenders
 
                 byte[] data = new byte[length];
 
-                var readTask = _client.GetStream().ReadAsync(data, 0, data.Length); //if there comes data faster it will be returned
-                var finishedTask = await Task.WhenAny(delayTask, readTask);
-                // On timeout the pending read is abandoned, and the connection is shut down and
-                // reopened before throwing. The next attempt then starts on a fresh stream.
-                if (finishedTask == delayTask)
+                // A reply may arrive in pieces, so reading goes on until all bytes are in.
+                for (int read = 0; read < length;)
                 {
-                    await CanceledAsync(isCancelExpected);
-                    throw new Exception("task was canceled");
+                    var readTask = _client.GetStream().ReadAsync(data, read, length - read);
+                    var finishedTask = await Task.WhenAny(delayTask, readTask);
+                    // On timeout the pending read is abandoned, and the connection is shut down and
+                    // reopened before throwing. The next attempt then starts on a fresh stream.
+                    if (finishedTask == delayTask)
+                    {
+                        await CanceledAsync(isCancelExpected);
+                        throw new Exception("task was canceled");
+                    }
+                    if (readTask.Result == 0) throw new Exception(SharedStrings.UnableToConnect);
+                    read += readTask.Result;
                 }
 
                 return data;

@@ -66,10 +66,10 @@ namespace SharedProjectQuamemex.EventDrivenDataSenders
 
         public MqttDataSender(string login, string password, string subscribeToTopic, string publishToTopic)
         {
-            // Uses TLS 1.2 on port 8883. The server certificate is accepted only when validation
+            // Uses TLS 1.2 on the broker port (8883 by default). The server certificate is accepted only when validation
             // reports no policy errors.
             IMqttClientOptions clientOptions = new MqttClientOptionsBuilder()
-                .WithTcpServer("mqtt.broker.example", 8883)
+                .WithTcpServer(ServerConstants.MqttBrokerHost, ServerConstants.MqttBrokerPort)
                 .WithClientId(GetMqttClientId())
                 .WithCredentials(login, password)
                 .WithTls(new MqttClientOptionsBuilderTlsParameters()

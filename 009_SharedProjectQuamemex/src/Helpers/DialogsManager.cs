@@ -225,7 +225,7 @@ namespace SharedProjectQuamemex.Helpers
             return await tcs.Task;
         }
 
-        public async static Task<bool> ShowOkCancelMeesage(string tittle, string message, DialogType dialogType, string okText = null, string cancelText = null)
+        public async static Task<bool> ShowOkCancelMeesage(string tittle, string message, DialogType dialogType = DialogType.Info, string okText = null, string cancelText = null)
         {
             var tcs = new TaskCompletionSource<bool>();
 
@@ -793,6 +793,11 @@ namespace SharedProjectQuamemex.Helpers
         {
             Error,
             Info,
+            // Names the apps use for informational dialogs; they share the Info header.
+            Message = Info,
+            FreeText = Info,
+            textPrompt = Info,
+            APP_SPEC_MESSAGE = Info,
         }
     }
 }

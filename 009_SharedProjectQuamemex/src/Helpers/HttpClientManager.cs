@@ -5,6 +5,7 @@ using Plugin.Connectivity;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Models;
 using SharedProjectQuamemex.WebExeption;
+using SharedHelpers.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

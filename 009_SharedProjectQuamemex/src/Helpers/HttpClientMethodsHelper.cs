@@ -6,6 +6,7 @@ using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Models;
 using SharedProjectQuamemex.WebExeption;
+using SharedHelpers.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

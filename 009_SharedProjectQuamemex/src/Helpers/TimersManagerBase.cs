@@ -1,5 +1,4 @@
 using System;
-using SharedDataAndNetworkingCSharp.SaveableData;
 using SharedHelpers.ExtensionMethods;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.EventDrivenDataSenders;

@@ -37,6 +37,8 @@ namespace SharedProjectQuamemex.Pages
         public AppBase()
         {
             InitializeComponent();
+            // Registers the shared texts before any page reads them.
+            LocalizationManager.SharedStrings.Init();
             Resources.Add(SharedVisualConstants.LabelWhiteStyle);
         }
 

@@ -22,6 +22,13 @@ namespace SharedProjectQuamemex.QuamemexModels
             set => Set(ref _isGsmModuleOnBoard, value);
         }
 
+        private bool _isWifiModuleOnBoard;
+        public bool IsWifiModuleOnBoard
+        {
+            get => _isWifiModuleOnBoard;
+            set => Set(ref _isWifiModuleOnBoard, value);
+        }
+
         public override bool Equals(object obj)
         {
             DeviceDataInDbModel other = obj as DeviceDataInDbModel;

@@ -10,7 +10,7 @@ using DayOfWeek = SharedProjectQuamemex.CustomTypes.DayOfWeek;
 
 namespace SharedProjectQuamemex.QuamemexModels
 {
-    public class SharedModelsHelper
+    public static class SharedModelsHelper
     {
         /// <summary>
         /// Returns 0 if the given item is not in the range of given time
@@ -177,7 +177,7 @@ namespace SharedProjectQuamemex.QuamemexModels
             return GetCurrentTimeTemp(zonesDayDatas)?.Temperature;
         }
 
-        public static TimeTemperatureEntryModel GetPreviousTimeTemp(TimeTemperatureEntryModel currentTimeTemp, DayDataModel currentDayData, ICollection<DayDataModel> zonesDayDatas)
+        public static TimeTemperatureEntryModel GetPreviousTimeTemp(this TimeTemperatureEntryModel currentTimeTemp, DayDataModel currentDayData, ICollection<DayDataModel> zonesDayDatas)
         {
             if (currentTimeTemp == null)
                 return null;
@@ -203,7 +203,7 @@ namespace SharedProjectQuamemex.QuamemexModels
             return currentDayData.TimeTemperatureEntries.FirstOrDefault(x => x.Id == currentTimeTemp.Id - 1);
         }
 
-        public static DayDataModel GetCurrentDayData(DayOfWeek.MyDayOfWeek day, ProgramModel program)
+        public static DayDataModel GetCurrentDayData(this DayOfWeek.MyDayOfWeek day, ProgramModel program)
         {
             if (program == null || program.DayDatas == null)
                 return null;
@@ -211,7 +211,7 @@ namespace SharedProjectQuamemex.QuamemexModels
             return program.DayDatas.FirstOrDefault(x => x.Day == day);
         }
 
-        public static DayDataModel GetPreviousDayData(DayDataModel currentDayData, ICollection<DayDataModel> zonesDayDatas)
+        public static DayDataModel GetPreviousDayData(this DayDataModel currentDayData, ICollection<DayDataModel> zonesDayDatas)
         {
             if (currentDayData == null)
                 throw new ArgumentNullException(nameof(currentDayData));

@@ -1,4 +1,3 @@
-using SharedProjectQuamemex.Constants;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Repositories;
 using SharedProjectQuamemex.RepositoriesAsync;

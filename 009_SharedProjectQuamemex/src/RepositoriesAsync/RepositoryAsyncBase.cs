@@ -6,7 +6,6 @@ using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.LocalizationManager.Helpers;
 using SQLite;
 
 

@@ -7,7 +7,6 @@ using SharedLibs;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.LocalizationManager.Helpers;
 using SharedProjectQuamemex.Pages;
 using WebModels.Models;
 

@@ -1,5 +1,4 @@
 using Plugin.Connectivity;
-using SharedProjectQuamemex.Messages;
 using SharedProjectQuamemex.Models;
 using System;
 using System.Collections.Generic;

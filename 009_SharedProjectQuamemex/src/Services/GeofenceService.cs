@@ -1,7 +1,6 @@
 using System.Net.Http;
 using SharedLibs;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.LocalizationManager.Helpers;
 using SharedProjectQuamemex.Models;
 using Xamarin.Essentials;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.LocalizationManager.Helpers;
 using SharedProjectQuamemex.Pages;
 using SharedProjectQuamemex.ViewModels;
 using WebModels;

@@ -1,10 +1,8 @@
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.ResXStrings;
 using SharedProjectQuamemex.SkiasVisuals;
 using SharedProjectQuamemex.SkiasVisuals.SharedProjectQuamemex.SkiasVisuals;
-using SharedProjectQuamemex.Translations;
 using SharedProjectQuamemex.ValueConverters;
 using System;
 using Xamarin.Forms;
@@ -263,6 +261,21 @@ namespace SharedProjectQuamemex.SharedConstants
                     {
                         Property = Label.TextColorProperty,
                         Value = GreyColorElementsAndUnselected
+                    },
+                }
+        };
+
+        /// <summary>
+        /// Black text, for entries on a white background.
+        /// </summary>
+        public static Style EntryBlackTextStyle => new Style(typeof(Entry))
+        {
+            Setters =
+                {
+                    new Setter
+                    {
+                        Property = Entry.TextColorProperty,
+                        Value = Color.Black
                     },
                 }
         };

@@ -5,7 +5,6 @@ using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using SharedProjectQuamemex.CustomTypes;
 
-using SharedProjectQuamemex.GraphicalInterfaces;
 using SharedProjectQuamemex.Helpers;
 using Xamarin.Forms;
 

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SharedHelpers.ExtensionMethods;
-using SharedProjectQuamemex.Constants;
-using SharedProjectQuamemex.CustomTypes.DayOfWeek;
+using static SharedProjectQuamemex.CustomTypes.DayOfWeek;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.QuamemexModels;
-using SharedProjectQuamemex.Extensions;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.SharedConstants;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
-using TouchTracking;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

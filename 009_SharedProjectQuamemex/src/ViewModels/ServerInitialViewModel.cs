@@ -6,24 +6,16 @@ using WebModels.Dtos.Requests;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SharedProjectQuamemex.CustomTypes;
-using SharedProjectQuamemex.Connectivity;
 using SharedProjectQuamemex.Helpers;
-using SharedProjectQuamemex.Helpers.Statest;
 using SharedProjectQuamemex.Models;
-using SharedProjectQuamemex.ThemesAndLanguages;
 using SharedProjectQuamemex.Views;
 using SharedProjectQuamemex.QuamemexModels;
-using SharedProjectQuamemex.FcmProvider;
-using SharedProjectQuamemex.QuamemexModels.SimplifyingModels;
 using SharedProjectQuamemex.Services;
 using SharedProjectQuamemex.SkiasVisuals.ViewModels;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
-using SharedProjectQuamemex.CornersProviders;
 using SharedProjectQuamemex.DataSenders;
-using SharedProjectQuamemex.SkiasVisuals.SimpleDialogs;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.MenuItems;
 
 namespace SharedProjectQuamemex.ViewModels
 {
@@ -154,6 +146,7 @@ namespace SharedProjectQuamemex.ViewModels
 				return _keepUserLoggedChangedCommand ?? (_keepUserLoggedChangedCommand =
 				new Command(() =>
 				{
+					new LoginInitialUserViewModel().KeepUserLoggedChangedCommand.Execute(null);
 				}));
 			}
 		}
@@ -170,6 +163,7 @@ namespace SharedProjectQuamemex.ViewModels
                     DialogsManager.MyShowLoading(LocalizationManager.SharedStrings.Login);
 					await LoginInitialUser();
 					DialogsManager.MyHideLoading();
+					KeepUserLoggedChangedCommand.Execute(null);
 					// LoginInitialUser clears IsLoggedIn on every failure, so DeviceSelected does
 					// nothing then.
 					await DeviceSelected(true);

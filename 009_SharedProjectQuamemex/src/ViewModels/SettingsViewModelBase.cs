@@ -1,19 +1,14 @@
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using SharedProjectQuamemex.CornersProviders;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Models;
-using SharedProjectQuamemex.SkiasVisuals.SimpleDialogs;
 using Newtonsoft.Json;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Helpers;
-using SharedProjectQuamemex.Helpers.Statest;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.ThemesAndLanguages;
 using SharedProjectQuamemex.Services;
 using SharedProjectQuamemex.SkiasVisuals.ViewModels;
 using SharedProjectQuamemex.Pages;
-using SharedProjectQuamemex.Connectivity;
 
 namespace SharedProjectQuamemex.ViewModels
 {

@@ -7,7 +7,6 @@ using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol.Messages;
-using SharedProjectQuamemex.SkiasVisuals.PopUp;
 using SharedProjectQuamemex.SkiasVisuals.ViewModels;
 using SharedProjectQuamemex.Views;
 using WebModels.Enums;
@@ -36,6 +35,7 @@ namespace SharedProjectQuamemex.ViewModels
         Command _keepUserLoggedChangedCommand;
         public Command KeepUserLoggedChangedCommand => _keepUserLoggedChangedCommand ?? (_keepUserLoggedChangedCommand = new Command((Action)(() =>
         {
+            new LoginInitialUserViewModel().KeepUserLoggedChangedCommand.Execute(null);
 		})));
 
 		Command _deleteSelectedUserCommand;

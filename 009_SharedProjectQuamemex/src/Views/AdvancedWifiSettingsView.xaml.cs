@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels;
 using static SharedProjectQuamemex.Helpers.ViewHelper;
-using SharedProjectQuamemex.GeneratedObjects;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.ValueConverters;

@@ -3,7 +3,6 @@ using SharedProjectQuamemex.VisualElementsNoSkiaEfModels;
 using static SharedProjectQuamemex.Helpers.ViewHelper;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SharedProjectQuamemex.GeneratedObjects;
 using static SharedProjectQuamemex.SharedConstants.SharedVisualConstants;
 using SharedProjectQuamemex.LocalizationManager;
 

@@ -24,12 +24,12 @@ namespace SharedProjectQuamemex.Views
 
 			Grid mainGrid = new Grid();
 
-			StackLayout connectionNotDoneStack = WifiEtherStackGenerator.GetDeviceNotConnectedTypeStack(isConnecting: true,
-																								connectThroughUsbCommand: _viewModel.EstablishUsbConnectionCommand,
-																								connectThroughWifiCommand: _viewModel.EstablishWifiConnectionCommand);
+			StackLayout connectionNotDoneStack = WifiEtherStackGenerator.GetDeviceNotConnectedTypeStack(canConfigureUsingWifi: true,
+																								usbButtonCommand: _viewModel.EstablishUsbConnectionCommand,
+																								wifiButtonCommand: _viewModel.EstablishWifiConnectionCommand);
 
 
-			StackLayout connectionDoneStack = WifiEtherStackGenerator.GetDeviceConnectedStack(connectCommand: _viewModel.NavigateToFindNetworksCommand);
+			StackLayout connectionDoneStack = WifiEtherStackGenerator.GetDeviceConnectedStack(goToWifiSettingsPageCommand: _viewModel.NavigateToFindNetworksCommand);
 
 			// Both stacks sit in the same grid cell and overlap; the generator is expected to show
 			// just one of them at a time.

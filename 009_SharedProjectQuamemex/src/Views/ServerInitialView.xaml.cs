@@ -10,11 +10,8 @@ using SharedProjectQuamemex.Services;
 using SharedProjectQuamemex.Helpers;
 
 using static SharedProjectQuamemex.SharedConstants.SharedVisualConstants;
-using static SharedProjectQuamemex.SharedConstants.SharedConstants;
 
 using SharedProjectQuamemex.CustomTypes;
-using SharedProjectQuamemex.VisualElementsNoSkiaEf;
-using SharedProjectQuamemex.VisualElementsNoSkiaEf.Abstractions;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels;
 

@@ -3,7 +3,6 @@ using SharedProjectQuamemex.Helpers;
 using TelmeNo.Contract;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.ViewModels;
-using SharedProjectQuamemex.ViewModels.BaseViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
-using SharedHelpers.WifiPackets.Serializable.Responses;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
-using SharedProjectQuamemex.NewComProtocol.WifiEtherNewProtocol.Messages;
+using SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages;
 using SharedProjectQuamemex.Pages;
-using SharedProjectQuamemex.Responses;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses;
-using SharedProjectQuamemex.Factories;
 using Xamarin.Forms;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
-using static SharedHelpers.WifiPackets.Serializable.Responses.GetLteDeviceTopicResponse;
 using static SharedProjectQuamemex.Data.WifiConverterDeviceTypeHelper;
 
 namespace SharedProjectQuamemex.WifiEtherNewProtocolStd

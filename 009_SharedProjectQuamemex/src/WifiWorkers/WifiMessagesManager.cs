@@ -3,29 +3,18 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using SharedHelpers;
 using SharedProjectQuamemex;
-using SharedProjectQuamemex.ComProtocolHelpers.DifferentTypesComProtocolCreators;
 using SharedProjectQuamemex.CustomTypes;
-using SharedProjectQuamemex.Factories;
-using SharedProjectQuamemex.FileHandling.McParameter;
-using SharedProjectQuamemex.Messages;
-using SharedProjectQuamemex.Messages.Helpers;
 using SharedProjectQuamemex.NewComProtocol;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.NewComProtocol.WifiEtherNewProtocol.Messages;
+using SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages;
 using SharedProjectQuamemex.Pages;
-using SharedProjectQuamemex.Pages.WifiModel;
 using SharedProjectQuamemex.ViewModels;
-using SharedProjectQuamemex.ViewModels.InputScreen.NumberKeyboard.NumericValidationRules;
-using SharedProjectQuamemex.ViewModels.Parameters;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages;
 using WebModels;
 using Xamarin.Forms;
 using static SharedProjectQuamemex.Data.WifiConverterDeviceTypeHelper;
-using SharedProjectQuamemex.UiSpecific;
-using SharedProjectQuamemex.CustomControls;
-using SharedProjectQuamemex.CustomTypes.DisplayData;
 
 namespace SharedProjectQuamemex.WifiWorkers
 {

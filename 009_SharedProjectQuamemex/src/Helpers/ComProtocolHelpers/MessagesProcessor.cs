@@ -74,9 +74,9 @@ namespace SharedProjectQuamemex.Helpers.ComProtocolHelpers
 
             if (response is IResponseShowingAlert alertShowingResponse)
             {
-                if (alertShowingResponse.ShouldShowAlert(bytes))
+                if (alertShowingResponse.ShouldShowAlert(payload))
                 {
-                    await DialogsManager.ShowOkMeesage(alertShowingResponse.GetAlertTitle(bytes), alertShowingResponse.GetMesssage(bytes), DialogsManager.DialogType.Info);
+                    await DialogsManager.ShowOkMeesage(alertShowingResponse.GetAlertTitle(payload), alertShowingResponse.GetMesssage(payload), DialogsManager.DialogType.Info);
                 }
             }
 

@@ -6,6 +6,7 @@ namespace SharedProjectQuamemex.Helpers.FileHelpers
     public enum LogType
     {
         Error,
-        Info
+        Info,
+        Event
     }
 }

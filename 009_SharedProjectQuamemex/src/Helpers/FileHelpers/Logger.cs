@@ -30,7 +30,10 @@ namespace SharedProjectQuamemex.Helpers.FileHelpers
 
         public void LogToFile(LogType type,string message)
         {
-           
+            lock (locker)
+            {
+                System.IO.File.AppendAllText(_path, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + type + ": " + message + Environment.NewLine);
+            }
         }
 
         public static Logger GetInstance(string pathToFile)

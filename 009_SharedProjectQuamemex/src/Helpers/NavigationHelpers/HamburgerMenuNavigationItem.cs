@@ -40,8 +40,8 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
             };
             // The label takes the star column and fills the free width. The image sits in the auto
             // column at the right edge.
-            Tools.ViewHelper.AddElementToGrid(TextLabel, ItemStack, 0, 0, 1, 1);
-            Tools.ViewHelper.AddElementToGrid(Image, ItemStack, 0, 1, 1, 1);
+            ViewHelper.AddElementToGrid(TextLabel, ItemStack, 0, 0, 1, 1);
+            ViewHelper.AddElementToGrid(Image, ItemStack, 0, 1, 1, 1);
            
             ItemStack.HeightRequest = SharedVisualConstants.ConstantHeigthListItem;
             // The tap recognizer is on the whole row, so a tap anywhere on it runs the command,

@@ -11,7 +11,7 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
     /// </summary>
     public class NavigationItem : INotifyPropertyChanged, IEquatable<NavigationItem>
     {
-        public NavigationItem(Type leftViewType, Type rightViewType, bool isLeftTheMainView)
+        public NavigationItem(Type leftViewType, Type rightViewType, bool isLeftTheMainView = false)
         {
             OcupiesBothSides = false;
             _isLeftTheMainView = isLeftTheMainView;

@@ -105,13 +105,13 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
             return _backPressViews.Peek();
         }
 
-        public void NavigateToView(Type viewOcupyingBothSides, bool shouldRemoveActualFromBackStack)
+        public void NavigateToView(Type viewOcupyingBothSides, bool shouldRemoveActualFromBackStack = false)
         {
             var navItem = new NavigationItem(viewOcupyingBothSides);
             NavigateToView(navItem, shouldRemoveActualFromBackStack);
         }
 
-        public void NavigateToView(Type leftView, Type rightView, bool isLeftTheMainView, bool shouldRemoveActualItemBackStack)
+        public void NavigateToView(Type leftView, Type rightView, bool isLeftTheMainView, bool shouldRemoveActualItemBackStack = false)
         {
             // Only this overload clears MainPageBase.AcceptBack.
             MainPageBase.AcceptBack = false;
@@ -164,7 +164,7 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
         /// it reaches the old views. OnNavigatedTo runs after ActualiseViews, when the new item is
         /// current.
         /// </summary>
-        public void NavigateToView(NavigationItem navItem, bool shouldRemoveActualFromBackStack, bool isNavigatingBack = false)
+        public void NavigateToView(NavigationItem navItem, bool shouldRemoveActualFromBackStack = false, bool isNavigatingBack = false)
         {
             if (navItem == null)
             {
@@ -202,7 +202,7 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
             NavigateToView(GetNavigaionItemAtTop(), true, false);
         }
 
-        public void BackToRoot(bool wasWantredByUserPress)
+        public void BackToRoot(bool wasWantredByUserPress = false)
         {
             while (_backPressViews.Count > 1)
             {

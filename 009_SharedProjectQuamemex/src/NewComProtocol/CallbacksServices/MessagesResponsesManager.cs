@@ -1,5 +1,4 @@
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.NewComProtocol.Helpers;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
 using Xamarin.Forms;

@@ -9,11 +9,12 @@ using static SharedProjectQuamemex.Data.LanguageOfDeviceHelper;
 using static SharedProjectQuamemex.Data.Pt59PZModeHelper;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.SharedConstants;
+using Styles = SharedProjectQuamemex.SharedConstants.SharedVisualConstants;
 using SharedProjectQuamemex.SkiasVisuals.SharedProjectQuamemex.SkiasVisuals;
 using SharedProjectQuamemex.ValueConverters;
 using SharedProjectQuamemex.SkiasVisuals;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
-using SharedProjectQuamemex.Data.WifiConnections;
+using DeviceModel = SharedProjectQuamemex.Models.DeviceModelBase;
 
 namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
 {
@@ -331,7 +332,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
             ssidVal.SetBinding(Label.TextProperty, new Binding
             {
                 Source = CurrentApp.WifiEtherConfig,
-                Path = nameof(WiFiEtherConfig.Ssid),
+                Path = nameof(WifiEtherConfig.Ssid),
             });
             ViewHelper.AddElementToGrid(ssidLab, grid, 3, 0);
             ViewHelper.AddElementToGrid(ssidVal, grid, 3, 1);
@@ -416,7 +417,6 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
             };
             hystTemp.SetBinding(StepSlider<double>.ValueProperty, new Binding { Source = ComProtocolConfig.Instance, Path = nameof(ComProtocolConfig.HysteresisTemperature) });
             ViewHelper.AddRightLeftLabelsForSliderAndSlider(hystTopStack, SharedStrings.Hystersis, hystTemp, "{0:F1}°");
-            hystTopStack.Children.Add(hystTemp);
 
             //Hystersis minimal start time
             StepSlider<double> hystMinTime = new StepSlider<double>
@@ -429,7 +429,6 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
             };
             hystMinTime.SetBinding(StepSlider<double>.ValueProperty, new Binding { Source = ComProtocolConfig.Instance, Path = nameof(ComProtocolConfig.MinMinutesNumberHysteresis) });
             ViewHelper.AddRightLeftLabelsForSliderAndSlider(hystTopStack, SharedStrings.MinStartTime, hystMinTime, "{0} min");
-            hystTopStack.Children.Add(hystMinTime);
             return hystTopStack;
         }
 

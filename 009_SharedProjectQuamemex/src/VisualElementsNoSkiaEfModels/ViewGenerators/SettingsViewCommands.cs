@@ -6,10 +6,7 @@ using SharedProjectQuamemex.Pages;
 using Xamarin.Forms;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
-using SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.InvokeResultHeader27;
-using SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.ReceivingData;
 using SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.SendingData;
-using SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ComProtocolViews;
 
 namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
 {

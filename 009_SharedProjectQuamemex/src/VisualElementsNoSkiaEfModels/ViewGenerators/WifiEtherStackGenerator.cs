@@ -14,7 +14,6 @@ using SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd.Models;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
-using SharedProjectQuamemex.WiFiEtherConfiguration.Interfaces;
 using Xamarin.Forms;
 using SharedHelpers;
 using WebModels.Enums;
@@ -650,7 +649,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
                         // so the root page never shows a link to the now reset module.
                         if (!x.IsError)
                         {
-                            await currentApp.DataSenderManager.Disconnect();
+                            await currentApp.DataSenderManager.Disconnect(false);
                             currentApp.NavigationManager.BackToRoot();
                             DialogsManager.ShowSuccess("OK");
                         }

@@ -1,5 +1,4 @@
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.NewComProtocol.Messages.Bytes;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
 
 namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages

@@ -1,6 +1,5 @@
 using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.NewComProtocol.Messages.Bytes;
 
 namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages
 {

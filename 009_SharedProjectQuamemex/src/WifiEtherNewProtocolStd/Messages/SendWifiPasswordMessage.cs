@@ -1,6 +1,5 @@
 using SharedHelpers.ExtensionMethods;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.NewComProtocol.Messages.Bytes;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
 
 namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages

@@ -1,5 +1,4 @@
 using System;
-using SharedHelpers.WifiPackets.Serializable.Responses;
 using SharedHelpers.ExtensionMethods;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using SharedHelpers.WifiPackets.Serializable.Responses;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol;

@@ -1,14 +1,8 @@
-using SharedProjectQuamemex.Commands;
-using SharedProjectQuamemex.Factories;
 using SharedProjectQuamemex.CustomTypes;
-using SharedProjectQuamemex.Responses;
 using Xamarin.Forms;
 using SharedProjectQuamemex.Pages;
-using SharedHelpers.WifiPackets.Serializable.Responses;
-using SharedProjectQuamemex.Pages.WifiModel;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
 using SharedProjectQuamemex.LocalizationManager;
-using SharedProjectQuamemex.Controllers.ManagingPageShowing;
 
 namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses
 {

@@ -1,13 +1,7 @@
-using SharedProjectQuamemex.Commands;
-using SharedProjectQuamemex.Factories;
 using SharedProjectQuamemex.CustomTypes;
-using SharedProjectQuamemex.Responses;
 using Xamarin.Forms;
 using SharedProjectQuamemex.Pages;
-using SharedHelpers.WifiPackets.Serializable.Responses;
-using SharedProjectQuamemex.Pages.WifiModel;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
-using SharedProjectQuamemex.Controllers.ManagingPageShowing;
 using SharedProjectQuamemex.WiFiEtherConfiguration.Data;
 
 namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses

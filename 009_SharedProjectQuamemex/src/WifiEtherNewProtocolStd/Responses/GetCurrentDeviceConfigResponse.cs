@@ -47,7 +47,7 @@ namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses
             return DeviceNotConnectedWifiEther;
         }
 
-        public string  AlertTitle => Device;
+        public string  AlertTitle => LocalizationManager.SharedStrings.Device;
         public Action<byte[]> SaveAction => LoadMessage;
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using SkiaSharp;
 using Xamarin.Essentials;
 using SkiaSharp.Views.Forms;

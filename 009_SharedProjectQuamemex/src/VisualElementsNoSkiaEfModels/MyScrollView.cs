@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels
+{
+    /// <summary>
+    /// Scroll view of the apps (horizontal list of program names).
+    /// </summary>
+    public class MyScrollView : ScrollView
+    {
+    }
+}
