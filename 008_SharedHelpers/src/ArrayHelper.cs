@@ -56,7 +56,7 @@ namespace SharedHelpers
         /// Copies length elements starting at index. The bounds check covers only the upper end, so
         /// a negative index or length fails inside Array.Copy instead.
         /// </summary>
-        public static T[] GetSubArray<T>(T[] data, int index, int length)
+        public static T[] GetSubArray<T>(this T[] data, int index, int length)
         {
             if (data == null)
             {

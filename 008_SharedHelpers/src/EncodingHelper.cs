@@ -37,7 +37,7 @@ namespace SharedHelpers
             }
         }
 
-        public static string FromBytesToAscii(byte[] sub, bool skipNonAsciiText)
+        public static string FromBytesToAscii(byte[] sub, bool skipNonAsciiText = false)
         {
             StringBuilder text = new StringBuilder();
             if (sub == null || sub.Length == 0)

@@ -4,13 +4,13 @@ using System.Linq;
 
 namespace SharedHelpers
 {
-    public class EnumerableComparer
+    public static class EnumerableComparer
     {
         /// <summary>
         /// Two nulls are equal. Each sequence is enumerated once into a list, then compared in
         /// order.
         /// </summary>
-        public static bool IsEqual<T>(IEnumerable<T> first, IEnumerable<T> second) where T : IEquatable<T>
+        public static bool IsEqual<T>(this IEnumerable<T> first, IEnumerable<T> second) where T : IEquatable<T>
         {
             if (first == null && second == null)
             {

@@ -26,6 +26,13 @@ namespace SharedHelpers.Models
 
             StatusCode = statusCode;
         }
+
+        /// <summary>
+        /// For replies whose body is not read; Data keeps default(T).
+        /// </summary>
+        public WebRequestResult(bool isError, string errorMessage, int statusCode) : this(isError, errorMessage, null, statusCode)
+        {
+        }
     }
 
     public class WebRequestResultNotGen

@@ -18,12 +18,23 @@ namespace SharedProjectQuamemex.Data
         public abstract void Init();
 
         /// <summary>
-        /// The day data views follow the selected day and program.
+        /// The day data views follow the selected day.
         /// </summary>
         protected void InitBase()
         {
             ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.SelectedDay), (sender, args) => RaiseSelectedDayData());
-            ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.SelectedProgramId), (sender, args) => RaiseSelectedDayData());
+        }
+
+        /// <summary>
+        /// Refreshes everything bound to the program being edited and its selected day.
+        /// </summary>
+        public virtual void RaiseProgramChanges()
+        {
+            AppData.RaisePropertyChanged(nameof(AppData.SelectedProgramForEditing));
+            AppData.RaisePropertyChanged(nameof(AppData.SelectedTempProgramForEditing));
+            AppData.RaisePropertyChanged(nameof(AppData.SelectedTuvProgramForEditing));
+            AppData.RaisePropertyChanged(nameof(AppData.SelectedTimeProgramForEditing));
+            RaiseSelectedDayData();
         }
 
         private void RaiseSelectedDayData()

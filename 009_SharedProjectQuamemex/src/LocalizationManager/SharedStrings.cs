@@ -17,6 +17,8 @@ namespace SharedProjectQuamemex.LocalizationManager
         /// ResManager currently has selected.
         /// </summary>
         public static string AboutDevice => GetString("AboutDevice");
+        public static string AcceptGeneralShopPolicy => GetString("AcceptGeneralShopPolicy");
+        public static string AcceptPrivacyPolicy => GetString("AcceptPrivacyPolicy");
         public static string AccountVerification => GetString("AccountVerification");
         public static string ActiveTime => GetString("ActiveTime");
         public static string ActualiseActiveTime => GetString("ActualiseActiveTime");
@@ -31,8 +33,11 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string AppWillDisconnectForNetworkSettingsConfirmMessage => GetString("AppWillDisconnectForNetworkSettingsConfirmMessage");
         public static string Auto => GetString("Auto");
         public static string AutoSummerMode => GetString("AutoSummerMode");
+        public static string AutomaticallyDHCP => GetString("AutomaticallyDHCP");
+        public static string AvailableNetworks => GetString("AvailableNetworks");
         public static string Batery => GetString("Batery");
         public static string BoilerMaintenance => GetString("BoilerMaintenance");
+        public static string ByHand => GetString("ByHand");
         public static string Cancel => GetString("Cancel");
         public static string ChangePassword => GetString("ChangePassword");
         public static string ChangeProfilePassword => GetString("ChangeProfilePassword");
@@ -47,6 +52,8 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string ConfigureUsingWifiIntroTextPt32 => GetString("ConfigureUsingWifiIntroTextPt32");
         public static string ConfigureUsingWifiIntroTextPt41 => GetString("ConfigureUsingWifiIntroTextPt41");
         public static string Confirm => GetString("Confirm");
+        public static string ConnectCentralUnitUsingEthernetDescription => GetString("ConnectCentralUnitUsingEthernetDescription");
+        public static string ConnectCentralUnitUsingWifiDescription => GetString("ConnectCentralUnitUsingWifiDescription");
         public static string ConnectToAnotherNetwork => GetString("ConnectToAnotherNetwork");
         public static string ConnectToInternet => GetString("ConnectToInternet");
         public static string ConnectToMqqtServer => GetString("ConnectToMqqtServer");
@@ -63,6 +70,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string CopyDayToTitle => GetString("CopyDayToTitle");
         public static string CopyProgramTitle => GetString("CopyProgramTitle");
         public static string CopyToDayMessage => GetString("CopyToDayMessage");
+        public static string Country => GetString("Country");
         public static string DataTransferDirectionTitle => GetString("DataTransferDirectionTitle");
         public static string DefaultGateway => GetString("DefaultGateway");
         public static string DeleteConfirmText => GetString("DeleteConfirmText");
@@ -73,6 +81,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string DeviceIsInOffMode => GetString("DeviceIsInOffMode");
         public static string DeviceIsInOnMode => GetString("DeviceIsInOnMode");
         public static string DeviceIsNotWorkingAutoTitle => GetString("DeviceIsNotWorkingAutoTitle");
+        public static string DeviceManagement => GetString("DeviceManagement");
         public static string DeviceNotConnectedToServerText => GetString("DeviceNotConnectedToServerText");
         public static string DeviceNotConnectedWifiEther => GetString("DeviceNotConnectedWifiEther");
         public static string DeviceNotResponding => GetString("DeviceNotResponding");
@@ -100,11 +109,13 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string FactoryResetErrorWifiEther => GetString("FactoryResetErrorWifiEther");
         public static string FactoryResetOfWifiButtonText => GetString("FactoryResetOfWifiButtonText");
         public static string FactoryResetWifiModuleConfirm => GetString("FactoryResetWifiModuleConfirm");
+        public static string FailedToLoadNetworkData => GetString("FailedToLoadNetworkData");
         public static string File => GetString("File");
         public static string FileIsEmpty => GetString("FileIsEmpty");
         public static string FirmwareUpdateMode => GetString("FirmwareUpdateMode");
         public static string FirmwareVersion => GetString("FirmwareVersion");
         public static string FirstTermRegistration => GetString("FirstTermRegistration");
+        public static string ForgotPassword => GetString("ForgotPassword");
         public static string FridayShortcut => GetString("FridayShortcut");
         public static string FridayText => GetString("FridayText");
         public static string GetingDataFromDeviceLoading => GetString("GetingDataFromDeviceLoading");
@@ -140,6 +151,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string MinutesShortcut => GetString("MinutesShortcut");
         public static string MondayShortcut => GetString("MondayShortcut");
         public static string MondayText => GetString("MondayText");
+        public static string MustBeValidEmail => GetString("MustBeValidEmail");
         public static string Name => GetString("Name");
         public static string NetwrorkConfiguration => GetString("NetwrorkConfiguration");
         public static string Next => GetString("Next");
@@ -155,13 +167,16 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string Pair => GetString("Pair");
         public static string Password => GetString("Password");
         public static string PasswordRequirment => GetString("PasswordRequirment");
+        public static string PasswordVerify => GetString("PasswordVerify");
         public static string PasswordsAreNotTheSame => GetString("PasswordsAreNotTheSame");
         public static string PcToDevice => GetString("PcToDevice");
+        public static string PhoneNumber => GetString("PhoneNumber");
         public static string PiBandwidth => GetString("PiBandwidth");
         public static string PiIntervalLength => GetString("PiIntervalLength");
         public static string PiShortcut => GetString("PiShortcut");
         public static string PickDevice => GetString("PickDevice");
         public static string PidShortcut => GetString("PidShortcut");
+        public static string PlaneHoliday => GetString("PlaneHoliday");
         public static string PolicyMustBeAccepted => GetString("PolicyMustBeAccepted");
         public static string Port => GetString("Port");
         public static string Priority => GetString("Priority");
@@ -176,6 +191,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string RemoveMeFromTheDevice => GetString("RemoveMeFromTheDevice");
         public static string RemoveSelectedUserFromDeviceConfirm => GetString("RemoveSelectedUserFromDeviceConfirm");
         public static string Rename => GetString("Rename");
+        public static string RequiredField => GetString("RequiredField");
         public static string ResendEmail => GetString("ResendEmail");
         public static string ResetActiveTime => GetString("ResetActiveTime");
         public static string Retry => GetString("Retry");
@@ -186,6 +202,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string Save => GetString("Save");
         public static string SaveChanges => GetString("SaveChanges");
         public static string Saving => GetString("Saving");
+        public static string SearchingForNetworksWifiEtherLoading => GetString("SearchingForNetworksWifiEtherLoading");
         public static string SelectTime => GetString("SelectTime");
         public static string SendMessageFailed => GetString("SendMessageFailed");
         public static string SendingData => GetString("SendingData");
@@ -193,6 +210,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string SerialNumber => GetString("SerialNumber");
         public static string ServicePassword => GetString("ServicePassword");
         public static string SetNameToDevice => GetString("SetNameToDevice");
+        public static string SetSSIDOfNetwork => GetString("SetSSIDOfNetwork");
         public static string SettingsHeader => GetString("SettingsHeader");
         public static string Show => GetString("Show");
         public static string ShowPassword => GetString("ShowPassword");
@@ -203,10 +221,13 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string SundayShortcut => GetString("SundayShortcut");
         public static string SundayText => GetString("SundayText");
         public static string SwitchedOff => GetString("SwitchedOff");
+        public static string SwitchedOffHoliday => GetString("SwitchedOffHoliday");
+        public static string SwitchedOnHoliday => GetString("SwitchedOnHoliday");
         public static string Table => GetString("Table");
         public static string TempCorrection => GetString("TempCorrection");
         public static string TempRange => GetString("TempRange");
         public static string Temperature => GetString("Temperature");
+        public static string TestNotDoneWifiNotConnectedWifiEther => GetString("TestNotDoneWifiNotConnectedWifiEther");
         public static string TestRele => GetString("TestRele");
         public static string ThursdayShortcut => GetString("ThursdayShortcut");
         public static string ThursdayText => GetString("ThursdayText");
@@ -229,6 +250,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string WifiWireless => GetString("WifiWireless");
         public static string Working => GetString("Working");
         public static string WrongIpAddress => GetString("WrongIpAddress");
+        public static string WrongPhoneNumber => GetString("WrongPhoneNumber");
         public static string WrongPort => GetString("WrongPort");
         public static string Yes => GetString("Yes");
 

@@ -265,7 +265,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
             {
                 // This layer is drawn last over the full surface in pixels, so it covers both
                 // triangles.
-                GraphicalHelper.DrawDisableForeground(e.Info.Width, e.Info.Height, canvas: e.Surface.Canvas);
+                GraphicalHelper.DrawDisableForeground(e.Info.Width, e.Info.Height, surfaceCanvas: e.Surface.Canvas);
             }
         }
 

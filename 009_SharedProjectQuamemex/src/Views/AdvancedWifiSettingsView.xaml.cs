@@ -30,7 +30,7 @@ namespace SharedProjectQuamemex.Views
                 {
                     Source = _viewModel,
                     Path = nameof(AdvancedWifiSettingsViewModel.SelectedDhcpIndex),
-                }, () => GetBinding(
+                }, () => SharedProjectQuamemex.Helpers.ViewHelper.GetBinding(
                     bindingContext: this._viewModel,
                     propertyPath: nameof(AdvancedWifiSettingsViewModel.IsEthernet),
                     converter: new FunctionsConverter<bool, bool> { ConvertValueFunc = (isEther => !isEther) } ));

@@ -28,7 +28,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
             if (!string.IsNullOrEmpty(entered))
             {
                 DialogsManager.MyShowLoading(LocalizationManager.SharedStrings.Working);
-                await currentApp.DataSenderManager.SendMessage(ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetVerifyServicePasswordMessage(entered), data =>
+                await currentApp.DataSenderManager.SendMessage(Helpers.ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetVerifyServicePasswordMessage(entered), data =>
                 {
                     if (data.IsError == false)
                     {
@@ -69,7 +69,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
                     // A null or empty entry sends no new password.
                     if (string.IsNullOrEmpty(entered)) return;
 
-                    await currentApp.DataSenderManager.SendMessage(ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetSendServicePasswordMessage(entered), data =>
+                    await currentApp.DataSenderManager.SendMessage(Helpers.ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetSendServicePasswordMessage(entered), data =>
                     {
                         if (data.IsError == false)
                         {
