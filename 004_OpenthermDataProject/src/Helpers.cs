@@ -24,8 +24,8 @@ namespace OpenthermDataProject
         public override Dictionary<BoilerType, string> ConverterDict { get; } = new Dictionary<BoilerType, string>()
         {
             { BoilerType.Universal, OtStrings.Universal },
-            { BoilerType.ThermonaGas, OtStrings.ThermonaGas },
-            { BoilerType.ThermonaElectro, OtStrings.ThermonaElectro },
+            { BoilerType.ThermonaGas, OtStrings.TelreriaGas },
+            { BoilerType.ThermonaElectro, OtStrings.TelreriaElectro },
             { BoilerType.Ferolli, BoilerType.Ferolli.ToString() },
             { BoilerType.Viewssmann, BoilerType.Viewssmann.ToString() },
             { BoilerType.Dakon, BoilerType.Dakon.ToString() },

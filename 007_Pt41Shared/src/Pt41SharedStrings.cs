@@ -1,4 +1,3 @@
-using SharedProjectQuamemex.CustomExtensions;
 using WebModels;
 
 namespace Pt41Shared

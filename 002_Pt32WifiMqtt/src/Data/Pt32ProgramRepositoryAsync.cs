@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SharedProjectQuamemex;
+using LocalizationManager = SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Repositories;

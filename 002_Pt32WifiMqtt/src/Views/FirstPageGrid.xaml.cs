@@ -4,6 +4,7 @@ using Pt32WifiMqtt.AppSpecificConstants;
 using Pt32WifiMqtt.Data;
 using Pt32WifiMqtt.ViewModels;
 using SharedProjectQuamemex;
+using LocalizationManager = SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Models;
 using SharedProjectQuamemex.SkiasVisuals;
 using SharedProjectQuamemex.ValueConverters;

@@ -38,7 +38,7 @@ namespace OpenthermDataProject.Views
                 {
                     Setters =
                     {
-                        new Setter() { Property = Layout.PaddingProperty, Value = new Thickness(0, paddingTopDown, 0, paddingTopDown) },
+                        new Setter() { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(0, paddingTopDown, 0, paddingTopDown) },
                         new Setter() { Property = BackgroundColorProperty, Value = SharedVisualConstants.PageBackgroundColor }
                     }
                 };
@@ -52,7 +52,7 @@ namespace OpenthermDataProject.Views
                 {
                     Setters =
                     {
-                        new Setter() { Property = Layout.PaddingProperty, Value = new Thickness(0, paddingTopDown, 0, paddingTopDown) },
+                        new Setter() { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(0, paddingTopDown, 0, paddingTopDown) },
                         new Setter() { Property = BackgroundColorProperty, Value = SharedVisualConstants.PageBackgroundColor }
                     }
                 };

@@ -5,7 +5,6 @@ using SharedProjectQuamemex.SharedCommand;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.SkiasVisuals;
 using SharedProjectQuamemex.SkiasVisuals.SharedProjectQuamemex.SkiasVisuals;
-using SharedProjectQuamemex.ValueConverters;
 using SharedProjectQuamemex.Views.PartViews;
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels;
 using Xamarin.Forms;

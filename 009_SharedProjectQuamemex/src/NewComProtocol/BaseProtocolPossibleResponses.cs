@@ -66,6 +66,14 @@ namespace SharedProjectQuamemex.NewComProtocol
                     Config.MaintenanceDate = new DateTime(date.Year, x, Math.Min(date.Day, DateTime.DaysInMonth(date.Year, x)));
                 }
             }));
+            AddToDict(d, () => new ConstantValueResponse(0xC4, 0x44, x =>
+            {
+                var date = Config.MaintenanceDate;
+                if (x >= 1 && x <= DateTime.DaysInMonth(date.Year, date.Month))
+                {
+                    Config.MaintenanceDate = new DateTime(date.Year, date.Month, x);
+                }
+            }));
             AddToDict(d, () => new ConstantValueResponse(0xC4, 0x59, x =>
             {
                 var date = Config.MaintenanceDate;

@@ -44,7 +44,9 @@ namespace SharedProjectQuamemex.NewComProtocol
                 return null;
             }
             int length = data[3] + ((data[2] & 1) == 1 ? 256 : 0);
-            byte[] payload = data.Skip(4).Take(length).ToArray();
+            // Everything after the header is payload: a reply of unknown length (a network scan)
+            // may be longer than its header can say.
+            byte[] payload = data.Skip(4).ToArray();
             Func<ResponseBase> factory;
             if (!container.PossibleResponses.TryGetValue(ResponseBase.GetTypeUint(data[0], data[1], (uint)length), out factory)
                 && !container.PossibleResponses.TryGetValue(ResponseBase.GetTypeUint(data[0], data[1], 0), out factory))

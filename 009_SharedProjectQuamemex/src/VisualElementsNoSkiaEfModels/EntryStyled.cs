@@ -8,7 +8,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels
     /// <summary>
     /// Entry that can be restricted as typed: IsNumeric lets only digits (and . , - +) in,
     /// IsAsciiOnly only ASCII characters, RegexText removes every character that matches it
-    /// (e.g. "[^0-9.]" keeps digits and dots). MaxLength is the one of Entry.
+    /// (e.g. "[^0-9.]" keeps digits and dots), and the text is cut at Entry's MaxLength.
     /// </summary>
     public class EntryStyled : Entry
     {
@@ -75,6 +75,12 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels
             if (!string.IsNullOrEmpty(RegexText))
             {
                 allowed = Regex.Replace(allowed, RegexText, string.Empty);
+            }
+
+            // Cut here too, so the limit holds whoever sets the text.
+            if (MaxLength >= 0 && allowed.Length > MaxLength)
+            {
+                allowed = allowed.Substring(0, MaxLength);
             }
 
             if (allowed != text)

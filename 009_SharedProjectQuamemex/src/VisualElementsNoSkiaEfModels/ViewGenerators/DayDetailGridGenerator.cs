@@ -434,7 +434,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
         /// Builds the horizontal day picker from the days of the program being edited. Each cell
         /// shows DayText, and tapping a cell selects that day.
         /// </summary>
-        public ScrollView GeneratoTopScroll<T>(AppWidthDataBase<T> appWidthData,  Action itempPressedAction) where T : ProgramModel
+        public ScrollView GeneratoTopScroll<T>(AppWidthDataBase<T> appWidthData,  Action itempPressedAction = null) where T : ProgramModel
         {
             ScrollPickerGenerator<DayDataModel> gener = new ScrollPickerGenerator<DayDataModel>();
             return gener.ActualiseBindings(appWidthData.SelectedProgramForEditing.DayDatas,

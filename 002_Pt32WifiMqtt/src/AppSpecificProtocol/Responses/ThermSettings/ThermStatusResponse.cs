@@ -2,6 +2,7 @@ using Pt32WifiMqtt.AppSpecificConstants;
 using Pt32WifiMqtt.Data;
 using SharedHelpers;
 using SharedProjectQuamemex;
+using LocalizationManager = SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.NewComProtocol;

@@ -62,12 +62,12 @@ namespace SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfac
         /// </summary>
         public virtual bool ShouldTryAgainBecauseOfPayload(MessageBase message)
         {
-            if (this is IResponseWithTypeInside || !(message is MessageSendingData sendingData) || Payload == null)
+            if (this is IResponseWithTypeInside || !(message is MessageSendingData) || Payload == null)
             {
                 return false;
             }
-            byte[] sent = sendingData.GetPayload();
-            return sent != null && sent.Length == Payload.Length && !sent.SequenceEqual(Payload);
+            byte[] sent = message.GetDataWithoutIdentification().Skip(4).ToArray();
+            return sent.Length == Payload.Length && !sent.SequenceEqual(Payload);
         }
 
         /// <summary>

@@ -1,0 +1,535 @@
+// Stands in for the phone a person holds: starts an App on the phone platform stand-in, lays its
+// pages out at a phone's size, shows the platform's dialogs, and does what a finger and the back
+// key would do (tap, type, toggle, pick, back). Tests call it in-process; Program reads the same
+// commands from standard input. Every action runs on the main thread and waits for it to go idle.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace PhoneHost
+{
+    /// <summary>A command that cannot be done on the screen as it is (nothing shows the text, a dialog is open...).</summary>
+    public class PhoneCommandException : InvalidOperationException
+    {
+        public PhoneCommandException(string message) : base(message)
+        {
+        }
+    }
+
+    public partial class Phone
+    {
+        public const double ScreenWidth = 411, ScreenHeight = 823, Scaling = 2.625;
+
+        private static readonly BindablePropertyKey IsFocusedPropertyKey = (BindablePropertyKey)typeof(VisualElement)
+            .GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+
+        private readonly List<PhoneDialog> _dialogs = new List<PhoneDialog>();
+        private Page _shownPage;
+
+        private Phone()
+        {
+        }
+
+        public Application App { get; private set; }
+
+        public MainThread MainThread => PhonePlatform.MainThread;
+
+        /// <summary>Exceptions that the app let out on the main thread (on a phone, crashes).</summary>
+        public List<Exception> Errors { get; } = new List<Exception>();
+
+        /// <summary>Where the phone tells of app errors, notifications and such; null for silence.</summary>
+        public TextWriter Log { get; set; }
+
+        /// <summary>Set when back was pressed with nothing left to go back to: Android would leave the app.</summary>
+        public bool LeftApp { get; private set; }
+
+        /// <summary>
+        /// Sets the platform up (once a process), registers the platform services, creates the App
+        /// on the main thread, starts it and lays its main page out at the phone's size.
+        /// </summary>
+        public static Phone Start(Func<Application> createApp, TextWriter log = null)
+        {
+            PhonePlatform.Init(ScreenWidth, ScreenHeight, Scaling);
+            Current?.Retire();
+            var phone = new Phone { Log = log };
+            Current = phone;
+            phone.MainThread.Failed += phone.OnFailed;
+            phone.RegisterServices();
+            phone.ListenForDialogs();
+            phone.MainThread.Invoke(() =>
+            {
+                phone.App = createApp();
+                phone.App.DescendantAdded += (s, e) => PhonePlatform.SetPlatformEnabled(e.Element);
+                phone.App.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == nameof(Application.MainPage))
+                    {
+                        phone.MainThread.Enqueue(phone.LayoutPages);
+                    }
+                };
+                phone.App.ModalPushed += (s, e) => phone.MainThread.Enqueue(phone.LayoutPages);
+                phone.App.ModalPopped += (s, e) => phone.MainThread.Enqueue(phone.LayoutPages);
+            });
+            phone.MainThread.Enqueue(phone.App.SendStart);
+            phone.MainThread.Enqueue(phone.LayoutPages);
+            phone.WaitIdle();
+            return phone;
+        }
+
+        /// <summary>The phone last started in this process (one App a process: Application.Current is one).</summary>
+        public static Phone Current { get; private set; }
+
+        // A phone started after this one takes over the dialogs and the error reports.
+        private void Retire()
+        {
+            MainThread.Failed -= OnFailed;
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            MessagingCenter.Unsubscribe<Page, PromptArguments>(this, Page.PromptSignalName);
+        }
+
+        // The platform services that the apps' code asks DependencyService for (PhoneServices.cs).
+        partial void RegisterServices();
+
+        private void OnFailed(Exception e)
+        {
+            lock (Errors)
+            {
+                Errors.Add(e);
+            }
+            Log?.WriteLine("! app error: " + e);
+        }
+
+        /// <summary>Waits until the main thread has had nothing to do for a while (animations done, posts run).</summary>
+        public bool WaitIdle(int quietMs = 100, int timeoutMs = 10000) =>
+            MainThread.WaitIdle(TimeSpan.FromMilliseconds(quietMs), TimeSpan.FromMilliseconds(timeoutMs));
+
+        public T Run<T>(Func<T> func) => MainThread.Invoke(func);
+
+        public void Run(Action action) => MainThread.Invoke(action);
+
+        /// <summary>The screen as text, once the main thread is idle.</summary>
+        public string Screen()
+        {
+            WaitIdle();
+            return ReadScreen();
+        }
+
+        /// <summary>The screen as text now, without waiting.</summary>
+        public string ReadScreen() => Run(() =>
+        {
+            LayoutPages();
+            return ScreenReader.Print(App, _dialogs);
+        });
+
+        /// <summary>The lines of the screen with the views they show (read on the main thread).</summary>
+        public List<ScreenItem> Items()
+        {
+            WaitIdle();
+            return Run(() => ScreenReader.Read(App, _dialogs));
+        }
+
+        /// <summary>Waits until the screen shows the text (for work that ends off the main thread: network, devices).</summary>
+        public bool WaitFor(string text, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                WaitIdle(100, Math.Max(0, (int)(end - DateTime.UtcNow).TotalMilliseconds));
+                if (ReadScreen().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    return true;
+                }
+                if (DateTime.UtcNow >= end)
+                {
+                    return false;
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Taps the view showing the text (the last on the screen when several do, as the one drawn
+        /// on top): a button clicks, else the nearest tap recognizer from the view up runs, else a
+        /// list row is tapped. While a dialog is open, only its buttons can be tapped.
+        /// </summary>
+        public void Tap(string text)
+        {
+            Act(() =>
+            {
+                PhoneDialog dialog = TopDialog();
+                if (dialog != null)
+                {
+                    string button = Match(dialog.Buttons.Where(b => b != null), b => b, text);
+                    if (button == null)
+                    {
+                        throw new PhoneCommandException("a dialog is open; its buttons: " + string.Join(", ", dialog.Buttons.Where(b => b != null)));
+                    }
+                    Close(dialog, button);
+                    return;
+                }
+                ScreenItem item = Match(ScreenReader.Read(App, _dialogs).Where(i => i.Text != null), i => i.Text, text);
+                if (item == null)
+                {
+                    throw new PhoneCommandException("no view shows '" + text + "'");
+                }
+                TapElement(item.Element, text);
+            });
+        }
+
+        /// <summary>Types the text into an entry, given by its number on the screen or by its placeholder (or text).</summary>
+        public void Type(string entry, string text)
+        {
+            Act(() =>
+            {
+                PhoneDialog dialog = TopDialog();
+                if (dialog != null)
+                {
+                    if (!dialog.HasEntry)
+                    {
+                        throw new PhoneCommandException("a dialog without an entry is open");
+                    }
+                    dialog.EntryText = text;
+                    return;
+                }
+                List<ScreenItem> entries = ScreenReader.Read(App, _dialogs).Where(i => i.Kind == "Entry").ToList();
+                ScreenItem item = int.TryParse(entry, out int index)
+                    ? entries.FirstOrDefault(i => i.Index == index)
+                    : Match(entries, i => (i.Element as Entry)?.Placeholder ?? (i.Element as Editor)?.Placeholder ?? (i.Element as EntryCell)?.Placeholder, entry)
+                      ?? Match(entries.Where(i => i.Text != null), i => i.Text, entry);
+                if (item == null)
+                {
+                    throw new PhoneCommandException("no entry '" + entry + "'");
+                }
+                if (item.Element is EntryCell cell)
+                {
+                    cell.Text = text;
+                    return;
+                }
+                var view = (InputView)item.Element;
+                if (!view.IsEnabled || view.IsReadOnly)
+                {
+                    throw new PhoneCommandException("entry '" + entry + "' is read-only");
+                }
+                view.SetValue(IsFocusedPropertyKey, true);
+                view.Text = view.MaxLength >= 0 && text.Length > view.MaxLength ? text.Substring(0, view.MaxLength) : text;
+                view.SetValue(IsFocusedPropertyKey, false);
+            });
+        }
+
+        /// <summary>Flips the switch (or check box) given by its number on the screen.</summary>
+        public void Toggle(int index)
+        {
+            Act(() =>
+            {
+                ScreenItem item = ScreenReader.Read(App, _dialogs).FirstOrDefault(i => i.Kind == "Switch" && i.Index == index)
+                    ?? throw new PhoneCommandException("no switch " + index);
+                if (item.Element is VisualElement visual && !visual.IsEnabled)
+                {
+                    throw new PhoneCommandException("switch " + index + " is disabled");
+                }
+                switch (item.Element)
+                {
+                    case Switch toggle: toggle.IsToggled = !toggle.IsToggled; break;
+                    case CheckBox check: check.IsChecked = !check.IsChecked; break;
+                    case SwitchCell cell: cell.On = !cell.On; break;
+                }
+            });
+        }
+
+        /// <summary>Picks the item (its text, or a date or time for those pickers) in the picker given by its number.</summary>
+        public void Pick(int index, string value)
+        {
+            Act(() =>
+            {
+                ScreenItem item = ScreenReader.Read(App, _dialogs).FirstOrDefault(i => i.Kind == "Picker" && i.Index == index)
+                    ?? throw new PhoneCommandException("no picker " + index);
+                switch (item.Element)
+                {
+                    case Picker picker:
+                        string chosen = Match(picker.Items, s => s, value) ?? throw new PhoneCommandException("picker " + index + " has no '" + value + "'");
+                        picker.SelectedIndex = picker.Items.IndexOf(chosen);
+                        break;
+                    case DatePicker date:
+                        date.Date = DateTime.Parse(value, CultureInfo.InvariantCulture);
+                        break;
+                    case TimePicker time:
+                        time.Time = TimeSpan.Parse(value, CultureInfo.InvariantCulture);
+                        break;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The back key: closes a dialog, else the top modal page or the page handles it; when
+        /// nothing does, Android would leave the app (LeftApp is set, the app goes on here).
+        /// </summary>
+        public void Back()
+        {
+            Act(() =>
+            {
+                PhoneDialog dialog = TopDialog();
+                if (dialog != null)
+                {
+                    Close(dialog, null);
+                    return;
+                }
+                IReadOnlyList<Page> modals = App.MainPage.Navigation.ModalStack;
+                if (modals.Count > 0)
+                {
+                    if (!modals[modals.Count - 1].SendBackButtonPressed())
+                    {
+                        App.MainPage.Navigation.PopModalAsync();
+                    }
+                    return;
+                }
+                if (!App.MainPage.SendBackButtonPressed())
+                {
+                    LeftApp = true;
+                    Log?.WriteLine("(back: Android leaves the app here)");
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs one typed command: tap TEXT, type ENTRY TEXT (ENTRY: number or "placeholder"),
+        /// toggle N, pick N ITEM, back, screen, wait TEXT (until the screen shows it). Returns the screen for "screen", else "" or "! why not".
+        /// </summary>
+        public string Execute(string line)
+        {
+            line = (line ?? "").Trim();
+            int space = line.IndexOf(' ');
+            string command = space < 0 ? line : line.Substring(0, space);
+            string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+            try
+            {
+                switch (command)
+                {
+                    case "screen":
+                        return Screen();
+                    case "tap":
+                        Tap(Unquote(rest));
+                        return "";
+                    case "type":
+                        string entry = FirstWord(ref rest);
+                        Type(entry, Unquote(rest));
+                        return "";
+                    case "toggle":
+                        Toggle(int.Parse(rest));
+                        return "";
+                    case "pick":
+                        int index = int.Parse(FirstWord(ref rest));
+                        Pick(index, Unquote(rest));
+                        return "";
+                    case "back":
+                        Back();
+                        return "";
+                    case "wait":
+                        return WaitFor(Unquote(rest)) ? "" : "! the screen does not show '" + Unquote(rest) + "'";
+                    case "":
+                        return "";
+                    default:
+                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | back | screen | wait TEXT | quit";
+                }
+            }
+            catch (Exception e) when (e is PhoneCommandException || e is FormatException)
+            {
+                return "! " + e.Message;
+            }
+            catch (Exception e)
+            {
+                return "! app error: " + e.Message;
+            }
+        }
+
+        private static string FirstWord(ref string rest)
+        {
+            string word;
+            if (rest.StartsWith("\""))
+            {
+                int end = rest.IndexOf('"', 1);
+                word = end < 0 ? rest.Substring(1) : rest.Substring(1, end - 1);
+                rest = end < 0 ? "" : rest.Substring(end + 1).Trim();
+                return word;
+            }
+            int space = rest.IndexOf(' ');
+            word = space < 0 ? rest : rest.Substring(0, space);
+            rest = space < 0 ? "" : rest.Substring(space + 1).Trim();
+            return word;
+        }
+
+        private static string Unquote(string text) =>
+            text.Length >= 2 && text.StartsWith("\"") && text.EndsWith("\"") ? text.Substring(1, text.Length - 2) : text;
+
+        // Runs a user action on the main thread once it is idle, and waits until its effects are done.
+        private void Act(Action action)
+        {
+            WaitIdle();
+            try
+            {
+                Run(action);
+            }
+            catch (Exception e) when (!(e is PhoneCommandException))
+            {
+                OnFailed(e);
+                throw;
+            }
+            WaitIdle();
+        }
+
+        /// <summary>The last of the candidates whose text is the given text: exactly, else ignoring case, else containing it.</summary>
+        private static T Match<T>(IEnumerable<T> candidates, Func<T, string> textOf, string text) where T : class
+        {
+            List<T> list = candidates.ToList();
+            string wanted = text.Trim();
+            return list.LastOrDefault(c => textOf(c)?.Trim() == wanted)
+                ?? list.LastOrDefault(c => string.Equals(textOf(c)?.Trim(), wanted, StringComparison.OrdinalIgnoreCase))
+                ?? list.LastOrDefault(c => textOf(c)?.IndexOf(wanted, StringComparison.OrdinalIgnoreCase) >= 0);
+        }
+
+        private static void TapElement(Element element, string text)
+        {
+            for (Element at = element; at != null && !(at is Page); at = at.Parent)
+            {
+                if (at is VisualElement visual && !visual.IsEnabled)
+                {
+                    throw new PhoneCommandException("'" + text + "' is disabled");
+                }
+                if (at is Button button)
+                {
+                    var controller = (IButtonController)button;
+                    controller.SendPressed();
+                    controller.SendReleased();
+                    controller.SendClicked();
+                    return;
+                }
+                if (at is View view)
+                {
+                    List<TapGestureRecognizer> taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(t => t.NumberOfTapsRequired <= 1).ToList();
+                    if (taps.Count > 0)
+                    {
+                        taps.ForEach(t => t.SendTapped(view));
+                        return;
+                    }
+                }
+                if (at is Cell cell && cell.Parent is ListView list)
+                {
+                    var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+                    for (int i = 0; i < cells.Count; i++)
+                    {
+                        if (cells[i] == cell)
+                        {
+                            list.NotifyRowTapped(i, cell);
+                            return;
+                        }
+                    }
+                }
+            }
+            throw new PhoneCommandException("a tap on '" + text + "' does nothing");
+        }
+
+        // What the platform does on each frame: every page it shows fills the screen, and the one
+        // on top has appeared (the one it replaced has disappeared).
+        private void LayoutPages()
+        {
+            if (App?.MainPage == null)
+            {
+                return;
+            }
+            var screen = new Rectangle(0, 0, ScreenWidth, ScreenHeight);
+            List<Page> pages = new[] { App.MainPage }.Concat(App.MainPage.Navigation.ModalStack).ToList();
+            foreach (Page page in pages)
+            {
+                EnableAll(page);
+                if (page.Bounds != screen)
+                {
+                    page.Layout(screen);
+                }
+            }
+            if (_shownPage != pages[pages.Count - 1])
+            {
+                ((IPageController)_shownPage)?.SendDisappearing();
+                _shownPage = pages[pages.Count - 1];
+                ((IPageController)_shownPage).SendAppearing();
+            }
+        }
+
+        private static void EnableAll(Element element)
+        {
+            PhonePlatform.SetPlatformEnabled(element);
+            foreach (Element child in ((IElementController)element).LogicalChildren)
+            {
+                EnableAll(child);
+            }
+        }
+
+        private PhoneDialog TopDialog()
+        {
+            lock (_dialogs)
+            {
+                return _dialogs.LastOrDefault();
+            }
+        }
+
+        private void Close(PhoneDialog dialog, string button)
+        {
+            lock (_dialogs)
+            {
+                _dialogs.Remove(dialog);
+            }
+            dialog.Answer(button);
+        }
+
+        private void Open(PhoneDialog dialog)
+        {
+            lock (_dialogs)
+            {
+                _dialogs.Add(dialog);
+            }
+        }
+
+        // The Android platform shows Page.DisplayAlert/DisplayActionSheet/DisplayPromptAsync, which
+        // Xamarin.Forms sends through MessagingCenter.
+        private void ListenForDialogs()
+        {
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, a) => Open(new PhoneDialog
+            {
+                Kind = "Alert",
+                Title = a.Title,
+                Message = a.Message,
+                Buttons = { a.Accept, a.Cancel },
+                CancelButton = a.Cancel,
+                Answer = button => a.SetResult(button != null && button == a.Accept),
+            }));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, a) =>
+            {
+                var dialog = new PhoneDialog { Kind = "Action sheet", Title = a.Title, CancelButton = a.Cancel, Answer = button => a.SetResult(button ?? a.Cancel) };
+                dialog.Buttons.Add(a.Destruction);
+                dialog.Buttons.AddRange(a.Buttons ?? Enumerable.Empty<string>());
+                dialog.Buttons.Add(a.Cancel);
+                Open(dialog);
+            });
+            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, a) =>
+            {
+                var dialog = new PhoneDialog
+                {
+                    Kind = "Prompt",
+                    Title = a.Title,
+                    Message = a.Message,
+                    Buttons = { a.Accept, a.Cancel },
+                    CancelButton = a.Cancel,
+                    HasEntry = true,
+                    Placeholder = a.Placeholder,
+                    EntryText = a.InitialValue ?? "",
+                };
+                dialog.Answer = button => a.SetResult(button != null && button == a.Accept ? dialog.EntryText : null);
+                Open(dialog);
+            });
+        }
+    }
+}

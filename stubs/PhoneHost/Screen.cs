@@ -1,0 +1,252 @@
+// Stands in for the phone's display: reads what a person would see on the screen (the page on top,
+// its visible views, the platform dialog over it) as lines of text, and keeps which view each
+// line shows so that the typed commands can act on it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace PhoneHost
+{
+    /// <summary>One line of the screen: a view (or dialog button) and what it shows.</summary>
+    public class ScreenItem
+    {
+        public string Kind;
+        public string Text;
+        public Element Element;
+        /// <summary>Number among the entries, the toggles or the pickers (in screen order); -1 for others.</summary>
+        public int Index = -1;
+        public PhoneDialog Dialog;
+        public string Line;
+    }
+
+    /// <summary>A dialog of the platform (DisplayAlert, DisplayActionSheet, DisplayPromptAsync) waiting for an answer.</summary>
+    public class PhoneDialog
+    {
+        public string Kind;
+        public string Title;
+        public string Message;
+        public List<string> Buttons = new List<string>();
+        /// <summary>The button that answers "no" (also what back does).</summary>
+        public string CancelButton;
+        public bool HasEntry;
+        public string Placeholder;
+        public string EntryText;
+        /// <summary>Completes the caller's task with the button pressed (null: cancelled by back).</summary>
+        public Action<string> Answer;
+    }
+
+    public static class ScreenReader
+    {
+        /// <summary>The page the user sees: the top modal page, else the main page, down through navigation and tabs.</summary>
+        public static Page TopPage(Application app)
+        {
+            Page page = app?.MainPage;
+            if (page == null)
+            {
+                return null;
+            }
+            IReadOnlyList<Page> modals = page.Navigation.ModalStack;
+            if (modals.Count > 0)
+            {
+                page = modals[modals.Count - 1];
+            }
+            while (true)
+            {
+                if (page is NavigationPage navigation && navigation.CurrentPage != null)
+                {
+                    page = navigation.CurrentPage;
+                }
+                else if (page is FlyoutPage flyout)
+                {
+                    page = flyout.IsPresented ? flyout.Flyout : flyout.Detail;
+                }
+                else if (page is MultiPage<Page> multi && multi.CurrentPage != null)
+                {
+                    page = multi.CurrentPage;
+                }
+                else
+                {
+                    return page;
+                }
+            }
+        }
+
+        public static List<ScreenItem> Read(Application app, IReadOnlyList<PhoneDialog> dialogs)
+        {
+            var items = new List<ScreenItem>();
+            var counters = new Dictionary<string, int>();
+            Page page = TopPage(app);
+            if (page != null)
+            {
+                Walk(page, items, counters);
+            }
+            if (dialogs.Count > 0)
+            {
+                PhoneDialog dialog = dialogs[dialogs.Count - 1];
+                items.Add(new ScreenItem { Kind = "Dialog", Dialog = dialog, Line = "== " + dialog.Kind + ": " + dialog.Title });
+                if (!string.IsNullOrEmpty(dialog.Message))
+                {
+                    items.Add(new ScreenItem { Kind = "Dialog", Dialog = dialog, Line = "   " + dialog.Message });
+                }
+                if (dialog.HasEntry)
+                {
+                    items.Add(new ScreenItem { Kind = "DialogEntry", Dialog = dialog, Index = 0, Line = "   Entry 0: \"" + dialog.EntryText + "\"" + Hint(dialog.Placeholder) });
+                }
+                foreach (string button in dialog.Buttons.Where(b => b != null))
+                {
+                    items.Add(new ScreenItem { Kind = "DialogButton", Dialog = dialog, Text = button, Line = "   [" + button + "]" });
+                }
+            }
+            return items;
+        }
+
+        public static string Print(Application app, IReadOnlyList<PhoneDialog> dialogs)
+        {
+            var text = new StringBuilder();
+            Page page = TopPage(app);
+            text.AppendLine("---- " + (page == null ? "(no page)" : page.GetType().Name + (string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\"")));
+            foreach (ScreenItem item in Read(app, dialogs))
+            {
+                text.AppendLine(item.Line);
+            }
+            return text.ToString();
+        }
+
+        private static int Next(Dictionary<string, int> counters, string kind)
+        {
+            counters.TryGetValue(kind, out int n);
+            counters[kind] = n + 1;
+            return n;
+        }
+
+        private static string Hint(string placeholder) => string.IsNullOrEmpty(placeholder) ? "" : "  (" + placeholder + ")";
+
+        private static void Add(List<ScreenItem> items, Element element, string kind, string text, string line, int index = -1)
+        {
+            items.Add(new ScreenItem { Element = element, Kind = kind, Text = text, Line = line, Index = index });
+        }
+
+        private static void Walk(Element element, List<ScreenItem> items, Dictionary<string, int> counters)
+        {
+            if (element is VisualElement visual && (!visual.IsVisible || visual.Opacity <= 0))
+            {
+                return;
+            }
+            string tap = IsTappable(element) ? "  (tap)" : "";
+            switch (element)
+            {
+                case Label label:
+                    string labelText = label.Text ?? label.FormattedText?.ToString();
+                    if (!string.IsNullOrWhiteSpace(labelText))
+                    {
+                        Add(items, label, "Label", labelText, labelText + tap);
+                    }
+                    return;
+                case Button button:
+                    Add(items, button, "Button", button.Text, "[" + button.Text + "]" + (button.IsEnabled ? "" : " (disabled)"));
+                    return;
+                case Entry entry:
+                    int e = Next(counters, "entry");
+                    string shown = entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text;
+                    Add(items, entry, "Entry", entry.Text, "Entry " + e + ": \"" + shown + "\"" + Hint(entry.Placeholder) + (entry.IsEnabled && !entry.IsReadOnly ? "" : " (read-only)"), e);
+                    return;
+                case Editor editor:
+                    int ed = Next(counters, "entry");
+                    Add(items, editor, "Entry", editor.Text, "Entry " + ed + ": \"" + editor.Text + "\"" + Hint(editor.Placeholder), ed);
+                    return;
+                case Switch toggle:
+                    int s = Next(counters, "toggle");
+                    Add(items, toggle, "Switch", null, "Switch " + s + ": " + (toggle.IsToggled ? "on" : "off") + (toggle.IsEnabled ? "" : " (disabled)"), s);
+                    return;
+                case CheckBox check:
+                    int c = Next(counters, "toggle");
+                    Add(items, check, "Switch", null, "CheckBox " + c + ": " + (check.IsChecked ? "checked" : "unchecked"), c);
+                    return;
+                case Picker picker:
+                    int p = Next(counters, "picker");
+                    Add(items, picker, "Picker", picker.Title, "Picker " + p + ": " + picker.Title + " = " + (picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "(none)") + "  [" + string.Join(" | ", picker.Items) + "]", p);
+                    return;
+                case DatePicker date:
+                    int d = Next(counters, "picker");
+                    Add(items, date, "Picker", null, "DatePicker " + d + ": " + date.Date.ToString(date.Format), d);
+                    return;
+                case TimePicker time:
+                    int t = Next(counters, "picker");
+                    Add(items, time, "Picker", null, "TimePicker " + t + ": " + DateTime.Today.Add(time.Time).ToString(time.Format), t);
+                    return;
+                case ActivityIndicator indicator:
+                    if (indicator.IsRunning)
+                    {
+                        Add(items, indicator, "Busy", null, "(busy)");
+                    }
+                    return;
+                case Image image:
+                    if (tap != "")
+                    {
+                        string source = (image.Source as FileImageSource)?.File ?? image.Source?.GetType().Name ?? "image";
+                        Add(items, image, "Image", source, "Image " + source + tap);
+                    }
+                    return;
+                case ListView list:
+                    var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+                    for (int i = 0; i < cells.Count; i++)
+                    {
+                        WalkCell(cells[i], items, counters);
+                    }
+                    return;
+            }
+            var children = ((IElementController)element).LogicalChildren;
+            if (children.Count == 0 && element is View && element.GetType().Assembly != typeof(View).Assembly)
+            {
+                // A control drawn by its own code (a Skia canvas): only its type and owner can be shown.
+                string name = element.GetType().Name;
+                Element owner = element.Parent;
+                while (owner != null && !(owner is Page) && (owner.GetType().Assembly == typeof(View).Assembly || owner.GetType().Assembly == element.GetType().Assembly))
+                {
+                    owner = owner.Parent;
+                }
+                if (owner != null && !(owner is Page))
+                {
+                    name += " in " + owner.GetType().Name;
+                }
+                Add(items, element, "Other", name, "[" + name + "]" + tap);
+                return;
+            }
+            foreach (Element child in children.ToList())
+            {
+                Walk(child, items, counters);
+            }
+        }
+
+        private static void WalkCell(Cell cell, List<ScreenItem> items, Dictionary<string, int> counters)
+        {
+            switch (cell)
+            {
+                case ViewCell viewCell when viewCell.View != null:
+                    Walk(viewCell.View, items, counters);
+                    break;
+                case TextCell textCell:
+                    Add(items, textCell, "Cell", textCell.Text, textCell.Text + (string.IsNullOrEmpty(textCell.Detail) ? "" : " / " + textCell.Detail) + "  (tap)");
+                    break;
+                case SwitchCell switchCell:
+                    int s = Next(counters, "toggle");
+                    Add(items, switchCell, "Switch", switchCell.Text, "Switch " + s + ": " + switchCell.Text + " " + (switchCell.On ? "on" : "off"), s);
+                    break;
+                case EntryCell entryCell:
+                    int e = Next(counters, "entry");
+                    Add(items, entryCell, "Entry", entryCell.Text, "Entry " + e + ": " + entryCell.Label + " \"" + entryCell.Text + "\"" + Hint(entryCell.Placeholder), e);
+                    break;
+            }
+        }
+
+        /// <summary>Whether a tap on the element does something: its own or its parent's tap recognizer, or a list row.</summary>
+        public static bool IsTappable(Element element) => HasTap(element) || HasTap(element.Parent);
+
+        public static bool HasTap(Element element) =>
+            element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+    }
+}
