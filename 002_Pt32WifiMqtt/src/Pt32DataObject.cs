@@ -7,7 +7,6 @@ using Pt32WifiMqtt.Data;
 using SharedHelpers.ExtensionMethods;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.QuamemexModels;
-using SharedProjectQuamemex.Repository;
 using TimeTemperatureEntryModel = SharedProjectQuamemex.QuamemexModels.TimeTemperatureEntryModel;
 
 namespace Pt32WifiMqtt

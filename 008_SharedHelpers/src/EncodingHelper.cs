@@ -3,9 +3,9 @@ using System.Text;
 
 namespace SharedHelpers
 {
-    public class EncodingHelper
+    public static class EncodingHelper
     {
-        public static string Base64Encode(byte[] bytesToBeEncoded)
+        public static string Base64Encode(this byte[] bytesToBeEncoded)
         {
             if (bytesToBeEncoded == null)
             {
@@ -37,7 +37,7 @@ namespace SharedHelpers
             }
         }
 
-        public static string FromBytesToAscii(byte[] sub, bool skipNonAsciiText = false)
+        public static string FromBytesToAscii(this byte[] sub, bool skipNonAsciiText = false)
         {
             StringBuilder text = new StringBuilder();
             if (sub == null || sub.Length == 0)

@@ -4,6 +4,9 @@
 using System;
 using System.IO;
 using System.Threading;
+using Devices;
+using SharedProjectQuamemex.Helpers;
+using WebServer;
 using Xamarin.Forms;
 
 namespace PhoneHost
@@ -22,16 +25,39 @@ namespace PhoneHost
             return Run(createApp, Console.In, Console.Out);
         }
 
-        /// <summary>The apps this phone has installed, by name.</summary>
+        /// <summary>The apps this phone has installed, by name; the stand-ins they talk to start here.</summary>
         public static Func<Application> AppFor(string name)
         {
             switch (name)
             {
-                // The apps join here (issue #8): "pt32" creates Pt32WifiMqtt.App with a USB link
-                // to the device stand-in, "pt41" Pt41Mqtt.App.
+                case "pt32":
+                    var pt32 = StartStandIns("pt32");
+                    return () => new Pt32WifiMqtt.App(new UsbDataSenderLink(pt32.UsbLink));
                 default:
                     return null;
             }
+        }
+
+        /// <summary>The web server and the broker with the device on this machine that the app talks to.</summary>
+        public static CloudWebServer WebServer { get; private set; }
+        public static DeviceStandIns DeviceStandIns { get; private set; }
+
+        /// <summary>
+        /// Starts the stand-ins of the web server, the broker and the device (stubs/Devices/NAME.json)
+        /// and points the app's settings at them, so that nothing goes to an address the code names.
+        /// </summary>
+        public static RunningDevice StartStandIns(string deviceName)
+        {
+            WebServer = CloudWebServer.Start();
+            DeviceStandIns = DeviceStandIns.Start(DeviceStandIns.DeviceFile(deviceName));
+            // The device list logs in with the app's own broker account.
+            DeviceStandIns.Broker.AddAccount("<mqtt-user>", "<mqtt-password>");
+            ServerConstants.BaseUrl = WebServer.BaseUrl;
+            ServerConstants.HistoryBaseUrl = WebServer.BaseUrl;
+            ServerConstants.MqttBrokerHost = DeviceStandIns.MqttHost;
+            ServerConstants.MqttBrokerIpAddress = DeviceStandIns.MqttHost;
+            ServerConstants.MqttBrokerPort = DeviceStandIns.MqttPort;
+            return DeviceStandIns.Devices[0];
         }
 
         /// <summary>Starts the app and shows its screen on the output, taking commands from the input until quit or its end.</summary>

@@ -84,8 +84,8 @@ namespace Pt32WifiMqtt.Data {
                 Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.RaisePropertyChanged("HeatingToOptImageSource");
             });
             
-            Pt32SpecificData.GetInstance().Pt32WifiConfig.AddPropertyChanged(nameof(Pt32WifiConfig.ImageCarouselSelectedIndex),ImageCarouselIndexChanged);
-            Pt32SpecificData.GetInstance().Pt32WifiConfig.AddPropertyChanged(nameof(Pt32WifiConfig.SelectedProgramIdForEditing),ProgramForEditingChanged);
+            Pt32SpecificData.GetInstance().Pt32WifiConfig.AddPropertyChanged(nameof(Pt32Config.ImageCarouselSelectedIndex),ImageCarouselIndexChanged);
+            Pt32SpecificData.GetInstance().Pt32WifiConfig.AddPropertyChanged(nameof(Pt32Config.SelectedProgramIdForEditing),ProgramForEditingChanged);
             
             ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.SelectedDeviceLanguage), async (o, args) => {
               await _currentApp.DataSenderManager.SendMessage(new SendLanguageMessage());

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using OpenthermDataProject;
 using Pt32WifiMqtt.AppSpecificConstants;
 using Pt32WifiMqtt.Helpers;
-using Pt32WifiMqtt.RestModels;
 using SharedHelpers;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.QuamemexModels;

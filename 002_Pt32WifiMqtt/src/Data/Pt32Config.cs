@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Newtonsoft.Json;
 using Pt32WifiMqtt.Helpers;
-using Pt32WifiMqtt.Models;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.SharedConstants;

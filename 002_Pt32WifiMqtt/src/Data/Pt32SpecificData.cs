@@ -6,7 +6,6 @@ using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
-using SharedProjectQuamemex.Helpers.ControlHelpers;
 using SharedProjectQuamemex.Models;
 using SharedProjectQuamemex.NewComProtocol;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;

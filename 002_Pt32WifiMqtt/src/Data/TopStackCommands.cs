@@ -14,7 +14,6 @@ using SharedProjectQuamemex.NewComProtocol.Messages;
 using SharedProjectQuamemex.Pages;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.ValueConverters;
-using SharedProjectQuamemex.ViewModels.Interface;
 using SharedProjectQuamemex.Views;
 using Xamarin.Forms;
 

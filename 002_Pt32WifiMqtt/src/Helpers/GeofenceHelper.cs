@@ -1,4 +1,3 @@
-using SharedProjectQuamemex.AppLogic;
 using System.Linq;
 using Xamarin.Forms;
 using WebModels.Helpers;

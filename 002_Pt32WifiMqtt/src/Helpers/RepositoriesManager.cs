@@ -1,10 +1,8 @@
 using OpenthermDataProject;
-using SharedProjectQuamemex.AppLogic;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Helpers.FileHelpers;
 using SharedProjectQuamemex.Models;
-using SharedProjectQuamemex.PersistentPrefsStoreServices;
 using Pt32WifiMqtt.Data;
 using SharedProjectQuamemex.Repositories;
 using SharedProjectQuamemex.RepositoriesAsync;
@@ -14,7 +12,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using SQLite;
-using SharedProjectQuamemex.ProjectSpecificHelpers;
 using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.Pages;
 

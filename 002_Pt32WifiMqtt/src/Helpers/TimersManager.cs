@@ -1,4 +1,3 @@
-using SharedProjectQuamemex.AppLogic;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;

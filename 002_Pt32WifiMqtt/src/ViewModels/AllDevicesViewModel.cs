@@ -2,21 +2,15 @@ using System;
 using System.Collections.Generic;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Models;
-using static SharedProjectQuamemex.ItemsCollectionSelectors.ViewAllDevicesItemsCollection;
 using Xamarin.Forms;
-using SharedProjectQuamemex.ItemsCollectionSelectors;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages;
 using SharedProjectQuamemex.NewComProtocol.Messages;
 using Pt32WifiMqtt.AppSpecificProtocol.Messages;
-using SharedProjectQuamemex.NewComProtocol.ServiceMessageSender;
 using static SharedProjectQuamemex.Helpers.DialogsManager;
-using SharedProjectQuamemex.WifiEtherNewProtocolStd.WifiManagerStuff;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.WifiEtherNewProtocolStd.DataSender;
 using SharedProjectQuamemex.Data;
-using SharedProjectQuamemex.CustomElements;
 using SharedProjectQuamemex.ViewModels;
 
 namespace Pt32WifiMqtt.ViewModels

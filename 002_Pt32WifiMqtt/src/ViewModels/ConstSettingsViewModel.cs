@@ -4,7 +4,6 @@ using Pt32WifiMqtt.Data;
 using Pt32WifiMqtt.AppSpecificProtocol;
 using Pt32WifiMqtt.AppSpecificProtocol.Messages;
 using Pt32WifiMqtt.AppSpecificProtocol.Messages.ConstantMessages.SendingData;
-using Pt32WifiMqtt.ViewModels.Base;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Helpers;

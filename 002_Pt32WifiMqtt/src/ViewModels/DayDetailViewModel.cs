@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Pt32WifiMqtt.Data;
-using Pt32WifiMqtt.ViewModels.Base;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.DataSenders;

@@ -9,12 +9,10 @@ using SharedHelpers;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Helpers;
-using SharedProjectQuamemex.Helpers.ImageHelpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.SendingData;
 using SharedProjectQuamemex.Pages;
-using SharedProjectQuamemex.SettingsApp;
 using Xamarin.Forms;
 
 namespace Pt32WifiMqtt.ViewModels

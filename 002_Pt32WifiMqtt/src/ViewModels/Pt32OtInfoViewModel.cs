@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OpenthermDataProject.Data;
 using OpenthermDataProject.OtCommunicationProtocol.Messages.GettingData;
 using OpenthermDataProject.Views;
 using Pt32WifiMqtt.AppSpecificProtocol;
@@ -13,7 +12,6 @@ using SharedProjectQuamemex.Helpers.NavigationHelpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.Pages;
-using SharedProjectQuamemex.SettingsApp;
 using Xamarin.Forms;
 
 namespace Pt32WifiMqtt.ViewModels

@@ -3,11 +3,7 @@ using Pt32WifiMqtt.Data;
 using Pt32WifiMqtt.Views;
 using SharedHelpers;
 using SharedProjectQuamemex.Helpers;
-using SharedProjectQuamemex.LocalGenericDb;
 using SharedProjectQuamemex.Models;
-using SharedProjectQuamemex.Other;
-using SharedProjectQuamemex.UiObjectModels;
-using SharedProjectQuamemex.VisualElementsNoSkiaEfModels.VisualElementsGenerators;
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators;
 using SharedProjectQuamemex.Views;
 using Xamarin.Forms;
@@ -180,7 +176,7 @@ namespace Pt32WifiMqtt.ViewModels
 
                            // "----" is what this screen sends to mean no service password; the
                            // helper picks the message format for the module type.
-                           await this.CurrentApp.DataSenderManager.SendMessage(ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetSendServicePasswordMessage("----"),
+                           await this.CurrentApp.DataSenderManager.SendMessage(SharedProjectQuamemex.Helpers.ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetSendServicePasswordMessage("----"),
 
                                (data) =>
                                {

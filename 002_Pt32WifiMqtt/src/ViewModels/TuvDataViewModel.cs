@@ -1,5 +1,4 @@
 using SharedProjectQuamemex.Data;
-using SharedProjectQuamemex.Other;
 using Xamarin.Forms;
 
 namespace Pt32WifiMqtt.ViewModels

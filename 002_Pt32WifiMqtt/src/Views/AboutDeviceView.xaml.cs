@@ -87,7 +87,7 @@ public partial class AboutDeviceView : ScrollView
 
         // The relay test button is shown only while IsOpt is false, because the converter inverts
         // the flag.
-        wrapButton.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen, nameof(Pt32AppWidthData.IsOpt),
+        wrapButton.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen, nameof(Pt32AppWidthDataNoGeneric.IsOpt),
                 new FunctionsConverter<bool, bool> { ConvertValueFunc = isOpt => !isOpt }));
 
         WrapButton wrapButton2 = new WrapButton()

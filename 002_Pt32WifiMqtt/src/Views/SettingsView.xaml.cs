@@ -9,9 +9,7 @@ using Pt32WifiMqtt.Data;
 using OpenthermDataProject;
 using Pt32WifiMqtt.AppSpecificConstants;
 using static SharedProjectQuamemex.SharedConstants.SharedVisualConstants;
-using static SharedProjectQuamemex.Views.PartViews.DialogInput;
 using static SharedProjectQuamemex.LocalizationManager.SharedStrings;
-using Pt32WifiMqtt.Resources.Strings.V2;
 
 namespace Pt32WifiMqtt.Views {
     [XamlCompilation(XamlCompilationOptions.Compile)]

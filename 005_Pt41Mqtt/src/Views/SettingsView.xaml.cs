@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 using SharedProjectQuamemex;
+using LocalizationManager = SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.ValueConverters;

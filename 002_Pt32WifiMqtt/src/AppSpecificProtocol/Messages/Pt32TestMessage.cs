@@ -17,7 +17,9 @@ namespace Pt32WifiMqtt.AppSpecificProtocol.Messages
         {
             Rele = 0x01,
             Sensor = 0x02,
-            Gsm = 0x04
+            Gsm = 0x04,
+            OtCarrierMode = 0x08,
+            EttOff = 0x10
         }
         private readonly TestType _testType;
 

@@ -85,11 +85,11 @@ namespace Pt32WifiMqtt.AppSpecificProtocol.Responses.ThermSettings
                     // 4 is clear and bit 5 is set.
                     if (IsPremanentlyOn(data))
                     {
-                        await DialogsManager.ShowOkImageDialog(LocalizationManager.SharedStrings.DeviceIsNotWorkingAutoTitle, LocalizationManager.SharedStrings.DeviceIsInOnMode,VisualConstants.ModeOnImageSource);
+                        await DialogsManager.ShowOkImageDialog(LocalizationManager.SharedStrings.DeviceIsNotWorkingAutoTitle, LocalizationManager.SharedStrings.DeviceIsInOnMode,VisualConstants.ModeOnImageSource, DialogsManager.DialogType.Info);
                     }
                     else if (IsPremanentlyOff(data))
                     {
-                        await DialogsManager.ShowOkImageDialog(LocalizationManager.SharedStrings.DeviceIsNotWorkingAutoTitle, LocalizationManager.SharedStrings.DeviceIsInOffMode,VisualConstants.ModeOffImageSource);
+                        await DialogsManager.ShowOkImageDialog(LocalizationManager.SharedStrings.DeviceIsNotWorkingAutoTitle, LocalizationManager.SharedStrings.DeviceIsInOffMode,VisualConstants.ModeOffImageSource, DialogsManager.DialogType.Info);
                     }
                 }
             });

@@ -3,7 +3,6 @@ using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.Pages;
 using WebModels.Enums;
 using Pt32WifiMqtt.Data;
-using SharedProjectQuamemex.CustomTypes.AppWidthData;
 
 namespace Pt32WifiMqtt.AppSpecificProtocol.Messages.ConstantMessages.SendingData
 {

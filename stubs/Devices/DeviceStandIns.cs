@@ -1,0 +1,100 @@
+// The start of the device and broker stand-ins for a run of the phone stand-in or a test: a broker
+// on a free (or given) port and devices from JSON files (pt32.json, pt41.json beside this file and
+// in the output folder), each answering over MQTT, TCP and an in-process USB link.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using WebModels.Enums;
+
+namespace Devices
+{
+    public sealed class DeviceStandIns : IDisposable
+    {
+        private readonly List<IDisposable> _running = new List<IDisposable>();
+        private readonly List<RunningDevice> _devices = new List<RunningDevice>();
+
+        private DeviceStandIns(MqttBroker broker)
+        {
+            Broker = broker;
+        }
+
+        public MqttBroker Broker { get; }
+        /// <summary>For ServerConstants.MqttBrokerHost and MqttBrokerIpAddress.</summary>
+        public string MqttHost => Broker.Host;
+        /// <summary>For ServerConstants.MqttBrokerPort.</summary>
+        public int MqttPort => Broker.Port;
+        public IReadOnlyList<RunningDevice> Devices => _devices;
+
+        /// <summary>pt32 or pt41: the path of that JSON file in the output folder.</summary>
+        public static string DeviceFile(string name)
+        {
+            return Path.Combine(AppContext.BaseDirectory, name + ".json");
+        }
+
+        public static DeviceStandIns Start(params string[] deviceJsonPaths) => Start(0, 1, deviceJsonPaths);
+
+        /// <summary>Starts the broker (port 0 = a free port) and one device from each JSON file; the
+        /// device's simulated time runs timeScale times as fast as the real one.</summary>
+        public static DeviceStandIns Start(int brokerPort = 0, double timeScale = 1, params string[] deviceJsonPaths)
+        {
+            var standIns = new DeviceStandIns(MqttBroker.Start(brokerPort));
+            try
+            {
+                foreach (var path in deviceJsonPaths) standIns.AddDevice(path, timeScale);
+            }
+            catch
+            {
+                standIns.Stop();
+                throw;
+            }
+            return standIns;
+        }
+
+        /// <summary>A further device: its MQTT login goes to the broker, it connects, and its TCP
+        /// server listens on a free port (or the given one).</summary>
+        public RunningDevice AddDevice(string jsonPath, double timeScale = 1, int tcpPort = 0)
+        {
+            var device = SimulatedDevice.Load(jsonPath);
+            device.TimeScale = timeScale;
+            var running = new RunningDevice(device);
+            Broker.AddAccount(running.MqttLogin, device.MqttPassword);
+            var mqtt = DeviceMqttLink.Start(device, Broker.Host, Broker.PlainPort);
+            _running.Add(mqtt);
+            var tcp = new DeviceTcpServer(device, tcpPort);
+            _running.Add(tcp);
+            running.TcpPort = tcp.Port;
+            _devices.Add(running);
+            return running;
+        }
+
+        public void Stop()
+        {
+            foreach (var item in _running.AsEnumerable().Reverse()) item.Dispose();
+            _running.Clear();
+            Broker.Stop();
+        }
+
+        public void Dispose() => Stop();
+    }
+
+    /// <summary>What the app needs to reach a started device.</summary>
+    public sealed class RunningDevice
+    {
+        internal RunningDevice(SimulatedDevice device)
+        {
+            Device = device;
+            UsbLink = new DeviceLink(device);
+        }
+
+        public SimulatedDevice Device { get; }
+        public int UniqueNumber => Device.UniqueNumber;
+        public DeviceType DeviceType => Device.DeviceType;
+        public string MqttLogin => WebModels.Helpers.TopicsHelper.GetMqttLogin(UniqueNumber.ToString(), DeviceType);
+        public string MqttPassword => Device.MqttPassword;
+        public string TcpHost => "127.0.0.1";
+        public int TcpPort { get; internal set; }
+        /// <summary>The USB cable; UsbDataSenderLink makes it the App's IUsbDataSender.</summary>
+        public DeviceLink UsbLink { get; }
+    }
+}
