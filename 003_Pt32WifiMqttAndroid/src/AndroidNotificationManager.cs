@@ -4,6 +4,7 @@ using SharedProjectQuamemex.Services;
 using System;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt32WifiMqttAndroid.AndroidNotificationManager))]
 namespace Pt32WifiMqttAndroid {
     /// <summary>
     /// Posts local notifications; each call gets a new id so earlier ones are not replaced.

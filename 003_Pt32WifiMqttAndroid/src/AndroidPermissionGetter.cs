@@ -1,6 +1,7 @@
 using System;
 using SharedProjectQuamemex.CustomTypes;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt32WifiMqttAndroid.AndroidPermissionGetter))]
 namespace Pt32WifiMqttAndroid {
     /// <summary>
     /// Forwards permission requests to MainActivity.Instance; the callbacks are called with true

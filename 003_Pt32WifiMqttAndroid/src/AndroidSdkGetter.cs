@@ -1,6 +1,7 @@
 using SharedProjectQuamemex.Helpers;
 using Android.OS;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt32WifiMqttAndroid.AndroidSdkGetter))]
 namespace Pt32WifiMqttAndroid {
     public class AndroidSdkGetter : IAndroidSdkGetter {
         /// <summary>

@@ -1,5 +1,6 @@
 using SharedProjectQuamemex.CustomTypes;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt32WifiMqttAndroid.DiuToPixelRatio))]
 namespace Pt32WifiMqttAndroid {
     public class DiuToPixelRatio : IDiuToPixelRatio {
         public double GetDiuToPixelRatio() {

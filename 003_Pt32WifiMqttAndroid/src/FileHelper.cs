@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using SharedProjectQuamemex.Helpers.FileHelpers;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt32WifiMqttAndroid.FileHelper))]
 namespace Pt32WifiMqttAndroid {
     public class FileHelper : IDbFileGetter {
         /// <summary>

@@ -7,6 +7,7 @@ using Android.OS;
 using SharedProjectQuamemex.Services;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt32WifiMqttAndroid.GeofenceServiceAndroid))]
 namespace Pt32WifiMqttAndroid {
     /// <summary>
     /// Same behaviour as AndroidGeofenceService, but it uses the application context, so it works

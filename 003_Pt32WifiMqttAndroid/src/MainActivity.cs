@@ -19,7 +19,7 @@ namespace Pt32WifiMqttAndroid {
     /// <summary>
     /// Handles size and orientation changes itself, so the Forms page is not recreated on rotation.
     /// </summary>
-    [Activity(MainLauncher = false,
+    [Activity(MainLauncher = true,
                     ConfigurationChanges = global::Android.Content.PM.ConfigChanges.ScreenSize | global::Android.Content.PM.ConfigChanges.Orientation)]
     public class MainActivity : FormsAppCompatActivity {
         /// <summary>
@@ -51,6 +51,17 @@ namespace Pt32WifiMqttAndroid {
         private Action<bool> _wasGooglePlayError;
 
         #region Methods
+        protected override void OnCreate(Bundle savedInstanceState) {
+            Instance = this;
+            base.OnCreate(savedInstanceState);
+            Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
+            // The shared back handler asks before leaving the app, then emulates the back press.
+            SharedProjectQuamemex.Pages.MainPageBase.EmulateBackPressed = () => base.OnBackPressed();
+            // This head has no USB sender of its own.
+            LoadApplication(new Pt32WifiMqtt.App(null));
+        }
+
         public void GetPickFilePermission(Action<bool> wasLocationPermitionErrorFunc) {
             // Below API 23 permissions are granted at install, so the request counts as a success.
             if ((int) Build.VERSION.SdkInt < 23) {

@@ -1,6 +1,7 @@
 using SharedProjectQuamemex.CustomTypes;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt41Mqtt.Droid.AndroidPermissionGetter))]
 namespace Pt41Mqtt.Droid
 {
     /// <summary>
@@ -17,6 +18,11 @@ namespace Pt41Mqtt.Droid
         public void GetBackgroundLocationPermission(Action<bool> wasGooglePlayError)
         {
             MainActivity.Instance.GetBackgroundLocationPermission(wasGooglePlayError);
+        }
+
+        public void GetGooglePlayPermision(Action<bool> wasGooglePlayError)
+        {
+            MainActivity.Instance.GetGooglePlayPermision(wasGooglePlayError);
         }
 
         public void GetExternalStoragePermission(Action<bool> wasErrorFunc)

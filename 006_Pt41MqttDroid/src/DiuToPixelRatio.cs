@@ -1,5 +1,6 @@
 using SharedProjectQuamemex.CustomTypes;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt41Mqtt.Droid.DiuToPixelRatio))]
 namespace Pt41Mqtt.Droid
 {
     public class DiuToPixelRatio : IDiuToPixelRatio

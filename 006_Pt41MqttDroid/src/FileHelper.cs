@@ -2,6 +2,7 @@ using SharedProjectQuamemex.Helpers.FileHelpers;
 using System;
 using System.IO;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Pt41Mqtt.Droid.FileHelper))]
 namespace Pt41Mqtt.Droid
 {
     public class FileHelper : IDbFileGetter

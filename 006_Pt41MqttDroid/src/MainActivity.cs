@@ -18,10 +18,23 @@ namespace Pt41Mqtt.Droid
     /// Rotation and resizing do not recreate the activity, so Instance and the stored callbacks
     /// survive them.
     /// </summary>
-    [Activity(MainLauncher = false, ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
+    [Activity(MainLauncher = true, ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
     public class MainActivity : global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity
     {
         public static MainActivity Instance;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            Instance = this;
+            base.OnCreate(savedInstanceState);
+            Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
+            // The shared back handler asks before leaving the app, then emulates the back press.
+            SharedProjectQuamemex.Pages.MainPageBase.EmulateBackPressed = () => base.OnBackPressed();
+            // This head has no USB sender of its own.
+            LoadApplication(new Pt41Mqtt.App(null));
+        }
+
         public void GetPickFilePermission(Action<bool> wasLocationPermitionErrorFunc)
         {
             // Below Android 6.0 (API 23), permissions are granted at install, so there is nothing
