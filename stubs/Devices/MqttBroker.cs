@@ -63,22 +63,34 @@ namespace Devices
         private async Task StartAsync(int port)
         {
             var serverCertificate = IssueCertificates();
-            PlainPort = FreePort();
-            _tlsPort = FreePort();
-            var options = new MqttServerOptionsBuilder()
-                .WithDefaultEndpoint().WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointBoundIPV6Address(IPAddress.None).WithDefaultEndpointPort(PlainPort)
-                .WithEncryptedEndpoint().WithEncryptedEndpointBoundIPAddress(IPAddress.Loopback).WithEncryptedEndpointBoundIPV6Address(IPAddress.None).WithEncryptedEndpointPort(_tlsPort)
-                .WithEncryptionCertificate(serverCertificate)
-                .WithEncryptionSslProtocol(SslProtocols.Tls12)
-                .Build();
-            _server = new MqttServerFactory().CreateMqttServer(options);
-            _server.ValidatingConnectionAsync += e =>
+            // Another process may take a free port between the look-up and the bind: try again.
+            for (int attempt = 1; ; attempt++)
             {
-                if (e.UserName == null || !_accounts.TryGetValue(e.UserName, out var password) || password != e.Password)
-                    e.ReasonCode = MqttConnectReasonCode.BadUserNameOrPassword;
-                return Task.CompletedTask;
-            };
-            await _server.StartAsync();
+                PlainPort = FreePort();
+                _tlsPort = FreePort();
+                var options = new MqttServerOptionsBuilder()
+                    .WithDefaultEndpoint().WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointBoundIPV6Address(IPAddress.None).WithDefaultEndpointPort(PlainPort)
+                    .WithEncryptedEndpoint().WithEncryptedEndpointBoundIPAddress(IPAddress.Loopback).WithEncryptedEndpointBoundIPV6Address(IPAddress.None).WithEncryptedEndpointPort(_tlsPort)
+                    .WithEncryptionCertificate(serverCertificate)
+                    .WithEncryptionSslProtocol(SslProtocols.Tls12)
+                    .Build();
+                _server = new MqttServerFactory().CreateMqttServer(options);
+                _server.ValidatingConnectionAsync += e =>
+                {
+                    if (e.UserName == null || !_accounts.TryGetValue(e.UserName, out var password) || password != e.Password)
+                        e.ReasonCode = MqttConnectReasonCode.BadUserNameOrPassword;
+                    return Task.CompletedTask;
+                };
+                try
+                {
+                    await _server.StartAsync();
+                    break;
+                }
+                catch (Exception) when (attempt < 5)
+                {
+                    _server.Dispose();
+                }
+            }
             _front = new TcpListener(IPAddress.Loopback, port);
             _front.Start();
             Port = ((IPEndPoint)_front.LocalEndpoint).Port;

@@ -106,7 +106,7 @@ namespace Devices
             }
             else
             {
-                string ssid = Device.Registers.TryGetValue(0xB781, out var s) ? Encoding.UTF8.GetString(s) : null;
+                string ssid = Device.Registers.TryGetValue(0xB781, out var s) ? Encoding.UTF8.GetString(s).TrimEnd('\0') : null;
                 string password = Device.Registers.TryGetValue(0xB782, out var p) ? Encoding.ASCII.GetString(p) : null;
                 if (!Device.Initial.Wifi.Networks.Any(x => x.Ssid == ssid && (x.Password ?? "") == (password ?? ""))) return WifiFailed;
             }
@@ -128,7 +128,7 @@ namespace Devices
                 .Select(key => Device.Registers.TryGetValue(key, out var value) && value.Length == 4 ? string.Join(".", value) : "0.0.0.0");
         }
 
-        /// <summary>Samsung layout, 39 bytes a network: SSID [0..31], coding mask as two hex digits
+        /// <summary>Samsung layout, 39 bytes a network: SSID [0..31] (0xFF after the name), coding mask as two hex digits
         /// [33..34], signal 0..5 as an ASCII digit [36]. The signal wanders by one step with time.</summary>
         private byte[] Scan()
         {
@@ -137,6 +137,8 @@ namespace Devices
             foreach (var network in Device.Initial.Wifi.Networks)
             {
                 var record = new byte[39];
+                // The SSID field is padded with 0xFF, where the app's parser cuts the name.
+                for (int i = 0; i < 32; i++) record[i] = 0xFF;
                 Encoding.UTF8.GetBytes(network.Ssid).Take(32).ToArray().CopyTo(record, 0);
                 record[32] = record[35] = (byte)',';
                 Encoding.ASCII.GetBytes((network.Coding ?? "00").PadLeft(2, '0')).CopyTo(record, 33);

@@ -134,14 +134,17 @@ namespace PhoneHost
             return Run(() => ScreenReader.Read(App, _dialogs));
         }
 
-        /// <summary>Waits until the screen shows the text (for work that ends off the main thread: network, devices).</summary>
+        /// <summary>
+        /// Waits until the screen shows the text, or a notification shows it that came after those an
+        /// earlier wait saw (for work that ends off the main thread: network, devices, location).
+        /// </summary>
         public bool WaitFor(string text, int timeoutMs = 10000)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
             while (true)
             {
                 WaitIdle(100, Math.Max(0, (int)(end - DateTime.UtcNow).TotalMilliseconds));
-                if (ReadScreen().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                if (ReadScreen().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || NewNotificationShows(text))
                 {
                     return true;
                 }
@@ -153,10 +156,30 @@ namespace PhoneHost
             }
         }
 
+        // The notifications up to the last one a wait saw are behind the user.
+        private int _notificationsSeen;
+
+        private bool NewNotificationShows(string text)
+        {
+            lock (Notifications)
+            {
+                for (int i = _notificationsSeen; i < Notifications.Count; i++)
+                {
+                    if ((Notifications[i].Title + ": " + Notifications[i].Message).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        _notificationsSeen = i + 1;
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// Taps the view showing the text (the last on the screen when several do, as the one drawn
-        /// on top): a button clicks, else the nearest tap recognizer from the view up runs, else a
-        /// list row is tapped. While a dialog is open, only its buttons can be tapped.
+        /// on top; one that takes taps before a plain label of the same text): a button clicks,
+        /// else the nearest tap recognizer from the view up runs, else a list row is tapped. While
+        /// a dialog is open, only its buttons can be tapped.
         /// </summary>
         public void Tap(string text)
         {
@@ -173,7 +196,11 @@ namespace PhoneHost
                     Close(dialog, button);
                     return;
                 }
-                ScreenItem item = Match(ScreenReader.Read(App, _dialogs).Where(i => i.Text != null), i => i.Text, text);
+                List<ScreenItem> shown = ScreenReader.Read(App, _dialogs).Where(i => i.Text != null).ToList();
+                ScreenItem item = Match(shown, i => i.Text, text);
+                // Of the views showing that same text, one that a tap does something on (a button
+                // under a page title of its text) is the one a finger goes for.
+                item = shown.LastOrDefault(i => i.Text == item?.Text && (i.Element is Button || ScreenReader.IsTappable(i.Element))) ?? item;
                 if (item == null)
                 {
                     throw new PhoneCommandException("no view shows '" + text + "'");
@@ -266,6 +293,55 @@ namespace PhoneHost
         }
 
         /// <summary>
+        /// A finger on a drawn control (given by its number on the screen) at X, Y (fractions of its
+        /// width and height): down, tap, up, as the platform's gesture renderer reports them.
+        /// </summary>
+        public void Touch(int index, double x, double y)
+        {
+            Act(() =>
+            {
+                (SharedProjectQuamemex.SkiasVisuals.ViewGestures gestures, double width, double height) = Gestures(index);
+                gestures.OnTouchBegan(x * width, y * height);
+                gestures.OnTap(x * width, y * height);
+                gestures.OnTouchEnded();
+            });
+        }
+
+        /// <summary>A finger drawn over a drawn control from X1, Y1 to X2, Y2 (fractions of its size).</summary>
+        public void Drag(int index, double x1, double y1, double x2, double y2)
+        {
+            Act(() =>
+            {
+                (SharedProjectQuamemex.SkiasVisuals.ViewGestures gestures, double width, double height) = Gestures(index);
+                gestures.OnTouchBegan(x1 * width, y1 * height);
+                gestures.OnDrag((x2 - x1) * width, (y2 - y1) * height);
+                gestures.OnTouchEnded();
+                gestures.OnElementIteractionEnded();
+            });
+        }
+
+        // The touch-handling view around the drawn control number N, with its size in the screen's
+        // pixels (touch positions come in pixels on Android).
+        private (SharedProjectQuamemex.SkiasVisuals.ViewGestures, double, double) Gestures(int index)
+        {
+            ScreenItem item = ScreenReader.Read(App, _dialogs).FirstOrDefault(i => i.Kind == "Other" && i.Index == index)
+                ?? throw new PhoneCommandException("no drawn control " + index);
+            Element at = item.Element;
+            while (at != null && !(at is SharedProjectQuamemex.SkiasVisuals.ViewGestures))
+            {
+                at = at.Parent;
+            }
+            if (!(at is SharedProjectQuamemex.SkiasVisuals.ViewGestures gestures))
+            {
+                throw new PhoneCommandException("drawn control " + index + " takes no touches");
+            }
+            var canvas = (VisualElement)item.Element;
+            return (gestures, canvas.Width * Scaling, canvas.Height * Scaling);
+        }
+
+        private static double Fraction(string text) => double.Parse(text, CultureInfo.InvariantCulture);
+
+        /// <summary>
         /// The back key: closes a dialog, else the top modal page or the page handles it; when
         /// nothing does, Android would leave the app (LeftApp is set, the app goes on here).
         /// </summary>
@@ -298,7 +374,8 @@ namespace PhoneHost
 
         /// <summary>
         /// Runs one typed command: tap TEXT, type ENTRY TEXT (ENTRY: number or "placeholder"),
-        /// toggle N, pick N ITEM, back, screen, wait TEXT (until the screen shows it). Returns the screen for "screen", else "" or "! why not".
+        /// toggle N, pick N ITEM, back, position LAT LON (the phone moves there), screen, wait TEXT
+        /// (until the screen shows it). Returns the screen for "screen", else "" or "! why not".
         /// </summary>
         public string Execute(string line)
         {
@@ -326,15 +403,31 @@ namespace PhoneHost
                         int index = int.Parse(FirstWord(ref rest));
                         Pick(index, Unquote(rest));
                         return "";
+                    case "touch":
+                        string[] at = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        Touch(int.Parse(at[0]), Fraction(at[1]), Fraction(at[2]));
+                        return "";
+                    case "drag":
+                        string[] path = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        Drag(int.Parse(path[0]), Fraction(path[1]), Fraction(path[2]), Fraction(path[3]), Fraction(path[4]));
+                        return "";
                     case "back":
                         Back();
+                        return "";
+                    case "position":
+                        string[] position = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        SetPosition(Fraction(position[0]), Fraction(position[1]));
+                        return "";
+                    case "sleep": // the user waits a while (for the app's delayed sends, timers and the device)
+                        System.Threading.Thread.Sleep(int.Parse(rest));
+                        WaitIdle();
                         return "";
                     case "wait":
                         return WaitFor(Unquote(rest)) ? "" : "! the screen does not show '" + Unquote(rest) + "'";
                     case "":
                         return "";
                     default:
-                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | back | screen | wait TEXT | quit";
+                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | screen | wait TEXT | quit";
                 }
             }
             catch (Exception e) when (e is PhoneCommandException || e is FormatException)

@@ -213,7 +213,9 @@ namespace PhoneHost
                 {
                     name += " in " + owner.GetType().Name;
                 }
-                Add(items, element, "Other", name, "[" + name + "]" + tap);
+                // What the control draws (its value, texts, selection) and its number for touch/drag.
+                int k = Next(counters, "drawn");
+                Add(items, element, "Other", name, "[" + name + "] " + k + Drawn(owner) + tap, k);
                 return;
             }
             foreach (Element child in children.ToList())
@@ -241,6 +243,32 @@ namespace PhoneHost
                     Add(items, entryCell, "Entry", entryCell.Text, "Entry " + e + ": " + entryCell.Label + " \"" + entryCell.Text + "\"" + Hint(entryCell.Placeholder), e);
                     break;
             }
+        }
+
+        // The values a Skia-drawn control paints as text or as a selection.
+        private static readonly string[] DrawnValues = { "Value", "ActualTemp", "SpecialCenterText", "SelectedIndex", "Text", "IsOn", "IsToggled",
+            "CenterText", "LeftText", "RightText", "IsLeftSelected", "IsCenterSelected", "IsRightSelected", "ShownLowValue", "ShownHighValue" };
+
+        private static string Drawn(Element owner)
+        {
+            if (owner == null || owner is Page)
+            {
+                return "";
+            }
+            var shown = new List<string>();
+            foreach (string name in DrawnValues)
+            {
+                var property = owner.GetType().GetProperty(name);
+                if (property != null && property.GetIndexParameters().Length == 0)
+                {
+                    object value = property.GetValue(owner);
+                    if (value != null && !(value is string text && text.Length == 0))
+                    {
+                        shown.Add(name + "=" + (value is IFormattable formattable ? formattable.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : value));
+                    }
+                }
+            }
+            return shown.Count == 0 ? "" : ": " + string.Join(", ", shown);
         }
 
         /// <summary>Whether a tap on the element does something: its own or its parent's tap recognizer, or a list row.</summary>

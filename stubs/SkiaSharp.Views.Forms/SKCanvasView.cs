@@ -13,12 +13,14 @@ namespace SkiaSharp.Views.Forms
         public SKSize CanvasSize { get; private set; }
 
         /// <summary>
-        /// Paints at once onto a new surface the size of the view (one pixel per unit), as the
-        /// platform does on its next frame; without a size there is nothing to paint.
+        /// Paints at once onto a new surface the size of the view in the screen's pixels (units
+        /// times Device.Info.ScalingFactor, as on Android), as the platform does on its next frame;
+        /// without a size there is nothing to paint.
         /// </summary>
         public void InvalidateSurface()
         {
-            int width = (int)Math.Round(Width), height = (int)Math.Round(Height);
+            double scaling = Device.Info?.ScalingFactor > 0 ? Device.Info.ScalingFactor : 1;
+            int width = (int)Math.Round(Width * scaling), height = (int)Math.Round(Height * scaling);
             if (width <= 0 || height <= 0)
             {
                 CanvasSize = SKSize.Empty;

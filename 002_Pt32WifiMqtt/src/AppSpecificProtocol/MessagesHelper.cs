@@ -49,9 +49,9 @@ namespace Pt32WifiMqtt.AppSpecificProtocol
         {
             if (app.AppWidthDataBaseNotGeneric.IsOpt)
             {
-                return new ThermStatusResponse();
+                return new ThermStatusResponseOpt();
             }
-            return new ThermStatusResponseOpt();
+            return new ThermStatusResponse();
         }
     }
 }

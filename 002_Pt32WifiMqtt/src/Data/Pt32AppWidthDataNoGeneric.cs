@@ -46,7 +46,7 @@ namespace Pt32WifiMqtt.Data
                         break;
                     // A model change resets the program being edited to 1, forces the PI selection
                     // on OPT models, and recomputes slider limits and the device language list
-                    // before re-raising every model-dependent flag.
+                    // before re-raising every model-dependent flag (IsOpt among them).
                     case nameof(SelectedDevice.DeviceType):
                         Pt32Config.Instance.SelectedProgramIdForEditing = 1;
                         RaisePropertyChanged(nameof(IsGeofenceVisible));
@@ -58,6 +58,7 @@ namespace Pt32WifiMqtt.Data
                         MinMaxTempRangeSliderHelper.SetMinMaxSliderValues(SelectedDevice);
                         LanguageOfDeviceHelper.GetInstance(LanguageOfDeviceHelper.DeviceLanguage.Translated)
                             .RaisePropertyChanged(nameof(LanguageOfDeviceHelper.EnumItemsSource));
+                        RaisePropertyChanged(nameof(IsOpt));
                         RaisePropertyChanged(nameof(IsRegualationSelectorVisible));
                         RaisePropertyChanged(nameof(IsOtConstantsVisible));
                         RaisePropertyChanged(nameof(IsHeatingCoolingSwitchVisible));

@@ -2,6 +2,7 @@ using System;
 using Pt32WifiMqtt.Data;
 using Pt32WifiMqtt.Views;
 using SharedHelpers;
+using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.Models;
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators;
@@ -73,6 +74,8 @@ namespace Pt32WifiMqtt.ViewModels
                            // constants open only after service mode entry goes through.
                            SettingsViewCommands.EnterServiceModeAction((int)Pt32ItemIndex.Service, true, () =>
                            {
+                               // The device took a password, so one is in use (the "not use" button shows).
+                               ComProtocolConfig.Instance.IsServicePasswordUsed = true;
                                this.CurrentApp.NavigationManager.NavigateToView(typeof(SettingsView), typeof(ConstSettingsView), false, false);
 
                            });
@@ -181,6 +184,10 @@ namespace Pt32WifiMqtt.ViewModels
                                (data) =>
                                {
                                    DialogsManager.MyHideLoading();
+                                   if (!data.IsError)
+                                   {
+                                       ComProtocolConfig.Instance.IsServicePasswordUsed = false;
+                                   }
 
 
 

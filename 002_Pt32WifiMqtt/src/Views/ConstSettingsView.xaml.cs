@@ -70,9 +70,10 @@ namespace Pt32WifiMqtt.Views
             SettingsPageViewsGenerator.AddRegulationStack(contnetStack, true, _viewModel.RegulationTypeChangedCommand, _viewModel.HysteresisTempTouchEndedCommand, _viewModel.MinMinutesNumberHystCommand, _viewModel.PiIntervalLengthTouchEndedCommand, _viewModel.MinMinutesNumberPiCommand, _viewModel.PiBandwidthChangedCommand, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen, "IsRegualationSelectorVisible"), ViewHelper.GetBinding(ComProtocolConfig.Instance, nameof(ComProtocolConfig.Instance.IsHysteresisSelected)));
 
             // The visibility predicate is passed as a factory, so the helper receives a fresh
-            // Binding. The early-start switch is hidden for AriaPlus devices.
+            // Binding. The early-start switch is hidden for Pt59AvThermostat devices (the type that
+            // the averaged-temperature and service-worker messages name).
             ViewHelper.AddSingleSwitchAndLabel(contnetStack, SharedStrings.EarlyStart, ViewHelper.GetBinding(ComProtocolConfig.Instance, nameof(ComProtocolConfig.Instance.IsEarlyStartSelected)), _viewModel.IsEarlyModeSelctedChagnedCommand, SharedVisualConstants.PagesPaddingUpDown, () =>
-                    ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.SelectedDevice, "DeviceType", new FunctionsConverter<DeviceType, bool> { ConvertValueFunc = type => type != DeviceType.AriaPlus }));
+                    ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.SelectedDevice, "DeviceType", new FunctionsConverter<DeviceType, bool> { ConvertValueFunc = type => type != DeviceType.Pt59AvThermostat }));
 
             ViewHelper.AddSingleSwitchAndLabel(contnetStack, SharedStrings.OddEvenMode, ViewHelper.GetBinding(ComProtocolConfig.Instance, nameof(ComProtocolConfig.Instance.IsEvenOddModeSelected)), _viewModel.IsOddEvenModelActiveChangedCommand, SharedVisualConstants.PagesPaddingDown);
 
@@ -93,9 +94,9 @@ namespace Pt32WifiMqtt.Views
 
             // picker and stepper
             var stepSliderStack = new StackLayout();
-            // Shown only for AriaPlus devices; the early-start switch above and the keypad lock
+            // Shown only for Pt59AvThermostat devices; the early-start switch above and the keypad lock
             // below use the inverse test, so each device type gets exactly one of these groups.
-            stepSliderStack.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.SelectedDevice, "DeviceType", new FunctionsConverter<DeviceType, bool> { ConvertValueFunc = type => type == DeviceType.AriaPlus }));
+            stepSliderStack.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.SelectedDevice, "DeviceType", new FunctionsConverter<DeviceType, bool> { ConvertValueFunc = type => type == DeviceType.Pt59AvThermostat }));
 
             // The value binding is attached after the slider is handed to
             // AddRightLeftLabelsForSliderAndSlider. The limits -5 to 5 are already set in the
@@ -144,7 +145,7 @@ namespace Pt32WifiMqtt.Views
             ViewHelper.AddLabelAndEntry(serviceWorkerStack, Pt32WifiStrings.ServiceWorkerName, ViewHelper.GetBinding(Pt32Config.Instance, nameof(Pt32Config.ServiceWorkerName)), null, 10, false, _viewModel.ServiceWorkerNameChangedCommand, true);
             ViewHelper.AddLabelAndEntry(serviceWorkerStack, Pt32WifiStrings.ServiceWorkerPhoneNumber, ViewHelper.GetBinding(Pt32Config.Instance, nameof(Pt32Config.ServiceWorkerPhoneNumber)), null, 12, true, _viewModel.ServiceWorkerPhoneNumberChangedCommand, false);
             // The service contact entries sit inside stepSliderStack, so they share its
-            // AriaPlus-only visibility.
+            // Pt59AvThermostat-only visibility.
             stepSliderStack.Children.Add(serviceWorkerStack);
 
             contnetStack.Children.Add(stepSliderStack);
@@ -160,8 +161,8 @@ namespace Pt32WifiMqtt.Views
             SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators.SettingsPageViewsGenerator.AddIsAutoSummerTimeChageView(contnetStack);
 
             var keyboardLockStack = new ContentView();
-            // The keypad lock is hidden for AriaPlus devices, like the early-start switch.
-            keyboardLockStack.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.SelectedDevice, "DeviceType", new FunctionsConverter<DeviceType, bool> { ConvertValueFunc = type => type != DeviceType.AriaPlus }));
+            // The keypad lock is hidden for Pt59AvThermostat devices, like the early-start switch.
+            keyboardLockStack.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt32SpecificData.GetInstance().Pt32AppWidthDataNotGen.SelectedDevice, "DeviceType", new FunctionsConverter<DeviceType, bool> { ConvertValueFunc = type => type != DeviceType.Pt59AvThermostat }));
 
             var keyboardLockInnerStack = SettingsPageViewsGenerator.GetLockKeyBoardStack(_viewModel.KeyboardLockPinChangedCommand);
             keyboardLockStack.Content = keyboardLockInnerStack;

@@ -5,7 +5,6 @@ namespace Pt41Mqtt.AppSpecificConstants
     using System.Linq;
     using Xamarin.Forms;
     using Pt41Shared.Domain;
-    using Pt41Shared.SharedConstants;
     using Pt41Mqtt.Data;
     using Pt41Mqtt.Views;
 

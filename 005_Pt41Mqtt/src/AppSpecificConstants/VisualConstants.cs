@@ -1,6 +1,7 @@
 namespace Pt41Mqtt.AppSpecificConstants
 {
     using System.Collections.Generic;
+    using Pt41Shared.Constatns;
     using Pt41Shared.Domain;
     using Xamarin.Forms;
     using static SharedProjectQuamemex.SharedConstants.SharedVisualConstants;
@@ -8,19 +9,20 @@ namespace Pt41Mqtt.AppSpecificConstants
     public static class VisualConstants
     {
         /// <summary>
-        /// Returns a new list on every read, so callers may change it without affecting others.
+        /// The pump and boiler rows (shared list); a new list on every read, so callers may change
+        /// it without affecting others.
         /// </summary>
         public static List<ConnectedDeviceType> DevicesWithBlueBackground
         {
-            get { return new List<ConnectedDeviceType>() { ConnectedDeviceType.DigiThermostat, ConnectedDeviceType.Boiler, }; }
+            get { return Pt41SharedVisualConstants.DevicesWithBlueBackground; }
         }
 
         /// <summary>
-        /// Device types whose on switch is shown as enabled; currently only thermostats.
+        /// Device types whose zone row shows its temperatures (shared list): the zone sensors.
         /// </summary>
         public static List<ConnectedDeviceType> OnSwitchEnabledTrueValues
         {
-            get { return new List<ConnectedDeviceType>() { ConnectedDeviceType.Thermostat, }; }
+            get { return Pt41SharedVisualConstants.OnSwitchEnabledTrueValues; }
         }
 
 

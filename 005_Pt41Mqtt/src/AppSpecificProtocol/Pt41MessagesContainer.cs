@@ -10,7 +10,6 @@ using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
 using SharedProjectQuamemex.WifiEtherNewProtocolStd;
 using Pt41Mqtt.AppSpecificProtocol.Responses;
-using SharedProjectQuamemex.Encryption;
 using SharedProjectQuamemex.NewComProtocol.Messages;
 using Pt41Mqtt.Domain;
 using Pt41Mqtt.AppSpecificProtocol.Responses.ConstantResponses;

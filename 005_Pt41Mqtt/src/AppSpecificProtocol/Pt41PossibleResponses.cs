@@ -5,7 +5,6 @@ using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol;
 using Pt41Mqtt.Data;
-using SharedProjectQuamemex.CommunicationObj.EtherCommObj;
 using SharedProjectQuamemex.NewComProtocol.Messages;
 using Pt41Mqtt.AppSpecificProtocol.Messages.ConstantMessages.GettingsData;
 using Pt41Mqtt.AppSpecificProtocol.Messages.GettingsData;

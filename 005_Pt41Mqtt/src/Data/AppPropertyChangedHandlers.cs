@@ -36,22 +36,22 @@ namespace Pt41Mqtt.Data
             // Copies port and IP address changes of the selected device into the protocol config.
             Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.SelectedDevice.PropertyChanged += (sender, args) =>
             {
-                if (args.PropertyName == nameof(Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.SelectedDevice.PortNumber))
+                if (args.PropertyName == nameof(DeviceDataInDbModel.PortNumber))
                     ComProtocolConfig.Instance.PortNumber = Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen
                         .SelectedDevice.PortNumber;
-                if (args.PropertyName == nameof(Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.SelectedDevice.IpAddress))
+                if (args.PropertyName == nameof(DeviceDataInDbModel.IpAddress))
                     ComProtocolConfig.Instance.IpAddressOfDevice =
                        Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.SelectedDevice.IpAddress;
             };
 
             ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.Instance.IsAnyDeviceConnected), (o, args) =>
             {
-                Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.RaisePropertyChanged(nameof(Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.IsNoUsbDeviceConnected));
+                Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.RaisePropertyChanged(nameof(Pt41AppWidthDataNoGeneric.IsNoUsbDeviceConnected));
             });
 
             ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.Instance.IsUsbConnected), (o, args) =>
             {
-                Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.RaisePropertyChanged(nameof(Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.IsNoUsbDeviceConnected));
+                Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen.RaisePropertyChanged(nameof(Pt41AppWidthDataNoGeneric.IsNoUsbDeviceConnected));
             });
 
             // When the selected zone changes, views that depend on it are refreshed. The handler
@@ -102,16 +102,16 @@ namespace Pt41Mqtt.Data
 
             SharedConfig.Instance.AddPropertyChanged(nameof(SharedConfig.Instance.LanguageIndex), AppLanguageChanged);
 
-            ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.Instance.ConnectedZonesCount),
+            Pt41SharedConfig.Instance.AddPropertyChanged(nameof(Pt41SharedConfig.Instance.ConnectedZonesCount),
                 ConnectedZonesCountChanged);
 
-            ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.Instance.KeepingTemp), async (sender, args) =>
+            Pt41SharedConfig.Instance.AddPropertyChanged(nameof(Pt41SharedConfig.Instance.KeepingTemp), async (sender, args) =>
             {
                 // Only zones in keeping-temperature mode follow the new value. DesiredTemp ignores
                 // writes while keeping temperature is active, and the getter reads the config
-                // value directly.
+                // value directly, so those zones are told that it changed.
                 var zones = Pt41SpecificData.GetInstance().Repositories.ZoneRepository.GetAll().Where(x => x.IsTempManagedByKeepingTemp).ToList();
-                foreach (var zone in zones) zone.DesiredTemp = Pt41SharedConfig.Instance.KeepingTemp;
+                foreach (var zone in zones) zone.RaisePropertyChanged(nameof(ZoneModel.DesiredTemp));
 
                 await Pt41SpecificData.GetInstance().Repositories.ZoneRepository.SaveItemsAsync(zones);
             });

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using SharedProjectQuamemex.Data;
 using static SharedProjectQuamemex.CustomTypes.DayOfWeek;
 using SharedProjectQuamemex.Models;
-using SharedProjectQuamemex.DataBinders;
 using Pt41Mqtt.Domain;
 using Pt41Shared.Domain;
 using SharedProjectQuamemex;

@@ -15,6 +15,8 @@ namespace Pt41Mqtt.Domain
     {
         OutputOff,
         OtuputOn,
-        StateNotSpecified
+        StateNotSpecified,
+        Off = OutputOff,
+        On = OtuputOn
     }
 }

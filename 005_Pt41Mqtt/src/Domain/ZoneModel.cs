@@ -11,7 +11,6 @@ using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
-using SharedProjectQuamemex.NewComProtocol.MessagesInterfaces;
 using SharedHelpers;
 
 namespace Pt41Mqtt.Domain
@@ -210,6 +209,7 @@ namespace Pt41Mqtt.Domain
 			set
 			{
 				Set(ref _stateOfZone, value);
+				RaisePropertyChanged(nameof(DisplayedTemp));
 				RaisePropertyChanged(nameof(ColorToBeShown)); //shouldn't be there for a best  practise VVM, but here I need it because I say that these properties are depending on each other with the string property names. It is not good for reafactoring
 			}
 		}

@@ -8,7 +8,6 @@ using Pt41Shared.Domain;
 using SharedHelpers;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
-using SharedProjectQuamemex.Views.Xamarin;
 
 namespace Pt41Mqtt.ExtemsionMethods
 {
@@ -30,11 +29,12 @@ namespace Pt41Mqtt.ExtemsionMethods
         }
 
         /// <summary>
-        /// Returns the absolute fractional part of DesiredTemp. For example, -2.3 gives 0.3.
+        /// Returns the tenths digit of CurrentTemperature, as GetCurrentTempFromParts takes it. For
+        /// example, -2.3 gives 3.
         /// </summary>
         public static double GetCurrentTempDecimalPart(this ZoneModel zone)
         {
-            return Math.Abs(zone.DesiredTemp - Math.Truncate(zone.DesiredTemp));
+            return Math.Round(Math.Abs(zone.CurrentTemperature - Math.Truncate(zone.CurrentTemperature)) * 10);
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Pt41Mqtt.Helpers
                 {
                     new Pt41Mqtt.AppSpecificProtocol.Messages.GettingsData.GetAllZonesAutoTempMessage(),
                     new Pt41Mqtt.AppSpecificProtocol.Messages.GettingsData.GetAllZonesManuTempMessage(),
-                    new Pt41Mqtt.AppSpecificProtocol.Messages.SendingData.SendConnectedByType(isOneItemOnly: false)
+                    new Pt41Mqtt.AppSpecificProtocol.Messages.SendingData.SendConnectedByType(shouldResetOperationHours: false)
                 };
 
                 // Firmware at or above the version given by 32 and 2 gets the plain messages.

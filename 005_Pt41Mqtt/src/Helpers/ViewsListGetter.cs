@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Pt41Mqtt.Views;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Views;
-using SharedProjectQuamemex.Views.Xamarin;
 using Xamarin.Forms;
 
 namespace Pt41Mqtt.Helpers

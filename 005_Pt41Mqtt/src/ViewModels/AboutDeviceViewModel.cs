@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using Xamarin.Forms;
 
-using Pt41Shared.Helpers;
-using Pt41Shared.Data;
 using Pt41Shared;
 
 using SharedProjectQuamemex.LocalizationManager;
@@ -49,7 +47,7 @@ namespace Pt41Mqtt.ViewModels
                             new GetApSSIDMessage(),
                             new GetMacAddressMessage(),
                             new GetPortNumberMessage(),
-                            ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetConfigurationStateMessage(),
+                            SharedProjectQuamemex.Helpers.ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetConfigurationStateMessage(),
                             new GetCurrentDeviceConfigMessage(),
                         }, data => DialogsManager.MyHideLoading(), false);
                     },

@@ -7,7 +7,6 @@ using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.SendingData;
 using SharedProjectQuamemex.Views;
-using SharedProjectQuamemex.Views_Layouts;
 using Xamarin.Forms;
 
 namespace Pt41Mqtt.ViewModels

@@ -1,9 +1,5 @@
 using Pt41Mqtt.Data;
-using Pt41Mqtt.DataElements;
 using Pt41Mqtt.ViewModels;
-using PT_41.Shared;
-using PT_41.Shared.ViewModels;
-using PT_41.Shared.Views;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
@@ -35,7 +31,8 @@ namespace Pt41Mqtt.Views
                 Source = SharedVisualConstants.InfoImageSource
             }, SharedStrings.AboutDevice, true);
             var languageOfDeviceGrid = SettingsPageViewsGenerator.GenerateAboutDeviceGrid(_viewModel.LanguagesPickerItems, 
-                _viewModel.CurrentApp.SharedConfig);
+                _viewModel.CurrentApp.SharedConfig, _viewModel.CurrentApp.AppSpecificData.LanguagesOfDeviceHelper,
+                ViewHelper.GetBinding(ComProtocolConfig.Instance, nameof(ComProtocolConfig.SelectedDeviceLanguage), _viewModel.CurrentApp.AppSpecificData.LanguagesOfDeviceHelper.GetConverter()), false);
 
             Children.Add(headerLabel);
             Children.Add(languageOfDeviceGrid);
@@ -44,11 +41,11 @@ namespace Pt41Mqtt.Views
             // The network grid is visible only while IsNoUsbDeviceConnected is true, so it hides
             // as soon as a USB device is connected.
             networkDataGrid.SetBinding(IsVisibleProperty, ViewHelper.GetBinding(Pt41SpecificData.GetInstance().Pt41AppWidthDataNotGen,
-                nameof(Pt41AppWidthDataNotGen.IsNoUsbDeviceConnected), null, null));
+                nameof(Pt41AppWidthDataNoGeneric.IsNoUsbDeviceConnected), null, null));
             Children.Add(networkDataGrid);
 
             ViewHelper.AddLabelAndDescription(this, SharedStrings.AppVersion,
-            ViewHelper.GetBinding(Pt41SpecificData.GetInstance(), nameof(PT41SpecificDataBase.AppVersion), null, null), isLast: true);
+            ViewHelper.GetBinding(Pt41SpecificData.GetInstance(), nameof(Pt41SpecificData.AppVersion), null, null), isLast: true);
 
             var exportBt = new Xamarin.Forms.Button
             {

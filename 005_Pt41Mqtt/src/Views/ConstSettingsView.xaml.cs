@@ -1,5 +1,4 @@
 using Pt41Mqtt.ViewModels;
-using SharedHelpers.Helpers;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.SharedConstants;
@@ -10,7 +9,6 @@ using Xamarin.Forms.Xaml;
 using static SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators.SettingsPageViewsGenerator;
 using SharedProjectQuamemex.Data;
 using Pt41Shared;
-using SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewsModels;
 
 namespace Pt41Mqtt.Views
 {
@@ -46,7 +44,7 @@ namespace Pt41Mqtt.Views
             // The left option is normal mode, so IsNormalNotSummerMode being true selects the left
             // side. User changes go out through StateChangedCommand.
             radioSwitchStack.SetBinding(
-                bindableProperty: RadialItemsSelector.IsLeftSelectedProperty, 
+                targetProperty: RadialItemsSelector.IsLeftSelectedProperty, 
                 binding: new Binding { Source = ComProtocolConfig.Instance, Path = nameof(ComProtocolConfig.IsNormalNotSummerMode) } 
             );
 
@@ -64,23 +62,23 @@ namespace Pt41Mqtt.Views
                 MaxValue = 39
             };
             keepingTempSlider.SetBinding(
-                bindableProperty: StepSlider<double>.ValueProperty, 
+                targetProperty: StepSlider<double>.ValueProperty, 
                 binding: new Binding { Source = Pt41SharedConfig.Instance, Path = nameof(Pt41SharedConfig.Instance.KeepingTemp)}
             );
             ViewHelper.AddRightLeftLabelsForSliderAndSlider(TopStack, Pt41SharedStrings.Downturn, keepingTempSlider, formatString: "{0:F1}°");
 
-            AddMinMaxRangeSlider(TopStack, _viewModel.MaxTempTouchEndedCommand, _viewModel.MinTempTouchEndedCommand);
+            AddMinMaxRangeSlider(TopStack, _viewModel.MaxTempTouchEndedCommand, _viewModel.MinTempTouchEndedCommand, new Thickness(0));
             // The regulation layout is visible in service mode, and IsHysteresisSelected decides
             // which regulation option is shown as selected.
             AddRegulationStack(TopStack, false, 
-                isHysteresisSelectedCommand: _viewModel.IsHysteresisSelectedChangedCommand,
-                isTempHystCommand: _viewModel.HystersisTempTouchEndedCommand,
+                regulationTypeChangedCommand: _viewModel.IsHysteresisSelectedChangedCommand,
+                hysteresisTempTouchEndedCommand: _viewModel.HystersisTempTouchEndedCommand,
                 minMinutesNumberHystCommand: _viewModel.MinMinutesNumberHystTouchEndedCommand,
-                intervalLengthCommand: _viewModel.PiIntervalLengthTouchEndedCommand,
+                piIntervalLengthTouchEndedCommand: _viewModel.PiIntervalLengthTouchEndedCommand,
                 minMinutesNumberPiCommand: _viewModel.MinMinutesNumberPiTouchEndedCommand,
-                bandWidthCommand: _viewModel.PiBandwidthTouchEndedCommand,
-                isSelectedRegLayout: ViewHelper.GetIsInServiceModeBinding(),
-                isSelectedSingleLayout: new Binding { Source = ComProtocolConfig.Instance, Path = nameof(ComProtocolConfig.IsHysteresisSelected) }
+                piBandwidthChangedCommand: _viewModel.PiBandwidthTouchEndedCommand,
+                isVisibleBinding: ViewHelper.GetIsInServiceModeBinding(),
+                isHysteresisVisibleBinding: new Binding { Source = ComProtocolConfig.Instance, Path = nameof(ComProtocolConfig.IsHysteresisSelected) }
              );
 
             // Correction runs from -5 to 5 in 0.1 steps, which gives 101 positions including 0.
@@ -96,7 +94,7 @@ namespace Pt41Mqtt.Views
             // both are hidden together outside service mode.
             tempCorrectionStepSlider.SetBinding(VisualElement.IsVisibleProperty, ViewHelper.GetIsInServiceModeBinding());
             tempCorrectionStepSlider.SetBinding(
-                bindableProperty: StepSlider<double>.ValueProperty, 
+                targetProperty: StepSlider<double>.ValueProperty, 
                 binding: new Binding { Source = ComProtocolConfig.Instance, Path = nameof(ComProtocolConfig.TempCorrection) }
             );
             ViewHelper.AddRightLeftLabelsForSliderAndSlider(TopStack, SharedStrings.TempCorrection, tempCorrectionStepSlider,

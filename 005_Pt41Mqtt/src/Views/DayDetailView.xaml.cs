@@ -3,7 +3,6 @@ using Pt41Mqtt.ViewModels;
 using Pt41Mqtt.Views;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.QuamemexModels;
-using SharedProjectQuamemex.Interfaces;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.SkiasVisuals;
 using Xamarin.Forms;

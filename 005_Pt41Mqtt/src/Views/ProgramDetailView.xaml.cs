@@ -66,7 +66,7 @@ namespace Pt41Mqtt.Views
                         xyGraph.Day = d.Day;
                         // Bound rather than assigned, so switching the program being edited
                         // redraws every graph without rebuilding the grid.
-                        xyGraph.SetBinding(XYTimeGraph.ProgramProperty, ViewHelper.GetBinding(Data.Pt41SpecificData.GetInstance().AppData, nameof(Data.Pt41SpecificData.GetInstance().AppData.SelectedProgramForEditing)));
+                        xyGraph.SetBinding(XYTimeGraph.ProgramProperty, ViewHelper.GetBinding(Data.Pt41SpecificData.GetInstance().AppData, nameof(Data.AppWidthData.SelectedProgramForEditing)));
                         // The grid row is the numeric value of the day, so each weekday keeps a
                         // fixed row whatever order DayDatas arrives in.
                         ViewHelper.AddElementToGrid(xyGraph, DaysGrid, (int)d.Day, 1, 1, 1);

@@ -6,7 +6,6 @@ using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.ValueConverters;
 using SharedProjectQuamemex.Helpers;
-using Pt41Shared.ViewModels;
 using Pt41Mqtt.ViewModels;
 
 namespace Pt41Mqtt.Views

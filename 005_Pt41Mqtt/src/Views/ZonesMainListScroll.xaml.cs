@@ -19,7 +19,6 @@ using SharedProjectQuamemex.Helpers.NavigationHelpers;
 using SharedProjectQuamemex.SharedConstants;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
-using SharedProjectQuamemex.NewComProtocol.Messages.MiddleLayer;
 using SharedProjectQuamemex.Data;
 
 namespace Pt41Mqtt.Views

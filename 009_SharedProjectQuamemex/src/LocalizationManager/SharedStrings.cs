@@ -106,6 +106,7 @@ namespace SharedProjectQuamemex.LocalizationManager
         public static string Export => GetString("Export");
         public static string FactoryResetButtonText => GetString("FactoryResetButtonText");
         public static string FactoryResetConfirmTextIncludingNetwork => GetString("FactoryResetConfirmTextIncludingNetwork");
+        public static string FactoryResetConfirmNoWifiModuleReset => GetString("FactoryResetConfirmNoWifiModuleReset");
         public static string FactoryResetErrorWifiEther => GetString("FactoryResetErrorWifiEther");
         public static string FactoryResetOfWifiButtonText => GetString("FactoryResetOfWifiButtonText");
         public static string FactoryResetWifiModuleConfirm => GetString("FactoryResetWifiModuleConfirm");

@@ -72,6 +72,7 @@ namespace SharedProjectQuamemex.WifiWorkers
                 new GetPortNumberMessage(),
                 new GetIsDhcpUsedMessage(),
                 new GetWifiCodingMessage(),
+                new GetSsidMessage(),
                 new GetMqttServerIpAddressMessage(),
                 new GetApPasswordMessage(),
                 SharedProjectQuamemex.Helpers.ComProtocolHelpers.GetCorrectMesageBasedOnModuleTypeHelper.GetConfigurationStateMessage(),

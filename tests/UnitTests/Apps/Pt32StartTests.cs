@@ -8,13 +8,15 @@ namespace UnitTests.Apps
         public void FirstStartShowsTheFirstStartScreenAndTheNextStartTheLogin()
         {
             var phone = new PhoneRun();
-            var first = phone.Run("pt32", "tap I already use the device");
-            Assert.StartsWith("---- MainPage\n[I bought a new device and I want to set it]", first);
-            Assert.Contains("(Password)", first);
+            var first = phone.Run("pt32", "wait I bought a new device", "screen", "tap I already use the device", "wait (Password)");
+            var firstStart = first.IndexOf("[I bought a new device and I want to set it]");
+            Assert.True(firstStart >= 0, first);
+            Assert.True(first.IndexOf("(Password)", firstStart) > firstStart, first);
             Assert.DoesNotContain("! ", first);
 
-            var second = phone.Run("pt32");
-            Assert.StartsWith("---- MainPage\nStart managing your device", second);
+            var second = phone.Run("pt32", "wait Start managing your device", "screen");
+            Assert.Contains("(Password)", second);
+            Assert.DoesNotContain("I already use the device", second);
         }
     }
 }

@@ -9,7 +9,6 @@ using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.NewComProtocol;
 using SharedProjectQuamemex.QuamemexModels;
 using Pt41Shared;
-using SharedProjectQuamemex.NewComProtocol.ComDataSender;
 using SharedProjectQuamemex.NewComProtocol.CallbacksServices;
 using SharedProjectQuamemex.NewComProtocol.Messages;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;

@@ -30,7 +30,7 @@ namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Messages
             // Parsed text goes out as one byte per octet, in address order. Null or unparsable
             // text falls back to the shared default address, so this message never throws on bad
             // input.
-            if (IPAddress.TryParse(WifiEtherConfig.Instance.WifiEtherDefaultGateway, out IPAddress ipAddress))
+            if (IPAddress.TryParse(WifiEtherConfig.Instance.DnsServerAddress, out IPAddress ipAddress))
             {
                 return ipAddress.GetAddressBytes(); ;
             }

@@ -1,18 +1,13 @@
 using System.Collections.Generic;
-using SharedProjectQuamemex.Helpers.DevTests;
 using SharedProjectQuamemex.Views;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.Abstraction;
 using Xamarin.Forms;
 using SharedProjectQuamemex.ViewModels;
-using SharedProjectQuamemex.Views_Layouts;
 using SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.SendingData;
-using SharedProjectQuamemex.Helpers.Dialogs;
 using SharedProjectQuamemex.DataSenders;
-using SharedProjectQuamemex.ServicesAbstraction;
 using SharedProjectQuamemex.Data;
 using SharedProjectQuamemex.Models;
-using SharedProjectQuamemex.MyAppsDataWidthCommon.Interfaces;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.RepositoriesAsync;
 using SQLite;
@@ -27,6 +22,8 @@ using Pt41Mqtt.Domain;
 using Pt41Mqtt.Views;
 using SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators;
 using Pt41Mqtt.Helpers;
+using Pt41Mqtt.AppSpecificProtocol.Messages.SendingData;
+using SharedProjectQuamemex.NewComProtocol.Messages;
 
 namespace Pt41Mqtt.ViewModels
 {
@@ -35,7 +32,7 @@ namespace Pt41Mqtt.ViewModels
     /// here are built without arguments, so the value they carry is taken when the message is made
     /// or sent, not from the command.
     /// </summary>
-    public class SettingsPageViewModel : ViewModelBase
+    public class ConstSettingsViewModel : ViewModelBase
     {
         /// <summary>
         /// True only on desktop idiom, so the Wi-Fi settings entry is offered there alone.
@@ -276,7 +273,50 @@ namespace Pt41Mqtt.ViewModels
             }
         }
 
-        public SettingsPageViewModel() : base()
+        private Command _resetOperationTimeCommand;
+        public Command ResetOperationTimeCommand
+        {
+            get
+            {
+                // Bit 2 of the connected-by byte asks the device to reset the operation hours.
+                return _resetOperationTimeCommand ?? (_resetOperationTimeCommand = new Command(() =>
+                {
+                    MessagesWaitingToBeSendManager.GetInstance().AddMessage(new SendConnectedByType(shouldResetOperationHours: true));
+                }, () =>
+                {
+                    return true;
+                }));
+            }
+        }
+
+        private Command _factoryResetWithoutWiFiModuleCommand;
+        public Command FactoryResetWithoutWiFiModuleCommand
+        {
+            get
+            {
+                // Keeps the network settings, so only the connected device is reset.
+                return _factoryResetWithoutWiFiModuleCommand ?? (_factoryResetWithoutWiFiModuleCommand = new Command(async () =>
+                {
+                    if (await DialogsManager.ShowOkCancelMeesage(SharedStrings.FactoryResetButtonText, SharedStrings.FactoryResetConfirmNoWifiModuleReset,
+                        default(DialogsManager.DialogType), SharedStrings.Yes, SharedStrings.No))
+                    {
+                        await CurrentApp.DataSenderManager.SendMessage(new FactoryResetMessage(true, false), async callbackData =>
+                        {
+                            if (!callbackData.IsError)
+                            {
+                                DialogsManager.ShowSuccess(SharedStrings.Ok);
+                            }
+                            await CurrentApp.DataSenderManager.Disconnect(false);
+                        });
+                    }
+                }, () =>
+                {
+                    return true;
+                }));
+            }
+        }
+
+        public ConstSettingsViewModel() : base()
         {
         }
     }
