@@ -34,6 +34,7 @@ namespace Devices
             switch (t1 << 8 | t2)
             {
                 case 0x639C: // connected by [b0 USB, b2 reset]: the number of zones
+                    if (payload.Length > 0 && (payload[0] & 0x04) != 0) Array.Clear(_operatingMinutes);
                     return SimulatedDevice.Frame(0xE3, 0x9C, new[] { (byte)ZoneCount });
                 case 0xE3A9:
                 case 0xE3AE: // whole degrees, b7 negative

@@ -374,7 +374,8 @@ namespace PhoneHost
 
         /// <summary>
         /// Runs one typed command: tap TEXT, type ENTRY TEXT (ENTRY: number or "placeholder"),
-        /// toggle N, pick N ITEM, back, position LAT LON (the phone moves there), screen, wait TEXT
+        /// toggle N, pick N ITEM, back, position LAT LON (the phone moves there), file PATH (the file
+        /// the file picker gives, in the phone's storage), screen, wait TEXT
         /// (until the screen shows it). Returns the screen for "screen", else "" or "! why not".
         /// </summary>
         public string Execute(string line)
@@ -414,6 +415,10 @@ namespace PhoneHost
                     case "back":
                         Back();
                         return "";
+                    case "file":
+                        // The file the user picks when the app opens the file picker (in the phone's storage).
+                        FileToPick = Path.Combine(DataFolder, Unquote(rest));
+                        return "";
                     case "position":
                         string[] position = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         SetPosition(Fraction(position[0]), Fraction(position[1]));
@@ -427,7 +432,7 @@ namespace PhoneHost
                     case "":
                         return "";
                     default:
-                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | screen | wait TEXT | quit";
+                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | file PATH | screen | wait TEXT | quit";
                 }
             }
             catch (Exception e) when (e is PhoneCommandException || e is FormatException)

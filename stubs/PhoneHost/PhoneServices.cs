@@ -60,6 +60,8 @@ namespace PhoneHost
         partial void RegisterServices()
         {
             Directory.CreateDirectory(DataFolder);
+            // The phone's mail app keeps what the app sends in the phone's storage.
+            Plugin.Messaging.EmailTask.OutboxFolder = Path.Combine(DataFolder, "mail");
             DependencyService.RegisterSingleton<IDbFileGetter>(new DbFileGetter());
             DependencyService.RegisterSingleton<IDiuToPixelRatio>(new DiuToPixelRatio());
             DependencyService.RegisterSingleton<IAndroidSdkGetter>(new SdkGetter());

@@ -102,7 +102,7 @@ namespace PhoneHost
 
         private static string OpenNewestMail()
         {
-            FileInfo mail = new DirectoryInfo(OutboxFolder).GetFiles("*.txt").OrderBy(x => x.Name).LastOrDefault();
+            FileInfo mail = new DirectoryInfo(OutboxFolder).GetFiles("*.txt").OrderBy(x => x.LastWriteTimeUtc).LastOrDefault();
             string link = mail == null ? null : File.ReadAllLines(mail.FullName).FirstOrDefault(x => x.StartsWith("http"));
             if (link == null)
             {

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Devices;
 using PhoneHost;
 using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Data;
-using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.Helpers.NavigationHelpers;
 using SharedProjectQuamemex.LocalizationManager;
@@ -125,7 +123,7 @@ namespace UnitTests
                 && _app.Reload<SharedConfig>().LastLoggedUserName == "rules@example.test"
                 && _app.Reload<WifiEtherConfig>().Ssid == ssid), "a changed row was not saved");
         }
-    
+
         [Fact]
         public void CountersAreSavedAfterATransferSoTheNextConnectionSeesTheSameData()
         {
@@ -199,7 +197,7 @@ namespace UnitTests
         private string TitleShown()
         {
             var topStack = RunningPt32App.Descendants(_app.App.MainPage).OfType<AlternativeTopStack>().Single();
-            return RunningPt32App.Descendants(topStack).OfType<Xamarin.Forms.Label>().Single().Text ?? "";
+            return RunningPt32App.Descendants(topStack).OfType<Label>().Single().Text ?? "";
         }
     }
 }

@@ -36,9 +36,9 @@ namespace Pt32WifiMqtt.ViewModels
         /// </summary>
         private async void TempTouchEnded()
         {
-            // The check is on the selected program, while the message is built from the program
-            // selected for editing; the day's entries are saved only inside this branch.
-            if (Pt32SpecificData.GetInstance().AppData.SelectedProgram != null)
+            // The check is on the program being edited, from which the message is built; the
+            // day's entries are saved only inside this branch.
+            if (Pt32SpecificData.GetInstance().AppData.SelectedProgramForEditing != null)
             {
                 MessagesWaitingToBeSendManager.GetInstance().AddMessage(
                     new SendProgramMessage(Pt32SpecificData.GetInstance().AppData.SelectedProgramForEditing));

@@ -165,8 +165,5 @@ public partial class AboutDeviceView : ScrollView
 
         TopStack.Children.Add(button);
         TopStack.Children.Add(button2);
-
-        TopStack.Children.Add(button);
-        TopStack.Children.Add(button2);
     }
 }

@@ -102,6 +102,12 @@ namespace Pt41Mqtt.Data
 
             SharedConfig.Instance.AddPropertyChanged(nameof(SharedConfig.Instance.LanguageIndex), AppLanguageChanged);
 
+            // The language picked in About device goes to the device, as in the PT32 app.
+            ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.SelectedDeviceLanguage), async (o, args) =>
+            {
+                await currentApp.DataSenderManager.SendMessage(new SharedProjectQuamemex.NewComProtocol.Messages.ConstantMessages.SendingData.SendLanguageMessage());
+            });
+
             Pt41SharedConfig.Instance.AddPropertyChanged(nameof(Pt41SharedConfig.Instance.ConnectedZonesCount),
                 ConnectedZonesCountChanged);
 

@@ -104,7 +104,8 @@ namespace Pt41Mqtt.ExtemsionMethods
             zone.WasSwitchedOffByUser = BitHelper.IsBitSetToTrue(2, flags);
             zone.HasPriority = !BitHelper.IsBitSetToTrue(4, flags);
 
-            // A pump or boiler type, which comes from the tenths flags, is never overwritten here.
+            // A pump or boiler type, which comes from the tenths flags, is never overwritten here;
+            // a connected thermostat (set in service mode, no flag bit carries it) stays one.
             if (BitHelper.IsBitSetToTrue(5, flags))
             {
                 if (zone.ConnectedDevType != ConnectedDeviceType.Boiler && zone.ConnectedDevType != ConnectedDeviceType.Pump)
@@ -114,7 +115,7 @@ namespace Pt41Mqtt.ExtemsionMethods
             }
             else
             {
-                if (zone.ConnectedDevType != ConnectedDeviceType.Boiler && zone.ConnectedDevType != ConnectedDeviceType.Pump)
+                if (zone.ConnectedDevType != ConnectedDeviceType.Boiler && zone.ConnectedDevType != ConnectedDeviceType.Pump && zone.ConnectedDevType != ConnectedDeviceType.Thermostat)
                 {
                     zone.ConnectedDevType = ConnectedDeviceType.Zone;
                 }

@@ -28,13 +28,14 @@ namespace SharedProjectQuamemex.Data
         protected abstract Task<AppDataObjectBase> DeserializeAndLoadDataFromFile(string fileContent);
 
         /// <summary>
-        /// Writes the current data to a file in the app folder and returns its path.
+        /// Writes the current data to a file in the app folder and returns its path. UTF-8 without
+        /// a byte order mark: the import decodes the bytes as they are.
         /// </summary>
         public string GetFile()
         {
             LoadAppSpecificDataToTheObject();
             var path = DependencyService.Get<IDbFileGetter>().GetLocalFilePath(ExportFileName);
-            File.WriteAllText(path, SerializeTheData(), Encoding.UTF8);
+            File.WriteAllText(path, SerializeTheData(), new UTF8Encoding(false));
             return path;
         }
 

@@ -17,6 +17,9 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
 
         public DateTime MessageSendAt { get; set; } = DateTime.Now;
 
+        /// <summary>True once the message went out; until then it waits in its batch.</summary>
+        public bool WasSent { get; set; }
+
         public int RetriesCountBecauseOfNoResponse { get; set; }
 
         public int RetriesCountBecauseOfWrongData { get; set; }

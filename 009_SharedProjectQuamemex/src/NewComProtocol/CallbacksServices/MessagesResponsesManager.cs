@@ -40,7 +40,8 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
         /// </summary>
         public bool CanSendMessageMqtt()
         {
-            return this.GetMessagesWithNoResponse().Count < 4;
+            // Replies outstanding: messages sent and not answered (a batch's later messages wait unsent).
+            return this.GetMessagesWithNoResponse().Count(x => x.WasSent) < 4;
         }
 
         public List<MessagesResponseDataItem> GetMessagesToBeResend()
@@ -94,6 +95,7 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
             if (this.messagesRespCallbacks.FirstOrDefault(x => x.TryGetMessageResponseItem(message, out msgRspItem)) != null && msgRspItem != null)
             {
                 msgRspItem.MessageSendAt = DateTime.Now;
+                msgRspItem.WasSent = true;
             }
         }
 
