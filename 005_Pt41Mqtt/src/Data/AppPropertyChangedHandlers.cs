@@ -80,6 +80,10 @@ namespace Pt41Mqtt.Data
                     _oldProgramSelected.PropertyChanged += SelectedProgramPropChanged;
             });
 
+            // The day detail's title names the selected day.
+            ComProtocolConfig.Instance.AddPropertyChanged(nameof(ComProtocolConfig.Instance.SelectedDay), (o, args) =>
+                currentApp.AppWidthDataBaseNotGeneric.RaisePropertyChanged(nameof(currentApp.AppWidthDataBaseNotGeneric.Title)));
+
             currentApp.MainPageBase.MainPageManager.PropertyChanged += async (o, args) =>
             {
                 if (args.PropertyName == nameof(currentApp.MainPageBase.MainPageManager.ColumnCount)) //the app is changing the page orientation
