@@ -2,7 +2,8 @@
 // 005/src/AppSpecificProtocol see them; it is not that firmware. The auto and manual temperatures
 // and the flags of the 32 zones are registers the app writes (0x63 0xA6..0xA8); each connected zone
 // warms while it heats and cools otherwise, heating towards its desired temperature (off, keeping
-// temperature, its program in auto mode, else the manual one); the current temperatures, the
+// temperature, its program in auto mode, else the manual one); the zones set as pump or boiler in
+// pt41.json (pumpBoilerZones) run while any other zone heats; the current temperatures, the
 // tenths/state flags and the operation times (of each zone and of the boiler) are computed from
 // that over simulated time.
 using System;
@@ -29,6 +30,8 @@ namespace Devices
 
         private byte Zone(ushort key, int zone) => Device.Get(key, zone);
 
+        private bool IsPumpOrBoiler(int zone) => Device.Initial.PumpBoilerZones?.Contains(zone + 1) == true;
+
         public override byte[] Answer(byte t1, byte t2, byte[] payload)
         {
             switch (t1 << 8 | t2)
@@ -40,8 +43,8 @@ namespace Devices
                 case 0xE3AE: // whole degrees, b7 negative
                     return SimulatedDevice.Frame(0xE3, t2, PerZone(i => (byte)(Math.Min((int)Math.Abs(Math.Round(_temperature[i] * 10)) / 10, 127) | (_temperature[i] < 0 ? 0x80 : 0))));
                 case 0xE3AA:
-                case 0xE3AF: // b0-3 tenths, b4 temporarily auto, b6 heating, b7 state not specified
-                    return SimulatedDevice.Frame(0xE3, t2, PerZone(i => (byte)((int)Math.Abs(Math.Round(_temperature[i] * 10)) % 10 | (_heating[i] ? 0x40 : 0) | ((Zone(0xE3A8, i) & 0x20) != 0 ? 0x80 : 0))));
+                case 0xE3AF: // b0-3 tenths, b4 temporarily auto, b5 pump or boiler, b6 heating, b7 state not specified
+                    return SimulatedDevice.Frame(0xE3, t2, PerZone(i => (byte)((int)Math.Abs(Math.Round(_temperature[i] * 10)) % 10 | (IsPumpOrBoiler(i) ? 0x20 : 0) | (_heating[i] ? 0x40 : 0) | ((Zone(0xE3A8, i) & 0x20) != 0 ? 0x80 : 0))));
                 case 0x5543: // the boiler's operating time, reset first when asked
                     if (payload.Length > 0 && payload[0] == 1) _boilerMinutes = 0;
                     int hours = (int)(_boilerMinutes / 60);
@@ -73,7 +76,7 @@ namespace Devices
         {
             double minutes = (now - _last).TotalMinutes;
             if (minutes < 1) return;
-            double hysteresis = Device.Get(0xC856, 0, 1) / 2.0;
+            double hysteresis = Device.Get(0xC854, 0, 5) / 10.0;
             int steps = (int)Math.Min(minutes, 20160);
             double step = minutes / steps;
             for (int s = 0; s < steps; s++)
@@ -82,13 +85,21 @@ namespace Devices
                 double outdoor = Device.Initial.OutdoorTemperature;
                 for (int i = 0; i < ZoneCount; i++)
                 {
+                    if (IsPumpOrBoiler(i)) continue;
                     double? desired = Desired(i, time);
                     if (desired == null || _temperature[i] > desired + hysteresis) _heating[i] = false;
                     else if (_temperature[i] < desired - hysteresis) _heating[i] = true;
                     _temperature[i] += _heating[i] ? 0.05 * step : -(_temperature[i] - outdoor) * 0.002 * step;
                     if (_heating[i]) _operatingMinutes[i] += step;
                 }
-                if (_heating.Any(x => x)) _boilerMinutes += step;
+                bool anyHeats = Enumerable.Range(0, ZoneCount).Any(i => _heating[i] && !IsPumpOrBoiler(i));
+                for (int i = 0; i < ZoneCount; i++)
+                {
+                    if (!IsPumpOrBoiler(i)) continue;
+                    _heating[i] = anyHeats;
+                    if (anyHeats) _operatingMinutes[i] += step;
+                }
+                if (anyHeats) _boilerMinutes += step;
             }
             _last = now;
         }

@@ -190,6 +190,7 @@ namespace Pt32WifiMqtt.Data {
         }
 
         void SelectedDayDataChanged(object sender, PropertyChangedEventArgs e) {
+            _currentApp.AppWidthDataBaseNotGeneric.RaisePropertyChanged("Title");
         }
 
         void SelectedProgramChanged(object sender, PropertyChangedEventArgs e) {

@@ -5,7 +5,8 @@ namespace WebModels.Enums
     /// 0xFF means unset. The parts name some devices in more than one way; those names are aliases
     /// of one value, matched by the firmware lines that the code tests for them:
     /// the 19.x line (PT32GSM, Pt32, Pt32Wifi, Pt32_Wifi), the 17.x line (PT32WIFIGH, Pt33, Pt32Gsm,
-    /// Pt14Wifi, PT32WIFI2, Pt59AvThermostat) and the two OpenTherm models (FT22_WIFI_v3 = PtOpt,
+    /// Pt14Wifi, PT32WIFI2, Pt59AvThermostat, and Pump1SpeedsGarage, whose presence in an app's list
+    /// offers the list of all devices) and the two OpenTherm models (FT22_WIFI_v3 = PtOpt,
     /// FT32GH = Opt6930).
     /// </summary>
     public enum DeviceType
@@ -21,6 +22,7 @@ namespace WebModels.Enums
         Pt14Wifi = Pt33,
         PT32WIFI2 = Pt33,
         Pt59AvThermostat = Pt33,
+        Pump1SpeedsGarage = Pt33,
 
         PtOpt = 3,
         FT22_WIFI_v3 = PtOpt,
@@ -44,7 +46,6 @@ namespace WebModels.Enums
         Quamemex = 15,
         QuamemexMirrorFromHell = 16,
         EtherControl = 17,
-        Pump1SpeedsGarage = 18,
         ValmeTixRemoteWithSpi = 19,
     }
 }

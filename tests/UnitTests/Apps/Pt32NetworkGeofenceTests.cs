@@ -165,6 +165,28 @@ namespace UnitTests.Apps
         }
 
         /// <summary>The screen shown last.</summary>
+        [Fact]
+        public void TheListOfAllDevicesShowsEachDevicesTemperaturesAndOpensOne()
+        {
+            int user = Account("eva@example.com", "password1", out string token, "Home PT32");
+            JsonElement cottage = Post("/api/Device", new
+            {
+                UniqueIdentifier = 320009, DeviceType = (int)DeviceType.PT32WIFI2, MqttPass = "Zz9Yy8Xx", Name = "Cottage", FirmwareVersion = DeviceFirmware,
+            }, token);
+            Post("/api/UserDevices/Register", new { UserId = user, DeviceId = cottage.GetProperty("DeviceId").GetInt32() }, token);
+
+            string shown = Phone().Run("pt32",
+                "tap I already use the device", "type 0 eva@example.com", "type 1 password1", "tap Login",
+                "wait Pick device", "tap All", "wait °C", "screen", "tap Home PT32", "wait settings.png");
+
+            // The thermostat answers over MQTT with its set and measured temperatures; the cottage does not answer.
+            Assert.Contains("Home PT32\n", shown);
+            Assert.True(System.Text.RegularExpressions.Regex.IsMatch(shown, "[0-9.]+°C/"), shown);
+            Assert.Contains("Cottage", shown);
+            Assert.DoesNotContain("! the screen does not show", shown);
+            Assert.DoesNotContain("! app error", shown);
+        }
+
         private static string Last(string shown) => shown.Substring(shown.LastIndexOf("---- "));
 
         /// <summary>A phone whose app talks to this test's web server (named in the phone's data folder).</summary>

@@ -48,11 +48,13 @@ namespace UnitTests.Apps
             // temperature (zone 2's program keeps 19° all day), the room's (18.5°) and the mode.
             Assert.Contains("Zone 2\n19.0°\n/\n!\n AUTO", screen);
             Assert.Contains("Zone 2\n19.0°\n/\n18.5°\n AUTO\nImage attenuationOff.png", After(screen, "! device E3A8"));
-            // The keeping toggle of the last zone sets its flag b7; the keeping temperature goes from
-            // 15° to 19.5° (x2 = 27) and the zone shows it.
-            Assert.Contains("! device E3A8 = 01 01 01 01 01 01 01 81 ", screen);
+            // Zones 7 and 8 drive the pump and the boiler: their rows show the operating time.
+            Assert.Contains("Pump\nOperating time:\n0 h. 0 min.\nBoiler\nOperating time:\n0 h. 0 min.", After(screen, "! device E3A8"));
+            // The keeping toggle of the last zone (6) sets its flag b7; the keeping temperature goes
+            // from 15° to 19.5° (x2 = 27) and the zone shows it.
+            Assert.Contains("! device E3A8 = 01 01 01 01 01 81 01 01 ", screen);
             Assert.Contains("! device D456 = 27", screen);
-            Assert.Contains("Zone 8\n19.5°\n/\n18.5°\n AUTO\nImage attenuationOn.png", After(screen, "! device D456"));
+            Assert.Contains("Zone 6\n19.5°\n/\n18.5°\n AUTO\nImage attenuationOn.png", After(screen, "! device D456"));
         }
 
         [Fact]
