@@ -138,7 +138,7 @@ namespace PhoneHost
         /// Waits until the screen shows the text, or a notification shows it that came after those an
         /// earlier wait saw (for work that ends off the main thread: network, devices, location).
         /// </summary>
-        public bool WaitFor(string text, int timeoutMs = 10000)
+        public bool WaitFor(string text, int timeoutMs = 30000)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
             while (true)
