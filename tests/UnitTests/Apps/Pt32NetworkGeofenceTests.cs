@@ -23,7 +23,7 @@ namespace UnitTests.Apps
         private const string DeviceMqttPassword = "Qm7Tx2Lp";
         private const uint DeviceFirmware = 10 << 8 | 17;
 
-        private readonly CloudWebServer _cloud = CloudWebServer.Start();
+        private readonly CloudWebServer _cloud = CloudWebServer.Start(0, Path.Combine(Path.GetTempPath(), "outbox-" + Guid.NewGuid().ToString("N")));
         private readonly HttpClient _http = new HttpClient();
 
         public void Dispose()
@@ -44,8 +44,9 @@ namespace UnitTests.Apps
                 "position 50.0755 14.4378", "tap Set current position", "tap OK", "wait Location saved",
                 "wait Geofence deactivated for Home PT32",
                 "touch 2 0.5 0.5", "tap Save", "wait Activate geofence", "tap Activate geofence", "wait Deactivate geofence",
-                // 2.7 km away (radius 1 km): away; 60 m from home: home again.
-                "position 50.1000 14.4378", "wait Geofence activated for Home PT32", "device 0002",
+                // The app's own pending sends go out first; then 2.7 km away (radius 1 km): away;
+                // 60 m from home: home again.
+                "sleep 3000", "position 50.1000 14.4378", "wait Geofence activated for Home PT32", "device 0002",
                 "position 50.0760 14.4378", "wait Geofence deactivated for Home PT32", "device 0002",
                 // By hand: away, at the geofence temperature (18.0 °C), sent as the user leaves the view.
                 "tap Away", "back", "sleep 1500", "device 0002");
@@ -72,7 +73,7 @@ namespace UnitTests.Apps
                 "wait Start AP mode", "tap Connect to another network", "wait Networks found", "tap Home", "tap Next",
                 "wait Enter the password", "tap Advanced settings", "wait Configure AP mode",
                 "pick 1 Manual", "type 1 192.168.1.50", "type 3 192.168.1.1", "type 4 192.168.1.2", "tap Save settings to the module", "wait OK", "device B77D",
-                "tap Configure AP mode", "wait AP Password", "type 0 MyThermostat", "tap Start AP mode", "wait OK", "device B78C",
+                "tap Configure AP mode", "wait AP Password", "screen", "type 0 MyThermostat", "tap Start AP mode", "wait OK", "device B78C",
                 "back", "wait Configure AP mode", "back", "wait Enter the password", "type 0 secret123", "tap Next",
                 "wait Do you want", "tap No", "type Name MyPt", "tap OK", "wait Connected", "device B781", "device B782");
 
