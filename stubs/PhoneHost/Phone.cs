@@ -120,12 +120,32 @@ namespace PhoneHost
             return ReadScreen();
         }
 
+        // The screens read since the last user action began (the display's too): a wait sees a toast that came and went.
+        private readonly List<string> _screensRead = new List<string>();
+
         /// <summary>The screen as text now, without waiting.</summary>
-        public string ReadScreen() => Run(() =>
+        public string ReadScreen()
         {
-            LayoutPages();
-            return ScreenReader.Print(App, _dialogs);
-        });
+            return Run(() =>
+            {
+                LayoutPages();
+                string screen = ScreenReader.Print(App, _dialogs);
+                lock (_screensRead)
+                {
+                    _screensRead.Add(screen);
+                }
+                return screen;
+            });
+        }
+
+        // A user action begins (on the main thread, so that no screen read before it counts).
+        private void ForgetScreensRead()
+        {
+            lock (_screensRead)
+            {
+                _screensRead.Clear();
+            }
+        }
 
         /// <summary>The lines of the screen with the views they show (read on the main thread).</summary>
         public List<ScreenItem> Items()
@@ -135,16 +155,21 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// Waits until the screen shows the text, or a notification shows it that came after those an
+        /// Waits until the screen shows the text or showed it since the last user action (or, gone, no longer shows it), or a notification shows it that came after those an
         /// earlier wait saw (for work that ends off the main thread: network, devices, location).
         /// </summary>
-        public bool WaitFor(string text, int timeoutMs = 30000)
+        public bool WaitFor(string text, int timeoutMs = 30000, bool gone = false)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
             while (true)
             {
-                WaitIdle(100, Math.Max(0, (int)(end - DateTime.UtcNow).TotalMilliseconds));
-                if (ReadScreen().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || NewNotificationShows(text))
+                WaitIdle(100, Math.Max(0, Math.Min(1000, (int)(end - DateTime.UtcNow).TotalMilliseconds)));
+                bool shows = ReadScreen().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
+                lock (_screensRead)
+                {
+                    shows |= !gone && _screensRead.Any(x => x.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+                }
+                if (gone ? !shows : shows || NewNotificationShows(text))
                 {
                     return true;
                 }
@@ -421,6 +446,7 @@ namespace PhoneHost
                         return "";
                     case "position":
                         string[] position = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        Run(ForgetScreensRead);
                         SetPosition(Fraction(position[0]), Fraction(position[1]));
                         return "";
                     case "sleep": // the user waits a while (for the app's delayed sends, timers and the device)
@@ -429,10 +455,12 @@ namespace PhoneHost
                         return "";
                     case "wait":
                         return WaitFor(Unquote(rest)) ? "" : "! the screen does not show '" + Unquote(rest) + "'";
+                    case "gone": // until work the screen shows as busy is done
+                        return WaitFor(Unquote(rest), gone: true) ? "" : "! the screen still shows '" + Unquote(rest) + "'";
                     case "":
                         return "";
                     default:
-                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | file PATH | screen | wait TEXT | quit";
+                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | file PATH | screen | wait TEXT | gone TEXT | quit";
                 }
             }
             catch (Exception e) when (e is PhoneCommandException || e is FormatException)
@@ -470,7 +498,11 @@ namespace PhoneHost
             WaitIdle();
             try
             {
-                Run(action);
+                Run(() =>
+                {
+                    ForgetScreensRead();
+                    action();
+                });
             }
             catch (Exception e) when (!(e is PhoneCommandException))
             {

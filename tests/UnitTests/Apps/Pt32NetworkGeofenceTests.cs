@@ -1,12 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
-using System.Text.Json;
 using WebModels.Enums;
-using WebServer;
 using Xunit;
 
 namespace UnitTests.Apps
@@ -16,22 +11,8 @@ namespace UnitTests.Apps
     /// module, geofencing, about device, export and import, and the push registration. Accounts
     /// live on a web server stand-in of the test's own, named in the phone's data folder.
     /// </summary>
-    public class Pt32NetworkGeofenceTests : IDisposable
+    public class Pt32NetworkGeofenceTests : CloudTestBase
     {
-        // The device stand-in (stubs/Devices/pt32.json): a PT32WIFI2 with firmware 17.10 (as the app keeps it: major in the low byte).
-        private const int DeviceNumber = 320001;
-        private const string DeviceMqttPassword = "Qm7Tx2Lp";
-        private const uint DeviceFirmware = 10 << 8 | 17;
-
-        private readonly CloudWebServer _cloud = CloudWebServer.Start(0, Path.Combine(Path.GetTempPath(), "outbox-" + Guid.NewGuid().ToString("N")));
-        private readonly HttpClient _http = new HttpClient();
-
-        public void Dispose()
-        {
-            _http.Dispose();
-            _cloud.Stop();
-        }
-
         [Fact]
         public void GeofenceSettingsGoToTheServerAndLeavingAndComingHomeSwitchTheThermostat()
         {
@@ -65,15 +46,15 @@ namespace UnitTests.Apps
             Assert.Contains("\"IsUsingGeofence\":true", devices);
         }
 
-        [Fact(Skip = "Passes alone, but about one full run in five under load misses a step (issue #12): to be made steady")]
+        [Fact]
         public void NetworkSetUpOverTcpFindsNetworksSetsStaticAddressApAndJoinsTheNetwork()
         {
             var screen = new PhoneRun().Run("pt32",
                 "tap I bought a new device", "tap USING WiFi", "type 0 127.0.0.1", "type 1 $DEVICE_PORT", "tap OK",
-                "wait Start AP mode", "tap Connect to another network", "wait Networks found", "tap Home", "tap Next",
-                "wait Enter the password", "tap Advanced settings", "wait Configure AP mode",
-                "pick 1 Manual", "type 1 192.168.1.50", "type 3 192.168.1.1", "type 4 192.168.1.2", "tap Save settings to the module", "wait OK", "device B77D",
-                "tap Configure AP mode", "wait AP Password", "screen", "type 0 MyThermostat", "tap Start AP mode", "wait OK", "device B78C",
+                "wait Start AP mode", "gone (busy)", "tap Connect to another network", "wait Networks found", "tap Home", "tap Next",
+                "wait Enter the password", "tap Advanced settings", "wait Configure AP mode", "gone (busy)",
+                "pick 1 Manual", "type 1 192.168.1.50", "type 3 192.168.1.1", "type 4 192.168.1.2", "tap Save settings to the module", "gone (busy)", "device B77D",
+                "tap Configure AP mode", "wait PT32_AP", "screen", "type 0 MyThermostat", "tap Start AP mode", "gone (busy)", "device B78C",
                 "back", "wait Configure AP mode", "back", "wait Enter the password", "type 0 secret123", "tap Next",
                 "wait Do you want", "tap No", "type Name MyPt", "tap OK", "wait Connected", "device B781", "device B782");
 
@@ -165,16 +146,11 @@ namespace UnitTests.Apps
             return rest;
         }
 
-        /// <summary>The screen shown last.</summary>
         [Fact]
         public void TheListOfAllDevicesShowsEachDevicesTemperaturesAndOpensOne()
         {
             int user = Account("eva@example.com", "password1", out string token, "Home PT32");
-            JsonElement cottage = Post("/api/Device", new
-            {
-                UniqueIdentifier = 320009, DeviceType = (int)DeviceType.PT32WIFI2, MqttPass = "Zz9Yy8Xx", Name = "Cottage", FirmwareVersion = DeviceFirmware,
-            }, token);
-            Post("/api/UserDevices/Register", new { UserId = user, DeviceId = cottage.GetProperty("DeviceId").GetInt32() }, token);
+            Device(token, "Cottage", 320009, user);
 
             string shown = Phone().Run("pt32",
                 "tap I already use the device", "type 0 eva@example.com", "type 1 password1", "tap Login",
@@ -186,56 +162,6 @@ namespace UnitTests.Apps
             Assert.Contains("Cottage", shown);
             Assert.DoesNotContain("! the screen does not show", shown);
             Assert.DoesNotContain("! app error", shown);
-        }
-
-        private static string Last(string shown) => shown.Substring(shown.LastIndexOf("---- "));
-
-        /// <summary>A phone whose app talks to this test's web server (named in the phone's data folder).</summary>
-        private PhoneRun Phone()
-        {
-            var phone = new PhoneRun();
-            Directory.CreateDirectory(phone.DataFolder);
-            File.WriteAllLines(Path.Combine(phone.DataFolder, "webserver"), new[] { _cloud.BaseUrl, _cloud.OutboxFolder });
-            return phone;
-        }
-
-        // ---- the web server's account as the user made it before (register, verify, register the device)
-
-        private int Account(string login, string password, out string token, string deviceName)
-        {
-            Post("/api/Auth/registerIdentity", new { Login = login, Password = password, Country = "CZ", PhoneNumber = "123456789" });
-            Post("/api/Auth/sendConfirmEmail", login);
-            string mail = Directory.GetFiles(_cloud.OutboxFolder).OrderBy(x => x).Last();
-            _http.GetStringAsync(File.ReadAllLines(mail).First(x => x.StartsWith("http"))).GetAwaiter().GetResult();
-            JsonElement user = Post("/api/Auth/login", new { UserName = login, Password = password });
-            token = user.GetProperty("AuthToken").GetString();
-            int id = user.GetProperty("Id").GetInt32();
-            JsonElement device = Post("/api/Device", new
-            {
-                UniqueIdentifier = DeviceNumber, DeviceType = (int)DeviceType.PT32WIFI2, MqttPass = DeviceMqttPassword,
-                Name = deviceName, FirmwareVersion = DeviceFirmware,
-            }, token);
-            Post("/api/UserDevices/Register", new { UserId = id, DeviceId = device.GetProperty("DeviceId").GetInt32() }, token);
-            return id;
-        }
-
-        private JsonElement Post(string path, object body, string token = null)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Post, _cloud.BaseUrl + path) { Content = JsonContent.Create(body) };
-            if (token != null)
-            {
-                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
-            }
-            HttpResponseMessage reply = _http.Send(request);
-            Assert.True(reply.IsSuccessStatusCode, path + ": " + reply.StatusCode);
-            return reply.Content.ReadFromJsonAsync<JsonElement>().GetAwaiter().GetResult();
-        }
-
-        private string Get(string path, string token)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Get, _cloud.BaseUrl + path);
-            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
-            return _http.Send(request).Content.ReadAsStringAsync().GetAwaiter().GetResult();
         }
     }
 }
