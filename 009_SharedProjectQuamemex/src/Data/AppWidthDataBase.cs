@@ -1,6 +1,4 @@
-using System.ComponentModel;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using SharedProjectQuamemex.QuamemexModels;
 using Xamarin.Forms;
 
@@ -10,7 +8,7 @@ namespace SharedProjectQuamemex.Data
     /// The program being edited and its day selected in ComProtocolConfig.SelectedDay. The day
     /// data views bind to these by string path.
     /// </summary>
-    public abstract class AppWidthDataBase<T> : INotifyPropertyChanged where T : ProgramModel
+    public abstract class AppWidthDataBase<T> : PropertyChangedBase where T : ProgramModel
     {
         public abstract T SelectedProgramForEditing { get; }
 
@@ -36,13 +34,6 @@ namespace SharedProjectQuamemex.Data
         public Binding GetBinding(string path)
         {
             return new Binding { Source = this, Path = path };
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void RaisePropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

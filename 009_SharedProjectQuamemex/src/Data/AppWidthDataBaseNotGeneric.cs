@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.Pages;
 using SharedProjectQuamemex.QuamemexModels;
@@ -14,7 +12,7 @@ namespace SharedProjectQuamemex.Data
     /// App-wide state that does not depend on the program type: the selected device and users,
     /// the page title, the transfer flags and the sizes the login screens bind to.
     /// </summary>
-    public class AppWidthDataBaseNotGeneric : INotifyPropertyChanged
+    public class AppWidthDataBaseNotGeneric : PropertyChangedBase
     {
         private readonly Dictionary<Type, Func<string>> _titleDict;
 
@@ -184,30 +182,6 @@ namespace SharedProjectQuamemex.Data
         public Binding GetBinding(string path)
         {
             return new Binding { Source = this, Path = path };
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void RaisePropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        public bool Set<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (propertyName == null)
-            {
-                return false;
-            }
-
-            if (Equals(storage, value))
-            {
-                return false;
-            }
-
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
         }
     }
 }

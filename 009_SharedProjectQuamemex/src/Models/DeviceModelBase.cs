@@ -1,5 +1,3 @@
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
 using SharedProjectQuamemex.QuamemexModels;
@@ -12,7 +10,7 @@ namespace SharedProjectQuamemex.Models
     /// A device as the server and the app exchange it. The unique number and the MQTT password
     /// come from the device; DeviceId and AdminId come from the server.
     /// </summary>
-    public class DeviceModelBase : INotifyPropertyChanged, IModelWithName
+    public class DeviceModelBase : PropertyChangedBase, IModelWithName
     {
         private int _deviceId;
 
@@ -196,30 +194,6 @@ namespace SharedProjectQuamemex.Models
             another.IsUsingGeofence = IsUsingGeofence;
             another.IpAddress = IpAddress;
             another.PortNumber = PortNumber;
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void RaisePropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        public bool Set<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (propertyName == null)
-            {
-                return false;
-            }
-
-            if (Equals(storage, value))
-            {
-                return false;
-            }
-
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
         }
     }
 }
