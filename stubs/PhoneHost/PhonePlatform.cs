@@ -406,6 +406,9 @@ namespace PhoneHost
 
         public static PhonePlatformServices Services { get; private set; }
 
+        /// <summary>A phone; a desktop (the apps' Windows build) offers the module's set-up over USB too.</summary>
+        public static TargetIdiom Idiom { get; set; } = TargetIdiom.Phone;
+
         public static void Init(double width, double height, double scaling)
         {
             if (MainThread != null)
@@ -416,7 +419,7 @@ namespace PhoneHost
             Services = new PhonePlatformServices(MainThread);
             Device.PlatformServices = Services;
             Device.Info = new PhoneDeviceInfo(width, height, scaling);
-            Device.SetIdiom(TargetIdiom.Phone);
+            Device.SetIdiom(Idiom);
             Device.SetFlags(new List<string>());
             DependencyService.Register<ISystemResourcesProvider, PhoneSystemResources>();
         }

@@ -1,5 +1,5 @@
 // Stands in for the phone's launcher and display: `dotnet run --project stubs/PhoneHost -- APP`
-// starts the app, prints its screen as text after each change and reads commands from standard
+// (`APP desktop`: on a desktop) starts the app, prints its screen as text after each change and reads commands from standard
 // input (tap TEXT, type ENTRY TEXT, toggle N, pick N ITEM, touch N X Y, drag N X1 Y1 X2 Y2, back,
 // position LAT LON, file PATH, screen, wait TEXT, gone TEXT, sleep MS, quit);
 // $DEVICE_PORT in a command stands for the device stand-in's TCP port; `device KEY` prints what the
@@ -29,6 +29,10 @@ namespace PhoneHost
             {
                 Console.Error.WriteLine("usage: PhoneHost APP   (APP: one of the apps listed in Program.AppFor)");
                 return 2;
+            }
+            if (args.Length > 1 && args[1] == "desktop")
+            {
+                PhonePlatform.Idiom = TargetIdiom.Desktop;
             }
             // What the user would read on the device's display: where its Wi-Fi module listens.
             Console.Error.WriteLine("(device stand-in: TCP " + DeviceStandIns.Devices[0].TcpHost + ":" + DeviceStandIns.Devices[0].TcpPort + ")");

@@ -24,7 +24,10 @@ namespace UnitTests.Apps
                 UseShellExecute = false,
             };
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhoneHost.dll"));
-            start.ArgumentList.Add(app);
+            foreach (string arg in app.Split(' ')) // the app, and "desktop" for a desktop
+            {
+                start.ArgumentList.Add(arg);
+            }
             start.Environment["PHONEHOST_DATA"] = DataFolder;
             using var process = Process.Start(start);
             var error = process.StandardError.ReadToEndAsync();

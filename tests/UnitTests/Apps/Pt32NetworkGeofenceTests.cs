@@ -78,6 +78,21 @@ namespace UnitTests.Apps
         }
 
         [Fact]
+        public void NetworkSetUpOverUsbOnADesktopJoinsAnotherNetwork()
+        {
+            // The set-up over the USB cable is offered on a desktop only.
+            var screen = new PhoneRun().Run("pt32 desktop",
+                "tap I bought a new device", "tap USING USB", "wait Start AP mode", "gone (busy)", "tap Connect to another network",
+                "wait Networks found", "tap Neighbour", "tap Next", "wait Enter the password", "type 0 other456", "tap Next",
+                "wait Do you want", "device B781", "device B782");
+
+            Assert.Contains("Device is connected to network Home\n", screen);
+            Assert.Contains("! device B781 = 4E 65 69 67 68 62 6F 75 72\n", screen);
+            Assert.Contains("! device B782 = 6F 74 68 65 72 34 35 36\n", screen);
+            Assert.DoesNotContain("! the screen does not show", screen);
+        }
+
+        [Fact]
         public void AboutDeviceShowsNetworkDataTestsTheRelayAndReadsAndResetsTheActiveTime()
         {
             Account("eva@example.com", "password1", out _, "Home PT32");
