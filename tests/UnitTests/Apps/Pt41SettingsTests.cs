@@ -92,7 +92,7 @@ namespace UnitTests.Apps
             string screen = Run(Connect, new[]
             {
                 "tap settings.png", "tap About device", "wait Actualize", "tap Actualize", "wait 02-00-00-41-00-01",
-                "pick 1 English", "sleep 1000", "device CC47", "pick 0 Česky", "sleep 1000", "screen",
+                "pick 1 English", "sleep 1000", "device CC47", "pick 0 Česky", "wait Language of app will be changed after restarting app",
             });
 
             string about = After(screen, "---- MainPage");
@@ -100,7 +100,8 @@ namespace UnitTests.Apps
             Assert.Contains("MAC address\n02-00-00-41-00-01\nSSID\nHome\n", about);
             Assert.Contains("App version\n2.3.0\n", about);
             Assert.Contains("! device CC47 = 02\n", screen);
-            Assert.Contains("Language of app will be changed after restarting app", screen);
+            // The app's language: a toast says it changes at the next start.
+            Assert.DoesNotContain("! the screen does not show", screen);
         }
 
         [Fact]
