@@ -32,16 +32,13 @@ namespace Devices
             return Path.Combine(AppContext.BaseDirectory, name + ".json");
         }
 
-        public static DeviceStandIns Start(params string[] deviceJsonPaths) => Start(0, 1, deviceJsonPaths);
-
-        /// <summary>Starts the broker (port 0 = a free port) and one device from each JSON file; the
-        /// device's simulated time runs timeScale times as fast as the real one.</summary>
-        public static DeviceStandIns Start(int brokerPort = 0, double timeScale = 1, params string[] deviceJsonPaths)
+        /// <summary>Starts the broker on a free port and one device from each JSON file.</summary>
+        public static DeviceStandIns Start(params string[] deviceJsonPaths)
         {
-            var standIns = new DeviceStandIns(MqttBroker.Start(brokerPort));
+            var standIns = new DeviceStandIns(MqttBroker.Start(0));
             try
             {
-                foreach (var path in deviceJsonPaths) standIns.AddDevice(path, timeScale);
+                foreach (var path in deviceJsonPaths) standIns.AddDevice(path);
             }
             catch
             {
@@ -52,20 +49,18 @@ namespace Devices
         }
 
         /// <summary>A further device: its MQTT login goes to the broker, it connects, and its TCP
-        /// server listens on a free port (or the given one).</summary>
-        public RunningDevice AddDevice(string jsonPath, double timeScale = 1, int tcpPort = 0)
+        /// server listens on a free port.</summary>
+        private void AddDevice(string jsonPath)
         {
             var device = SimulatedDevice.Load(jsonPath);
-            device.TimeScale = timeScale;
             var running = new RunningDevice(device);
-            Broker.AddAccount(running.MqttLogin, device.MqttPassword);
+            Broker.AddAccount(DeviceMqttLink.LoginOf(device), device.MqttPassword);
             var mqtt = DeviceMqttLink.Start(device, Broker.Host, Broker.PlainPort);
             _running.Add(mqtt);
-            var tcp = new DeviceTcpServer(device, tcpPort);
+            var tcp = new DeviceTcpServer(device, 0);
             _running.Add(tcp);
             running.TcpPort = tcp.Port;
             _devices.Add(running);
-            return running;
         }
 
         public void Stop()
@@ -88,10 +83,6 @@ namespace Devices
         }
 
         public SimulatedDevice Device { get; }
-        public int UniqueNumber => Device.UniqueNumber;
-        public DeviceType DeviceType => Device.DeviceType;
-        public string MqttLogin => WebModels.Helpers.TopicsHelper.GetMqttLogin(UniqueNumber.ToString(), DeviceType);
-        public string MqttPassword => Device.MqttPassword;
         public string TcpHost => "127.0.0.1";
         public int TcpPort { get; internal set; }
         /// <summary>The USB cable; UsbDataSenderLink makes it the App's IUsbDataSender.</summary>

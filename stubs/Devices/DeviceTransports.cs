@@ -33,10 +33,10 @@ namespace Devices
             string uniqueNumber = device.UniqueNumber.ToString();
             _inTopic = TopicsHelper.GetPublishTopic(uniqueNumber, device.DeviceType);
             _outTopic = TopicsHelper.GetSubscribeTopic(uniqueNumber, device.DeviceType);
-            Login = TopicsHelper.GetMqttLogin(uniqueNumber, device.DeviceType);
         }
 
-        public string Login { get; }
+        /// <summary>The device's login at the broker.</summary>
+        public static string LoginOf(SimulatedDevice device) => TopicsHelper.GetMqttLogin(device.UniqueNumber.ToString(), device.DeviceType);
 
         /// <summary>Connects the device to the broker at host:port (plain MQTT) and starts answering.</summary>
         public static DeviceMqttLink Start(SimulatedDevice device, string host, int port)
@@ -65,7 +65,7 @@ namespace Devices
             _device.Unsolicited += frame => _toSend.Writer.TryWrite(frame);
             var options = new MqttClientOptionsBuilder()
                 .WithTcpServer(host, port)
-                .WithCredentials(Login, _device.MqttPassword)
+                .WithCredentials(LoginOf(_device), _device.MqttPassword)
                 .WithClientId($"DEV_{(int)_device.DeviceType}_{_device.UniqueNumber}")
                 .Build();
             await _client.ConnectAsync(options, _stop.Token);

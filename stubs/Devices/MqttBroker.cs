@@ -5,7 +5,8 @@
 // chain), so the apps' unchanged certificate checks pass, revocation check included: the certificate
 // names a CRL that the broker serves on 127.0.0.1. The CA leaves the store on Stop and no key is
 // written anywhere. Logins are checked against the accounts added (each device's MQTT login and
-// password). One front port takes TLS and, when AcceptPlain is set, plain MQTT too: it looks at the
+// password). One front port takes TLS and plain MQTT (the device list view of 002 connects without
+// TLS to the same port): it looks at the
 // first byte of a connection (0x16 starts a TLS handshake) and hands it to the matching endpoint.
 using System;
 using System.Collections.Concurrent;
@@ -41,9 +42,6 @@ namespace Devices
         public int Port { get; private set; }
         /// <summary>Plain MQTT on 127.0.0.1, for the device stand-ins in this process.</summary>
         public int PlainPort { get; private set; }
-        /// <summary>Whether the front port also takes plain MQTT (the device list view of 002 connects
-        /// without TLS to the same port).</summary>
-        public bool AcceptPlain { get; set; } = true;
 
         /// <summary>Starts the broker; port 0 = a free port.</summary>
         public static MqttBroker Start(int port = 0)
@@ -123,7 +121,6 @@ namespace Devices
                     var first = new byte[1];
                     if (await client.ReceiveAsync(first, SocketFlags.Peek, _stop.Token) == 0) return;
                     bool isTls = first[0] == 0x16;
-                    if (!isTls && !AcceptPlain) return;
                     using var inner = new TcpClient();
                     await inner.ConnectAsync(IPAddress.Loopback, isTls ? _tlsPort : PlainPort, _stop.Token);
                     using var clientStream = new NetworkStream(client);

@@ -141,7 +141,7 @@ namespace Devices
         {
             DateTime now = Device.Now;
             int tenths = (int)Math.Round(Math.Abs(_temperature) * 10);
-            var status = new byte[Math.Max(8, Math.Min(10, Device.Initial.StatusLength))];
+            var status = new byte[Device.Initial.StatusLength];
             status[0] = (byte)Math.Min(tenths / 10, 127);
             status[2] = (byte)(tenths % 10);
             status[3] = SettingBytes[0];
@@ -151,7 +151,6 @@ namespace Devices
             bool earlyStart = Device.Get(0xC553) == 1 && IsAuto && !_output && Device.ProgramTemperature(SettingBytes[0], now.AddMinutes(60), out double next) && next > _temperature;
             status[7] = (byte)(((SettingBytes[1] & 0x08) != 0 ? 0x01 : 0) | (IsSummer ? 0x02 : 0) | (earlyStart ? 0x04 : 0) | (IsGeofence ? 0x40 : 0));
             if (status.Length > 8) status[8] = SettingBytes.Length > 3 ? SettingBytes[3] : (byte)0;
-            if (status.Length > 9) status[9] = (byte)(Device.Initial.Ntp ? 1 : 0);
             return status;
         }
 

@@ -1,6 +1,6 @@
 // Stands in for the phone a person holds: starts an App on the phone platform stand-in, lays its
-// pages out at a phone's size, shows the platform's dialogs, and does what a finger and the back
-// key would do (tap, type, toggle, pick, back). Tests call it in-process; Program reads the same
+// pages out at a phone's size, and does what a finger and the back key would do (tap, type, pick,
+// touch, drag, back). Tests call it in-process; Program reads the same
 // commands from standard input. Every action runs on the main thread and waits for it to go idle.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ using Xamarin.Forms.Internals;
 
 namespace PhoneHost
 {
-    /// <summary>A command that cannot be done on the screen as it is (nothing shows the text, a dialog is open...).</summary>
+    /// <summary>A command that cannot be done on the screen as it is (nothing shows the text...).</summary>
     public class PhoneCommandException : InvalidOperationException
     {
         public PhoneCommandException(string message) : base(message)
@@ -28,7 +28,6 @@ namespace PhoneHost
         private static readonly BindablePropertyKey IsFocusedPropertyKey = (BindablePropertyKey)typeof(VisualElement)
             .GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
 
-        private readonly List<PhoneDialog> _dialogs = new List<PhoneDialog>();
         private Page _shownPage;
 
         private Phone()
@@ -39,14 +38,8 @@ namespace PhoneHost
 
         public MainThread MainThread => PhonePlatform.MainThread;
 
-        /// <summary>Exceptions that the app let out on the main thread (on a phone, crashes).</summary>
-        public List<Exception> Errors { get; } = new List<Exception>();
-
         /// <summary>Where the phone tells of app errors, notifications and such; null for silence.</summary>
         public TextWriter Log { get; set; }
-
-        /// <summary>Set when back was pressed with nothing left to go back to: Android would leave the app.</summary>
-        public bool LeftApp { get; private set; }
 
         /// <summary>
         /// Sets the platform up (once a process), registers the platform services, creates the App
@@ -55,12 +48,9 @@ namespace PhoneHost
         public static Phone Start(Func<Application> createApp, TextWriter log = null)
         {
             PhonePlatform.Init(ScreenWidth, ScreenHeight, Scaling);
-            Current?.Retire();
             var phone = new Phone { Log = log };
-            Current = phone;
             phone.MainThread.Failed += phone.OnFailed;
             phone.RegisterServices();
-            phone.ListenForDialogs();
             phone.MainThread.Invoke(() =>
             {
                 phone.App = createApp();
@@ -81,27 +71,11 @@ namespace PhoneHost
             return phone;
         }
 
-        /// <summary>The phone last started in this process (one App a process: Application.Current is one).</summary>
-        public static Phone Current { get; private set; }
-
-        // A phone started after this one takes over the dialogs and the error reports.
-        private void Retire()
-        {
-            MainThread.Failed -= OnFailed;
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
-            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            MessagingCenter.Unsubscribe<Page, PromptArguments>(this, Page.PromptSignalName);
-        }
-
         // The platform services that the apps' code asks DependencyService for (PhoneServices.cs).
         partial void RegisterServices();
 
         private void OnFailed(Exception e)
         {
-            lock (Errors)
-            {
-                Errors.Add(e);
-            }
             Log?.WriteLine("! app error: " + e);
         }
 
@@ -129,7 +103,7 @@ namespace PhoneHost
             return Run(() =>
             {
                 LayoutPages();
-                string screen = ScreenReader.Print(App, _dialogs);
+                string screen = ScreenReader.Print(App);
                 lock (_screensRead)
                 {
                     _screensRead.Add(screen);
@@ -145,13 +119,6 @@ namespace PhoneHost
             {
                 _screensRead.Clear();
             }
-        }
-
-        /// <summary>The lines of the screen with the views they show (read on the main thread).</summary>
-        public List<ScreenItem> Items()
-        {
-            WaitIdle();
-            return Run(() => ScreenReader.Read(App, _dialogs));
         }
 
         /// <summary>
@@ -203,25 +170,13 @@ namespace PhoneHost
         /// <summary>
         /// Taps the view showing the text (the last on the screen when several do, as the one drawn
         /// on top; one that takes taps before a plain label of the same text): a button clicks,
-        /// else the nearest tap recognizer from the view up runs, else a list row is tapped. While
-        /// a dialog is open, only its buttons can be tapped.
+        /// else the nearest tap recognizer from the view up runs, else a list row is tapped.
         /// </summary>
         public void Tap(string text)
         {
             Act(() =>
             {
-                PhoneDialog dialog = TopDialog();
-                if (dialog != null)
-                {
-                    string button = Match(dialog.Buttons.Where(b => b != null), b => b, text);
-                    if (button == null)
-                    {
-                        throw new PhoneCommandException("a dialog is open; its buttons: " + string.Join(", ", dialog.Buttons.Where(b => b != null)));
-                    }
-                    Close(dialog, button);
-                    return;
-                }
-                List<ScreenItem> shown = ScreenReader.Read(App, _dialogs).Where(i => i.Text != null).ToList();
+                List<ScreenItem> shown = ScreenReader.Read(App).Where(i => i.Text != null).ToList();
                 ScreenItem item = Match(shown, i => i.Text, text);
                 // Of the views showing that same text, one that a tap does something on (a button
                 // under a page title of its text) is the one a finger goes for.
@@ -239,29 +194,14 @@ namespace PhoneHost
         {
             Act(() =>
             {
-                PhoneDialog dialog = TopDialog();
-                if (dialog != null)
-                {
-                    if (!dialog.HasEntry)
-                    {
-                        throw new PhoneCommandException("a dialog without an entry is open");
-                    }
-                    dialog.EntryText = text;
-                    return;
-                }
-                List<ScreenItem> entries = ScreenReader.Read(App, _dialogs).Where(i => i.Kind == "Entry").ToList();
+                List<ScreenItem> entries = ScreenReader.Read(App).Where(i => i.Kind == "Entry").ToList();
                 ScreenItem item = int.TryParse(entry, out int index)
                     ? entries.FirstOrDefault(i => i.Index == index)
-                    : Match(entries, i => (i.Element as Entry)?.Placeholder ?? (i.Element as Editor)?.Placeholder ?? (i.Element as EntryCell)?.Placeholder, entry)
+                    : Match(entries, i => ((Entry)i.Element).Placeholder, entry)
                       ?? Match(entries.Where(i => i.Text != null), i => i.Text, entry);
                 if (item == null)
                 {
                     throw new PhoneCommandException("no entry '" + entry + "'");
-                }
-                if (item.Element is EntryCell cell)
-                {
-                    cell.Text = text;
-                    return;
                 }
                 var view = (InputView)item.Element;
                 if (!view.IsEnabled || view.IsReadOnly)
@@ -274,32 +214,12 @@ namespace PhoneHost
             });
         }
 
-        /// <summary>Flips the switch (or check box) given by its number on the screen.</summary>
-        public void Toggle(int index)
-        {
-            Act(() =>
-            {
-                ScreenItem item = ScreenReader.Read(App, _dialogs).FirstOrDefault(i => i.Kind == "Switch" && i.Index == index)
-                    ?? throw new PhoneCommandException("no switch " + index);
-                if (item.Element is VisualElement visual && !visual.IsEnabled)
-                {
-                    throw new PhoneCommandException("switch " + index + " is disabled");
-                }
-                switch (item.Element)
-                {
-                    case Switch toggle: toggle.IsToggled = !toggle.IsToggled; break;
-                    case CheckBox check: check.IsChecked = !check.IsChecked; break;
-                    case SwitchCell cell: cell.On = !cell.On; break;
-                }
-            });
-        }
-
-        /// <summary>Picks the item (its text, or a date or time for those pickers) in the picker given by its number.</summary>
+        /// <summary>Picks the item (its text, or a date for a date picker) in the picker given by its number.</summary>
         public void Pick(int index, string value)
         {
             Act(() =>
             {
-                ScreenItem item = ScreenReader.Read(App, _dialogs).FirstOrDefault(i => i.Kind == "Picker" && i.Index == index)
+                ScreenItem item = ScreenReader.Read(App).FirstOrDefault(i => i.Kind == "Picker" && i.Index == index)
                     ?? throw new PhoneCommandException("no picker " + index);
                 switch (item.Element)
                 {
@@ -309,9 +229,6 @@ namespace PhoneHost
                         break;
                     case DatePicker date:
                         date.Date = DateTime.Parse(value, CultureInfo.InvariantCulture);
-                        break;
-                    case TimePicker time:
-                        time.Time = TimeSpan.Parse(value, CultureInfo.InvariantCulture);
                         break;
                 }
             });
@@ -349,7 +266,7 @@ namespace PhoneHost
         // pixels (touch positions come in pixels on Android).
         private (SharedProjectQuamemex.SkiasVisuals.ViewGestures, double, double) Gestures(int index)
         {
-            ScreenItem item = ScreenReader.Read(App, _dialogs).FirstOrDefault(i => i.Kind == "Other" && i.Index == index)
+            ScreenItem item = ScreenReader.Read(App).FirstOrDefault(i => i.Kind == "Other" && i.Index == index)
                 ?? throw new PhoneCommandException("no drawn control " + index);
             Element at = item.Element;
             while (at != null && !(at is SharedProjectQuamemex.SkiasVisuals.ViewGestures))
@@ -367,19 +284,13 @@ namespace PhoneHost
         private static double Fraction(string text) => double.Parse(text, CultureInfo.InvariantCulture);
 
         /// <summary>
-        /// The back key: closes a dialog, else the top modal page or the page handles it; when
-        /// nothing does, Android would leave the app (LeftApp is set, the app goes on here).
+        /// The back key: the top modal page or the page handles it; when nothing does, Android
+        /// would leave the app (the app goes on here).
         /// </summary>
         public void Back()
         {
             Act(() =>
             {
-                PhoneDialog dialog = TopDialog();
-                if (dialog != null)
-                {
-                    Close(dialog, null);
-                    return;
-                }
                 IReadOnlyList<Page> modals = App.MainPage.Navigation.ModalStack;
                 if (modals.Count > 0)
                 {
@@ -391,7 +302,6 @@ namespace PhoneHost
                 }
                 if (!App.MainPage.SendBackButtonPressed())
                 {
-                    LeftApp = true;
                     Log?.WriteLine("(back: Android leaves the app here)");
                 }
             });
@@ -399,9 +309,9 @@ namespace PhoneHost
 
         /// <summary>
         /// Runs one typed command: tap TEXT, type ENTRY TEXT (ENTRY: number or "placeholder"),
-        /// toggle N, pick N ITEM, back, position LAT LON (the phone moves there), file PATH (the file
-        /// the file picker gives, in the phone's storage), screen, wait TEXT
-        /// (until the screen shows it). Returns the screen for "screen", else "" or "! why not".
+        /// pick N ITEM, touch N X Y, drag N X1 Y1 X2 Y2, back, position LAT LON (the phone moves there),
+        /// file PATH (the file the file picker gives, in the phone's storage), sleep MS, screen, wait
+        /// TEXT (until the screen shows it), gone TEXT (until it does not). Returns the screen for "screen", else "" or "! why not".
         /// </summary>
         public string Execute(string line)
         {
@@ -421,9 +331,6 @@ namespace PhoneHost
                     case "type":
                         string entry = FirstWord(ref rest);
                         Type(entry, Unquote(rest));
-                        return "";
-                    case "toggle":
-                        Toggle(int.Parse(rest));
                         return "";
                     case "pick":
                         int index = int.Parse(FirstWord(ref rest));
@@ -460,7 +367,7 @@ namespace PhoneHost
                     case "":
                         return "";
                     default:
-                        return "! commands: tap TEXT | type ENTRY TEXT | toggle N | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | file PATH | screen | wait TEXT | gone TEXT | quit";
+                        return "! commands: tap TEXT | type ENTRY TEXT | pick N ITEM | touch N X Y | drag N X1 Y1 X2 Y2 | sleep MS | back | position LAT LON | file PATH | screen | wait TEXT | gone TEXT | quit";
                 }
             }
             catch (Exception e) when (e is PhoneCommandException || e is FormatException)
@@ -596,70 +503,6 @@ namespace PhoneHost
             {
                 EnableAll(child);
             }
-        }
-
-        private PhoneDialog TopDialog()
-        {
-            lock (_dialogs)
-            {
-                return _dialogs.LastOrDefault();
-            }
-        }
-
-        private void Close(PhoneDialog dialog, string button)
-        {
-            lock (_dialogs)
-            {
-                _dialogs.Remove(dialog);
-            }
-            dialog.Answer(button);
-        }
-
-        private void Open(PhoneDialog dialog)
-        {
-            lock (_dialogs)
-            {
-                _dialogs.Add(dialog);
-            }
-        }
-
-        // The Android platform shows Page.DisplayAlert/DisplayActionSheet/DisplayPromptAsync, which
-        // Xamarin.Forms sends through MessagingCenter.
-        private void ListenForDialogs()
-        {
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, a) => Open(new PhoneDialog
-            {
-                Kind = "Alert",
-                Title = a.Title,
-                Message = a.Message,
-                Buttons = { a.Accept, a.Cancel },
-                CancelButton = a.Cancel,
-                Answer = button => a.SetResult(button != null && button == a.Accept),
-            }));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, a) =>
-            {
-                var dialog = new PhoneDialog { Kind = "Action sheet", Title = a.Title, CancelButton = a.Cancel, Answer = button => a.SetResult(button ?? a.Cancel) };
-                dialog.Buttons.Add(a.Destruction);
-                dialog.Buttons.AddRange(a.Buttons ?? Enumerable.Empty<string>());
-                dialog.Buttons.Add(a.Cancel);
-                Open(dialog);
-            });
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, a) =>
-            {
-                var dialog = new PhoneDialog
-                {
-                    Kind = "Prompt",
-                    Title = a.Title,
-                    Message = a.Message,
-                    Buttons = { a.Accept, a.Cancel },
-                    CancelButton = a.Cancel,
-                    HasEntry = true,
-                    Placeholder = a.Placeholder,
-                    EntryText = a.InitialValue ?? "",
-                };
-                dialog.Answer = button => a.SetResult(button != null && button == a.Accept ? dialog.EntryText : null);
-                Open(dialog);
-            });
         }
     }
 }

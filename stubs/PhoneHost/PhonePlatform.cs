@@ -163,12 +163,6 @@ namespace PhoneHost
             _mainThread = mainThread;
         }
 
-        /// <summary>The links the app asked the phone to open.</summary>
-        public List<Uri> OpenedUris { get; } = new List<Uri>();
-
-        /// <summary>Set once the app asked to quit.</summary>
-        public bool QuitRequested { get; private set; }
-
         public bool IsInvokeRequired => !_mainThread.IsCurrent;
 
         public string RuntimePlatform => Device.Android;
@@ -206,7 +200,7 @@ namespace PhoneHost
                 case NamedSize.Subtitle: return 16;
                 case NamedSize.Title: return 24;
                 default:
-                    return typeof(Entry).IsAssignableFrom(targetElementType) || typeof(Editor).IsAssignableFrom(targetElementType) ? 18 : 14;
+                    return typeof(Entry).IsAssignableFrom(targetElementType) ? 18 : 14;
             }
         }
 
@@ -217,9 +211,14 @@ namespace PhoneHost
         // Only the image cache of the renderers uses it, and there are no renderers here.
         public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the phone stand-in");
 
-        public void OpenUriAction(Uri uri) => OpenedUris.Add(uri);
+        // The apps open no links and do not quit through the platform.
+        public void OpenUriAction(Uri uri)
+        {
+        }
 
-        public void QuitApplication() => QuitRequested = true;
+        public void QuitApplication()
+        {
+        }
 
         /// <summary>Android's Handler timer: the callback runs on the main thread, again after each interval while it returns true.</summary>
         public void StartTimer(TimeSpan interval, Func<bool> callback)
@@ -262,22 +261,12 @@ namespace PhoneHost
                     return new SizeRequest(new Size(Math.Max(88, b.Request.Width), Math.Max(48, b.Request.Height)));
                 case Entry entry:
                     return FieldSize(string.IsNullOrEmpty(entry.Text) ? entry.Placeholder : entry.Text, entry.FontSize, widthConstraint);
-                case Editor editor:
-                    return FieldSize(string.IsNullOrEmpty(editor.Text) ? editor.Placeholder : editor.Text, editor.FontSize, widthConstraint);
                 case Picker picker:
                     return FieldSize(picker.SelectedItem?.ToString() ?? picker.Title, picker.FontSize, widthConstraint);
                 case DatePicker datePicker:
                     return FieldSize(datePicker.Date.ToString(datePicker.Format), datePicker.FontSize, widthConstraint);
-                case TimePicker timePicker:
-                    return FieldSize(DateTime.Today.Add(timePicker.Time).ToString(timePicker.Format), timePicker.FontSize, widthConstraint);
-                case Switch _:
-                    return new SizeRequest(new Size(52, 40));
-                case CheckBox _:
-                    return new SizeRequest(new Size(40, 40));
                 case ActivityIndicator _:
                     return new SizeRequest(new Size(48, 48));
-                case Slider _:
-                    return new SizeRequest(new Size(Finite(widthConstraint, 100), 40));
                 case Image _:
                     return new SizeRequest(new Size(24, 24));
                 default:

@@ -1,6 +1,6 @@
 // Stands in for the phone's launcher and display: `dotnet run --project stubs/PhoneHost -- APP`
 // (`APP desktop`: on a desktop) starts the app, prints its screen as text after each change and reads commands from standard
-// input (tap TEXT, type ENTRY TEXT, toggle N, pick N ITEM, touch N X Y, drag N X1 Y1 X2 Y2, back,
+// input (tap TEXT, type ENTRY TEXT, pick N ITEM, touch N X Y, drag N X1 Y1 X2 Y2, back,
 // position LAT LON, file PATH, screen, wait TEXT, gone TEXT, sleep MS, quit);
 // $DEVICE_PORT in a command stands for the device stand-in's TCP port; `device KEY` prints what the
 // device stand-in holds under the reply type KEY (hex, e.g. 8002) or `device program N`, and

@@ -1,5 +1,5 @@
-// Stands in for the phone's display: reads what a person would see on the screen (the page on top,
-// its visible views, the platform dialog over it) as lines of text, and keeps which view each
+// Stands in for the phone's display: reads what a person would see on the screen (the page on top
+// and its visible views) as lines of text, and keeps which view each
 // line shows so that the typed commands can act on it.
 using System;
 using System.Collections;
@@ -11,37 +11,20 @@ using Xamarin.Forms.Internals;
 
 namespace PhoneHost
 {
-    /// <summary>One line of the screen: a view (or dialog button) and what it shows.</summary>
+    /// <summary>One line of the screen: a view and what it shows.</summary>
     public class ScreenItem
     {
         public string Kind;
         public string Text;
         public Element Element;
-        /// <summary>Number among the entries, the toggles or the pickers (in screen order); -1 for others.</summary>
+        /// <summary>Number among the entries, the pickers or the drawn controls (in screen order); -1 for others.</summary>
         public int Index = -1;
-        public PhoneDialog Dialog;
         public string Line;
-    }
-
-    /// <summary>A dialog of the platform (DisplayAlert, DisplayActionSheet, DisplayPromptAsync) waiting for an answer.</summary>
-    public class PhoneDialog
-    {
-        public string Kind;
-        public string Title;
-        public string Message;
-        public List<string> Buttons = new List<string>();
-        /// <summary>The button that answers "no" (also what back does).</summary>
-        public string CancelButton;
-        public bool HasEntry;
-        public string Placeholder;
-        public string EntryText;
-        /// <summary>Completes the caller's task with the button pressed (null: cancelled by back).</summary>
-        public Action<string> Answer;
     }
 
     public static class ScreenReader
     {
-        /// <summary>The page the user sees: the top modal page, else the main page, down through navigation and tabs.</summary>
+        /// <summary>The page the user sees: the top modal page, else the main page, down through navigation.</summary>
         public static Page TopPage(Application app)
         {
             Page page = app?.MainPage;
@@ -60,14 +43,6 @@ namespace PhoneHost
                 {
                     page = navigation.CurrentPage;
                 }
-                else if (page is FlyoutPage flyout)
-                {
-                    page = flyout.IsPresented ? flyout.Flyout : flyout.Detail;
-                }
-                else if (page is MultiPage<Page> multi && multi.CurrentPage != null)
-                {
-                    page = multi.CurrentPage;
-                }
                 else
                 {
                     return page;
@@ -75,7 +50,7 @@ namespace PhoneHost
             }
         }
 
-        public static List<ScreenItem> Read(Application app, IReadOnlyList<PhoneDialog> dialogs)
+        public static List<ScreenItem> Read(Application app)
         {
             var items = new List<ScreenItem>();
             var counters = new Dictionary<string, int>();
@@ -84,32 +59,15 @@ namespace PhoneHost
             {
                 Walk(page, items, counters);
             }
-            if (dialogs.Count > 0)
-            {
-                PhoneDialog dialog = dialogs[dialogs.Count - 1];
-                items.Add(new ScreenItem { Kind = "Dialog", Dialog = dialog, Line = "== " + dialog.Kind + ": " + dialog.Title });
-                if (!string.IsNullOrEmpty(dialog.Message))
-                {
-                    items.Add(new ScreenItem { Kind = "Dialog", Dialog = dialog, Line = "   " + dialog.Message });
-                }
-                if (dialog.HasEntry)
-                {
-                    items.Add(new ScreenItem { Kind = "DialogEntry", Dialog = dialog, Index = 0, Line = "   Entry 0: \"" + dialog.EntryText + "\"" + Hint(dialog.Placeholder) });
-                }
-                foreach (string button in dialog.Buttons.Where(b => b != null))
-                {
-                    items.Add(new ScreenItem { Kind = "DialogButton", Dialog = dialog, Text = button, Line = "   [" + button + "]" });
-                }
-            }
             return items;
         }
 
-        public static string Print(Application app, IReadOnlyList<PhoneDialog> dialogs)
+        public static string Print(Application app)
         {
             var text = new StringBuilder();
             Page page = TopPage(app);
             text.AppendLine("---- " + (page == null ? "(no page)" : page.GetType().Name + (string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\"")));
-            foreach (ScreenItem item in Read(app, dialogs))
+            foreach (ScreenItem item in Read(app))
             {
                 text.AppendLine(item.Line);
             }
@@ -154,18 +112,6 @@ namespace PhoneHost
                     string shown = entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text;
                     Add(items, entry, "Entry", entry.Text, "Entry " + e + ": \"" + shown + "\"" + Hint(entry.Placeholder) + (entry.IsEnabled && !entry.IsReadOnly ? "" : " (read-only)"), e);
                     return;
-                case Editor editor:
-                    int ed = Next(counters, "entry");
-                    Add(items, editor, "Entry", editor.Text, "Entry " + ed + ": \"" + editor.Text + "\"" + Hint(editor.Placeholder), ed);
-                    return;
-                case Switch toggle:
-                    int s = Next(counters, "toggle");
-                    Add(items, toggle, "Switch", null, "Switch " + s + ": " + (toggle.IsToggled ? "on" : "off") + (toggle.IsEnabled ? "" : " (disabled)"), s);
-                    return;
-                case CheckBox check:
-                    int c = Next(counters, "toggle");
-                    Add(items, check, "Switch", null, "CheckBox " + c + ": " + (check.IsChecked ? "checked" : "unchecked"), c);
-                    return;
                 case Picker picker:
                     int p = Next(counters, "picker");
                     Add(items, picker, "Picker", picker.Title, "Picker " + p + ": " + picker.Title + " = " + (picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "(none)") + "  [" + string.Join(" | ", picker.Items) + "]", p);
@@ -173,10 +119,6 @@ namespace PhoneHost
                 case DatePicker date:
                     int d = Next(counters, "picker");
                     Add(items, date, "Picker", null, "DatePicker " + d + ": " + date.Date.ToString(date.Format), d);
-                    return;
-                case TimePicker time:
-                    int t = Next(counters, "picker");
-                    Add(items, time, "Picker", null, "TimePicker " + t + ": " + DateTime.Today.Add(time.Time).ToString(time.Format), t);
                     return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning)
@@ -230,17 +172,6 @@ namespace PhoneHost
             {
                 case ViewCell viewCell when viewCell.View != null:
                     Walk(viewCell.View, items, counters);
-                    break;
-                case TextCell textCell:
-                    Add(items, textCell, "Cell", textCell.Text, textCell.Text + (string.IsNullOrEmpty(textCell.Detail) ? "" : " / " + textCell.Detail) + "  (tap)");
-                    break;
-                case SwitchCell switchCell:
-                    int s = Next(counters, "toggle");
-                    Add(items, switchCell, "Switch", switchCell.Text, "Switch " + s + ": " + switchCell.Text + " " + (switchCell.On ? "on" : "off"), s);
-                    break;
-                case EntryCell entryCell:
-                    int e = Next(counters, "entry");
-                    Add(items, entryCell, "Entry", entryCell.Text, "Entry " + e + ": " + entryCell.Label + " \"" + entryCell.Text + "\"" + Hint(entryCell.Placeholder), e);
                     break;
             }
         }

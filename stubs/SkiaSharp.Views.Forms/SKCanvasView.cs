@@ -19,7 +19,7 @@ namespace SkiaSharp.Views.Forms
         /// </summary>
         public void InvalidateSurface()
         {
-            double scaling = Device.Info?.ScalingFactor > 0 ? Device.Info.ScalingFactor : 1;
+            double scaling = Device.Info.ScalingFactor;
             int width = (int)Math.Round(Width * scaling), height = (int)Math.Round(Height * scaling);
             if (width <= 0 || height <= 0)
             {
