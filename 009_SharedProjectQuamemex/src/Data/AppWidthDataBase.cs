@@ -1,6 +1,4 @@
-using System.Linq;
 using SharedProjectQuamemex.QuamemexModels;
-using Xamarin.Forms;
 
 namespace SharedProjectQuamemex.Data
 {
@@ -18,22 +16,12 @@ namespace SharedProjectQuamemex.Data
 
         public abstract T SelectedTimeProgramForEditing { get; }
 
-        public DayDataModel SelectedDayData => GetSelectedDay(SelectedProgramForEditing);
+        public DayDataModel SelectedDayData => ComProtocolConfig.Instance.SelectedDay.GetCurrentDayData(SelectedProgramForEditing);
 
-        public DayDataModel SelectedDayDataTemp => GetSelectedDay(SelectedTempProgramForEditing);
+        public DayDataModel SelectedDayDataTemp => ComProtocolConfig.Instance.SelectedDay.GetCurrentDayData(SelectedTempProgramForEditing);
 
-        public DayDataModel SelectedDayDataTuv => GetSelectedDay(SelectedTuvProgramForEditing);
+        public DayDataModel SelectedDayDataTuv => ComProtocolConfig.Instance.SelectedDay.GetCurrentDayData(SelectedTuvProgramForEditing);
 
-        public DayDataModel SelectedDayDataTimeProgram => GetSelectedDay(SelectedTimeProgramForEditing);
-
-        private static DayDataModel GetSelectedDay(T program)
-        {
-            return program?.DayDatas?.FirstOrDefault(x => x.Day == ComProtocolConfig.Instance.SelectedDay);
-        }
-
-        public Binding GetBinding(string path)
-        {
-            return new Binding { Source = this, Path = path };
-        }
+        public DayDataModel SelectedDayDataTimeProgram => ComProtocolConfig.Instance.SelectedDay.GetCurrentDayData(SelectedTimeProgramForEditing);
     }
 }

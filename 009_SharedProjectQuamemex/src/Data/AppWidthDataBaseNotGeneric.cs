@@ -178,10 +178,5 @@ namespace SharedProjectQuamemex.Data
         public virtual bool IsOpt => false;
 
         public virtual bool IsBoilerTypeEditable { get; set; }
-
-        public Binding GetBinding(string path)
-        {
-            return new Binding { Source = this, Path = path };
-        }
     }
 }

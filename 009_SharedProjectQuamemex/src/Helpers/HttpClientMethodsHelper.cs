@@ -28,6 +28,44 @@ namespace SharedProjectQuamemex.Helpers
         {
             get { return (Pages.AppBase)Application.Current; }
         }
+        ///<summary>
+        /// Logs in SelectedUserForEditing, then registers the device and pairs it with the user
+        /// (after a registration, or to add an existing account to the connected device).
+        ///</summary>
+        public static async Task LoginSelectedUserForEditingAndPairWithDevice()
+        {
+            DialogsManager.MyShowLoading(SharedStrings.Login);
+            await HttpClientMethodsHelper.LoginSelectedUserForEditing(true);
+            // Only the first user's token becomes the app session. Adding another user keeps
+            // the current user and session.
+            if (CurrentApp.AppWidthDataBaseNotGeneric.IsRegisteringFirstNotAddingAnotherUser)
+            {
+                HttpClientManager.GetInstance().TokenReached(CurrentApp.AppWidthDataBaseNotGeneric.SelectedUserForEditing.AuthToken);
+
+                CurrentApp.AppWidthDataBaseNotGeneric.SelectedUserForEditing.CopyTo(CurrentApp.AppWidthDataBaseNotGeneric.SelectedUser);
+            }
+            await HttpClientMethodsHelper.RegisterSelectedDevice();
+            await HttpClientMethodsHelper.PairSelectedUserForEditingWithDevice();
+            await HttpClientMethodsHelper.LoadAnotherUsersToSelectedUser();
+            // When opened from settings, this returns to settings; otherwise it clears the
+            // history and opens the default view.
+            if (CurrentApp.NavigationManager.IsViewInBackStack(typeof(SharedProjectQuamemex.Views.SettingsViewBase))) {
+                CurrentApp.NavigationManager.BackToView(typeof(SharedProjectQuamemex.Views.SettingsViewBase), false);
+            }
+            else {
+                CurrentApp.NavigationManager.SetBackStack(new Stack<Helpers.NavigationHelpers.NavigationItem>());
+                CurrentApp.NavigationManager.NavigateToView(CurrentApp.NavigationManager.DefaultNavItem, false, false);
+            }
+            DialogsManager.ShowSuccess(SharedStrings.Ok);
+            DialogsManager.MyHideLoading();
+            // Only a first registration connects over MQTT, because only then did the selected
+            // user change.
+            if (CurrentApp.AppWidthDataBaseNotGeneric.IsRegisteringFirstNotAddingAnotherUser)
+            {
+                DialogsManager.MyShowLoading(SharedStrings.Connecting);
+                await CurrentApp.DataSenderManager.Connect(false, false, EventDrivenDataSenders.MqttDataSender.GetInstance());
+            }
+        }
         ///<summary>Registers selected user for editing.</summary>
         public static async Task RegisterSelectedUserForEditing(RegisterUserRequest data)
         {

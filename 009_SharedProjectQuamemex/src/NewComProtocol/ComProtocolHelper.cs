@@ -46,7 +46,7 @@ namespace SharedProjectQuamemex.NewComProtocol
             int length = data[3] + ((data[2] & 1) == 1 ? 256 : 0);
             // Everything after the header is payload: a reply of unknown length (a network scan)
             // may be longer than its header can say.
-            byte[] payload = data.Skip(4).ToArray();
+            byte[] payload = MessagesParser.GetPayloadFromReceivedData(data);
             Func<ResponseBase> factory;
             if (!container.PossibleResponses.TryGetValue(ResponseBase.GetTypeUint(data[0], data[1], (uint)length), out factory)
                 && !container.PossibleResponses.TryGetValue(ResponseBase.GetTypeUint(data[0], data[1], 0), out factory))

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace SharedProjectQuamemex.QuamemexModels
 {
     /// <summary>
-    /// Change notification of the models, view models and app data without an Id.
+    /// Change notification of the models, view models and app data.
     /// </summary>
     public abstract class PropertyChangedBase : INotifyPropertyChanged
     {
@@ -16,8 +16,9 @@ namespace SharedProjectQuamemex.QuamemexModels
         }
 
         /// <summary>
-        /// Stores and raises PropertyChanged only when the value differs; an explicit null name
-        /// makes this a no-op.
+        /// Stores and raises PropertyChanged only when the value differs. The true result lets
+        /// callers run follow-up work on a real change only. An explicit null name makes this a
+        /// no-op.
         /// </summary>
         public bool Set<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
         {

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 namespace SharedProjectQuamemex.ValueConverters
 {
     /// <summary>
-    /// Converter like FunctionsConverter whose functions get also the converter parameter
+    /// One-way converter like FunctionsConverter whose function gets also the converter parameter
     /// </summary>
     /// <typeparam name="T">type of value</typeparam>
     /// <typeparam name="R">type of result</typeparam>
@@ -13,8 +13,6 @@ namespace SharedProjectQuamemex.ValueConverters
     public class FunctionsConverterWithParam<T, R, P> : IValueConverter
     {
         public Func<T, P, R> ConvertValueFunc { get; set; }
-
-        public Func<R, P, T> ConvertBackFunc { get; set; }
 
         public R ReturnValueIfParamsNotValid { get; set; }
 
@@ -30,9 +28,7 @@ namespace SharedProjectQuamemex.ValueConverters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (!(value is R rValue) || !(parameter is P pValue) || ConvertBackFunc == null) return null;
-
-            return ConvertBackFunc(rValue, pValue);
+            return null;
         }
     }
 }

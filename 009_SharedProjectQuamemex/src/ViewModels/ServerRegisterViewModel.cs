@@ -175,37 +175,7 @@ namespace SharedProjectQuamemex.ViewModels
 				DialogsManager.MyShowLoading(LocalizationManager.SharedStrings.Register);
 				await HttpClientMethodsHelper.RegisterSelectedUserForEditing(data);
 				DialogsManager.MyHideLoading();
-				DialogsManager.MyShowLoading(LocalizationManager.SharedStrings.Login);
-				await HttpClientMethodsHelper.LoginSelectedUserForEditing(true);
-				// Only the first user's token becomes the app session. Adding another user keeps
-				// the current user and session.
-				if (CurrentApp.AppWidthDataBaseNotGeneric.IsRegisteringFirstNotAddingAnotherUser)
-				{
-					HttpClientManager.GetInstance().TokenReached(CurrentApp.AppWidthDataBaseNotGeneric.SelectedUserForEditing.AuthToken);
-
-					CurrentApp.AppWidthDataBaseNotGeneric.SelectedUserForEditing.CopyTo(CurrentApp.AppWidthDataBaseNotGeneric.SelectedUser);
-				}
-				await HttpClientMethodsHelper.RegisterSelectedDevice();
-				await HttpClientMethodsHelper.PairSelectedUserForEditingWithDevice();
-				await HttpClientMethodsHelper.LoadAnotherUsersToSelectedUser();
-                // When opened from settings, this returns to settings; otherwise it clears the
-                // history and opens the default view.
-                if (CurrentApp.NavigationManager.IsViewInBackStack(typeof(SharedProjectQuamemex.Views.SettingsViewBase))) {
-					CurrentApp.NavigationManager.BackToView(typeof(SharedProjectQuamemex.Views.SettingsViewBase), false);
-				}
-				else {
-					CurrentApp.NavigationManager.SetBackStack(new Stack<Helpers.NavigationHelpers.NavigationItem>());
-					CurrentApp.NavigationManager.NavigateToView(CurrentApp.NavigationManager.DefaultNavItem, false, false);
-				}
-				DialogsManager.ShowSuccess(LocalizationManager.SharedStrings.Ok);
-				DialogsManager.MyHideLoading();
-				// Only a first registration connects over MQTT, because only then did the selected
-				// user change.
-				if (CurrentApp.AppWidthDataBaseNotGeneric.IsRegisteringFirstNotAddingAnotherUser)
-				{
-					DialogsManager.MyShowLoading(LocalizationManager.SharedStrings.Connecting);
-					await CurrentApp.DataSenderManager.Connect(false, false, EventDrivenDataSenders.MqttDataSender.GetInstance());
-				}
+				await HttpClientMethodsHelper.LoginSelectedUserForEditingAndPairWithDevice();
 			}
 			catch (Exception ex)
 			{

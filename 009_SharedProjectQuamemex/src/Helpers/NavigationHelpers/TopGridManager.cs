@@ -44,7 +44,7 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
             {
                 Source = _navigationManager,
                 Path = nameof(NavigationManager.BackNavigationItemsCount),
-                Converter = new ValueConverters.FunctionsConverter<int, bool> { ConvertValueFunc = i => i > 1 },
+                Converter = Views.PartViews.AlternativeTopStack.BackItemsCountToIsBackButtonVisibleConverter,
             });
 
             var logo = new Image { Source = SharedVisualConstants.AppIconImageSource, VerticalOptions = LayoutOptions.Center };

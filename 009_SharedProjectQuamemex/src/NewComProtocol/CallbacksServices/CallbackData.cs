@@ -10,7 +10,7 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
     {
         public CallbackData(List<MessagesResponseDataItem> msgRspDataItems)
         {
-            MsgRspDataItems = msgRspDataItems ?? new List<MessagesResponseDataItem>();
+            MsgRspDataItems = msgRspDataItems;
         }
 
         public List<MessagesResponseDataItem> MsgRspDataItems { get; }

@@ -49,7 +49,7 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
                 datePicker.SetBinding(DatePicker.MinimumDateProperty, maxDateBinding);
             }
 
-            datePicker.SetBinding(DatePicker.DateProperty, localBinding ?? defaultDateBinding);
+            datePicker.SetBinding(DatePicker.DateProperty, localBinding);
             datePicker.DateSelected += (sender, args) =>
             {
                 if (command != null && command.CanExecute(args.NewDate))
@@ -68,13 +68,6 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
             }
 
             stack.Children.Add(row);
-
-            if (secondaryBinding != null)
-            {
-                var secondaryLabel = new Label { Style = SharedVisualConstants.LabelGrayStyle };
-                secondaryLabel.SetBinding(Label.TextProperty, secondaryBinding);
-                stack.Children.Add(secondaryLabel);
-            }
 
             return stack;
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using SharedProjectQuamemex.Helpers.ComProtocolHelpers;
 using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 
 namespace SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces
@@ -80,7 +81,7 @@ namespace SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfac
             {
                 return false;
             }
-            return VerifyPayload(data.Skip(4).ToArray());
+            return VerifyPayload(MessagesParser.GetPayloadFromReceivedData(data));
         }
     }
 }
