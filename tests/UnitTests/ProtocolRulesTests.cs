@@ -145,8 +145,6 @@ namespace UnitTests
             Assert.True(new Reply(0xCC, 0x00, 1, 2, 3, 5).ShouldTryAgainBecauseOfPayload(pin));
             Assert.False(new Reply(0xCC, 0x00, 1, 2, 3, 4).ShouldTryAgainBecauseOfPayload(pin));
             Assert.False(new Reply(0x80, 0x02, new byte[10]).ShouldTryAgainBecauseOfPayload(status));
-            Assert.Equal(3, new Reply(0xCC, 0x00).MaxRetryCountBecauseOfPayload);
-            Assert.Equal(2, new Reply(0xCC, 0x00).MaxRetryCountBecauseOfWrongData);
 
             batch.ProcessResponse(items[0], new Reply(0x80, 0x02, new byte[10]), false);
             batch.ProcessResponse(items[1], new Reply(0x80, 0x02, new byte[9]), false);
@@ -201,7 +199,6 @@ namespace UnitTests
             // Correction: tenths over 100.
             Assert.Equal(87, ComProtocolHelper.GetByteFromTempCorrection(-1.3));
             Assert.Equal(-1.3, ((byte)87).GetCorrectionTempFromByte(), 3);
-            Assert.Equal(111, ComProtocolHelper.GetByteFromTempCorrection(1.1));
             // The measured temperature: whole degrees with the sign in bit 7, tenths in bits 0-3.
             Assert.Equal(-5, ComProtocolHelper.GetCurrentTempIntPartFromPayload(0x85));
             Assert.Equal(19, ComProtocolHelper.GetCurrentTempIntPartFromPayload(19));

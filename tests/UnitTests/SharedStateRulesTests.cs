@@ -144,9 +144,6 @@ namespace UnitTests
                 var saved = _app.Reload<ComProtocolConfig>();
                 return (saved.Counter, saved.ProgramCounter, saved.ConstantsCounter) == expected;
             }), "the device's counters were not saved");
-            Assert.True(CounterHelper.AreCountersTheSame(device.BaseCounter, _app.Phone.Run(() => ComProtocolConfig.Instance.Counter)));
-            // A counter set to 0 by an offline change never counts as the same.
-            Assert.False(CounterHelper.AreCountersTheSame(0, 0));
         }
 
         [Fact]

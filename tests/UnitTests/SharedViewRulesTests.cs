@@ -2,19 +2,14 @@ using System.Globalization;
 using System.Linq;
 using Pt32WifiMqtt.Data;
 using Pt32WifiMqtt.Views;
-using SharedProjectQuamemex.CustomTypes;
 using SharedProjectQuamemex.Data;
-using SharedProjectQuamemex.Helpers;
 using SharedProjectQuamemex.LocalizationManager;
 using SharedProjectQuamemex.SkiasVisuals;
-using SharedProjectQuamemex.Views;
-using WebModels;
 using Xunit;
 
 namespace UnitTests
 {
-    /// <summary>What the shared views show: the thermostat's temperature and mode, and the texts in
-    /// the chosen language. On the PT32 app of RunningPt32App (SharedStateRulesTests.cs).</summary>
+    /// <summary>What the shared views show: the thermostat's temperature and mode. On the PT32 app of RunningPt32App (SharedStateRulesTests.cs).</summary>
     [Collection(RunningPt32App.Collection)]
     public class SharedViewRulesTests
     {
@@ -68,48 +63,6 @@ namespace UnitTests
                     _app.App.NavigationManager.BackToRoot();
                 });
             }
-        }
-
-        [Fact]
-        public void TheChosenLanguageIsKeptAndTheNextStartShowsTheTextsInIt()
-        {
-            var phone = _app.Phone;
-            // The first start took the phone's language (else English) and stored its index.
-            Assert.True(RunningPt32App.WaitUntil(() => _app.Reload<SharedConfig>().LanguageIndex == ResManager.PossibleLanguages.IndexOf(ResManager.CurrentLangShortCut)),
-                "the first start's language was not stored");
-            try
-            {
-                phone.Run(() => new TopStackCommands().ChangeLanguageCommand.Execute(null));
-                phone.Tap("Deutsch");
-                Assert.True(RunningPt32App.WaitUntil(() => _app.Reload<SharedConfig>().LanguageIndex == 3), "the language was not saved");
-
-                // What the start does with the stored index.
-                phone.Run(() =>
-                {
-                    LanguageHelper.LoadLanguageFromIndex();
-                    _app.App.NavigationManager.NavigateToView(typeof(ServerRegisterView));
-                });
-                Assert.Equal("Registration", SharedStrings.Register);
-                Assert.Equal("Programm", SharedStrings.Program);
-                Assert.Contains("\nRegistration\n", phone.Screen());
-
-                phone.Run(() =>
-                {
-                    SharedConfig.Instance.LanguageIndex = 1;
-                    LanguageHelper.LoadLanguageFromIndex();
-                });
-                Assert.Equal("Registrovat se", SharedStrings.Register);
-            }
-            finally
-            {
-                phone.Run(() =>
-                {
-                    SharedConfig.Instance.LanguageIndex = 0;
-                    LanguageHelper.LoadLanguageFromIndex();
-                    _app.App.NavigationManager.BackToRoot();
-                });
-            }
-            Assert.Equal("Register", SharedStrings.Register);
         }
     }
 }

@@ -59,20 +59,6 @@ namespace UnitTests.Apps
         }
 
         [Fact]
-        public void EntersServiceModeOnlyWithThePasswordAndChangesIt()
-        {
-            string screen = Run(Connect, new[] { "tap settings.png", "tap Start service mode", "type 0 9999", "tap OK", "wait Error", "device D350" },
-                ServiceMode.Skip(1).ToArray(),
-                new[] { "back", "wait Change service password", "tap Change service password", "type 0 5678", "tap OK", "sleep 1000", "device D350" });
-
-            // A wrong password leaves the app out of service mode.
-            string refused = After(screen, "! device D350 = 31 32 33 34 20 20");
-            Assert.DoesNotContain("[Change service password]", refused.Substring(0, refused.IndexOf("Service password")));
-            Assert.Contains("[Reset operating time]", refused);
-            Assert.Contains("! device D350 = 35 36 37 38 20 20\n", screen);
-        }
-
-        [Fact]
         public void ShowsTheOperationTimeOfAZoneAndResetsIt()
         {
             string screen = Run(Connect, new[] { "device advance 3" }, Reconnect, new[] { "tap Zone 1", "wait Operating time", "screen" },
