@@ -99,7 +99,8 @@ namespace UnitTests.Apps
             string shown = Phone().Run("pt32",
                 "tap I already use the device", "type 0 eva@example.com", "type 1 password1", "tap Login",
                 "wait settings.png", "tap settings.png", "wait About device", "tap About device", "wait Serial Number",
-                "tap Actualize", "wait 02-00-00-32-00-01", "tap Test relay",
+                // The first transfer after login ends before the module is asked.
+                "gone (busy)", "tap Actualize", "wait 02-00-00-32-00-01", "tap Test relay",
                 // Hours pass: the boiler runs whenever the room cools below the set temperature.
                 "device advance 6", "tap Actualize operating hour of boiler", "sleep 1000",
                 "tap Reset operating hour of boiler", "sleep 1000");
