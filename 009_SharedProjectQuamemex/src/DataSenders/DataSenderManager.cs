@@ -589,6 +589,7 @@ namespace SharedProjectQuamemex.DataSenders
 			if (!IsSeriousError(callbackData))
 			{
 				DialogsManager.ShowSuccess(SharedStrings.Connected);
+				FirstTransferDone();
 			}
 			_currentApp.AppWidthDataBaseNotGeneric.IsTransferingInitialData = false;
 			DataTransferEndSucesfullyCallback?.Invoke(this, null);
@@ -600,9 +601,20 @@ namespace SharedProjectQuamemex.DataSenders
 			if (!IsSeriousError(data))
 			{
 				DialogsManager.ShowSuccess(SharedStrings.Connected);
+				FirstTransferDone();
 			}
 			_currentApp.AppWidthDataBaseNotGeneric.IsTransferingInitialData = false;
 			DataTransferEndSucesfullyCallback?.Invoke(this, null);
+		}
+
+		/// <summary>
+		/// From now on differing counters load this device's data instead of overwriting them; the
+		/// flag is kept in the device's stored row.
+		/// </summary>
+		private async void FirstTransferDone()
+		{
+			_currentApp.AppWidthDataBaseNotGeneric.SelectedDevice.WasFirstTransferDone = true;
+			await _currentApp.AppSpecificData.UsedDevicesRepositoryBase.SaveItemBasedOnName(_currentApp.AppWidthDataBaseNotGeneric.SelectedDevice);
 		}
 
 		/// <summary>

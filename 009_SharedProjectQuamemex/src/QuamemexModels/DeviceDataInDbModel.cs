@@ -48,6 +48,7 @@ namespace SharedProjectQuamemex.QuamemexModels
             base.CopyTo(another, shouldCopyIdFromServer);
             another.Id = Id;
             another.IsGsmModuleOnBoard = IsGsmModuleOnBoard;
+            another.WasFirstTransferDone = WasFirstTransferDone;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace UnitTests.Apps
                 "device D34D", "device D456", "device CD4E", "device C854", "device C84D", "device CB54", "device C856", "device CE52", "screen",
                 "touch 3 0.85 0.5", "drag 4 0.3 0.5 0.9 0.5", "tap save.png", "sleep 1500", "device D049",
                 "tap Execute", "tap Yes", "sleep 2000", "device D456",
-            });
+            }, Reconnect, new[] { "device D456" }, ServiceMode, new[] { "screen" });
 
             // Summer mode, downturn 26.5°, minimum 10°, hysteresis 0.9°, 2 min, correction +2.2°
             // (100 + tenths), valve/boiler hysteresis 4 min (x2), pump by the current unit ('A').
@@ -54,8 +54,13 @@ namespace UnitTests.Apps
             // PI regulation: its interval of 20 min.
             Assert.Contains("! device D049 = 14\n", saved);
             Assert.Contains("Do you really want to restore the factory settings of the connected device", screen);
-            // The reset controller has its first downturn again.
-            Assert.Contains("! device D456 = 10\n", After(screen, "Do you really want"));
+            // The reset controller has its first downturn again, and the next connection reads it
+            // instead of sending the app's settings back.
+            string reconnected = After(screen, "Do you really want");
+            Assert.Contains("! device D456 = 10\n", reconnected);
+            Assert.Contains("Geting data from device", reconnected);
+            Assert.DoesNotContain("! device D456 = 35", reconnected);
+            Assert.Contains("Downturn\n8.0°", After(screen, "[Reset operating time]"));
         }
 
         [Fact]
