@@ -204,7 +204,7 @@ namespace PhoneHost
                     throw new PhoneCommandException("no entry '" + entry + "'");
                 }
                 var view = (InputView)item.Element;
-                if (!view.IsEnabled || view.IsReadOnly)
+                if (IsDisabled(view) || view.IsReadOnly)
                 {
                     throw new PhoneCommandException("entry '" + entry + "' is read-only");
                 }
@@ -429,14 +429,27 @@ namespace PhoneHost
                 ?? list.LastOrDefault(c => textOf(c)?.IndexOf(wanted, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
-        private static void TapElement(Element element, string text)
+        /// <summary>A view is disabled when it or a layout around it is (a phone passes no touch into a disabled layout).</summary>
+        internal static bool IsDisabled(Element element)
         {
             for (Element at = element; at != null && !(at is Page); at = at.Parent)
             {
                 if (at is VisualElement visual && !visual.IsEnabled)
                 {
-                    throw new PhoneCommandException("'" + text + "' is disabled");
+                    return true;
                 }
+            }
+            return false;
+        }
+
+        private static void TapElement(Element element, string text)
+        {
+            if (IsDisabled(element))
+            {
+                throw new PhoneCommandException("'" + text + "' is disabled");
+            }
+            for (Element at = element; at != null && !(at is Page); at = at.Parent)
+            {
                 if (at is Button button)
                 {
                     var controller = (IButtonController)button;

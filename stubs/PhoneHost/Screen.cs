@@ -110,7 +110,7 @@ namespace PhoneHost
                 case Entry entry:
                     int e = Next(counters, "entry");
                     string shown = entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text;
-                    Add(items, entry, "Entry", entry.Text, "Entry " + e + ": \"" + shown + "\"" + Hint(entry.Placeholder) + (entry.IsEnabled && !entry.IsReadOnly ? "" : " (read-only)"), e);
+                    Add(items, entry, "Entry", entry.Text, "Entry " + e + ": \"" + shown + "\"" + Hint(entry.Placeholder) + (Phone.IsDisabled(entry) || entry.IsReadOnly ? " (read-only)" : ""), e);
                     return;
                 case Picker picker:
                     int p = Next(counters, "picker");

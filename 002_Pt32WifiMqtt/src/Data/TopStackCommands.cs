@@ -94,7 +94,7 @@ namespace Pt32WifiMqtt.Data
                             .Repositories.ProgramRepository.SaveItemAsync(selectedProgram);
                     // Raised by hand so the header title shows the new name without reloading the
                     // program.
-                    Pt32SpecificData.GetInstance().AppData.RaisePropertyChanged("Title");
+                    CurrentApp.AppWidthDataBaseNotGeneric.RaisePropertyChanged("Title");
                     await CurrentApp.DataSenderManager.SendMessage(new SendProgramMessage(selectedProgram));
                 }
             }

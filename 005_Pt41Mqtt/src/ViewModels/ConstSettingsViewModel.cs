@@ -17,6 +17,8 @@ using SharedProjectQuamemex.QuamemexModels;
 using SharedProjectQuamemex;
 using SharedProjectQuamemex.Helpers.NavigationHelpers;
 using Pt41Mqtt.AppSpecificProtocol.Messages.GettingsData;
+using Pt41Mqtt.AppSpecificProtocol.Messages.GettingsData.OperationTime;
+using SharedProjectQuamemex.NewComProtocol.Messages.AbstractClassesInterfaces;
 using Pt41Mqtt.AppSpecificProtocol.Messages.ConstantMessages.SendingData;
 using Pt41Mqtt.Domain;
 using Pt41Mqtt.Views;
@@ -282,6 +284,8 @@ namespace Pt41Mqtt.ViewModels
                 return _resetOperationTimeCommand ?? (_resetOperationTimeCommand = new Command(() =>
                 {
                     MessagesWaitingToBeSendManager.GetInstance().AddMessage(new SendConnectedByType(shouldResetOperationHours: true));
+                    // Read back after the reset, so the zones, pump and boiler show the new times.
+                    MessagesWaitingToBeSendManager.GetInstance().AddMessages(new MessageBase[] { new GetAllZonesOperationHoursHighMessage(), new GetAllZonesOperationHoursLowMessage(), new GetAllZonesOperationMinutesMessage() });
                 }, () =>
                 {
                     return true;

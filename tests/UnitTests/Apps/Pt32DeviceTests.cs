@@ -90,6 +90,8 @@ namespace UnitTests.Apps
 
             Assert.Contains("! device program 2 = 02 00 4B 69 74 63 68 65 6E 20", screen);
             Assert.Contains("Kitchen  (tap)", After(screen, "! device program 3"));
+            // The page's title follows the rename.
+            Assert.Contains("Image back.png  (tap)\nKitchen\n", After(screen, "! device program 3"));
             // Program 3 keeps its name and takes the days of program 2 (23:50, 19°).
             Assert.Contains("! device program 3 = 03 00 50 72 6F 67 72 61 6D 20 33 20 20 20 20 20 20 20 17 32 17 32 26", screen);
         }

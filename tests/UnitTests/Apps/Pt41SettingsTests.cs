@@ -67,13 +67,16 @@ namespace UnitTests.Apps
         public void ShowsTheOperationTimeOfAZoneAndResetsIt()
         {
             string screen = Run(Connect, new[] { "device advance 3" }, Reconnect, new[] { "tap Zone 1", "wait Operating time", "screen" },
-                ServiceMode, new[] { "tap Reset operating time", "tap save.png", "sleep 1000", "back", "back" }, Reconnect, new[] { "screen" });
+                ServiceMode, new[] { "tap Reset operating time", "tap save.png", "sleep 1000", "back", "back", "wait Operating time" }, Reconnect, new[] { "screen" });
 
             // Zone 1 (19° all day) cools to 17° and heats again within the three hours.
             string read = After(screen.Substring(0, screen.LastIndexOf("[Reset operating time]")), "Operating time:");
             Assert.StartsWith("Operating time:\n", read);
             Assert.DoesNotContain("Operating time:\n0 h. 0 min.", read);
             Assert.Contains("Operating time:\n0 h. 0 min.\n", After(screen, "Operating time:"));
+            // The app reads the times back right after the reset, before the next connection.
+            string reset = After(screen, "[Reset operating time]");
+            Assert.Contains("Operating time:\n0 h. 0 min.\n", reset.Substring(0, reset.IndexOf("Port")));
             Assert.Contains("Zone 1", After(screen, "Operating time:"));
         }
 
