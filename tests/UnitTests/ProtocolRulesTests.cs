@@ -162,6 +162,25 @@ namespace UnitTests
         }
 
         [Fact]
+        public async Task ASendIsStampedWhileRepliesOnAnotherThreadEndTheirBatches()
+        {
+            // A manager of its own, not the singleton that an App would keep.
+            var manager = (MessagesResponsesManager)Activator.CreateInstance(typeof(MessagesResponsesManager), true);
+            var sent = new Write(0x01, 1);
+            var stop = DateTime.Now.AddSeconds(1);
+            // The copy's sends are stamped on the sending thread while replies come in and new
+            // batches are added on others.
+            Task stamping = Task.Run(() => { while (DateTime.Now < stop) manager.SendingMessageToDevice(sent); });
+            while (DateTime.Now < stop)
+            {
+                var write = new Write(0x00, 1, 2, 3, 4);
+                manager.AddMessagesWithCallback(new List<MessageBase> { write }, null);
+                await manager.ResponseReceived(new Reply(0xCC, 0x00, 1, 2, 3, 4), true, false, false);
+            }
+            await stamping;
+        }
+
+        [Fact]
         public void ChainableRequestsArePackedFirstFitWithinTheLimitsAndRepliesSplit()
         {
             WifiEtherConfig.Instance ??= new WifiEtherConfig();

@@ -14,6 +14,9 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
     public class MessagesResponsesManager
     {
         private List<MessagesResponsesCallbackData> messagesRespCallbacks;
+        // The batch list is changed on the main thread, on the sending thread and on the thread of
+        // a reply, so it is only read or changed under this lock.
+        private readonly object callbacksLocker = new object();
         private static MessagesResponsesManager instance;
         private AppBase currentApp = (AppBase)Application.Current;
         public DateTime LastMessageSendAt { get; set; }
@@ -64,11 +67,19 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
 
             // Iterates a copy so that changes to the batch list during the loop do not break
             // enumeration.
-            foreach (MessagesResponsesCallbackData msgsRespData in new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks))
+            foreach (MessagesResponsesCallbackData msgsRespData in this.GetCallbacksCopy())
             {
                 messagesResponses.AddRange(msgsRespData.GetMessagesWithoutResponse());
             }
             return messagesResponses;
+        }
+
+        private List<MessagesResponsesCallbackData> GetCallbacksCopy()
+        {
+            lock (this.callbacksLocker)
+            {
+                return new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks);
+            }
         }
 
         public void AddMessagesWithCallback(List<MessageBase> messages, Action<CallbackData> callback)
@@ -84,7 +95,10 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
                 msgResponseItems.Add(new MessagesResponseDataItem() { Message = msg });
             }
             MessagesResponsesCallbackData callbackResponsesData = new MessagesResponsesCallbackData(msgResponseItems, callback);
-            this.messagesRespCallbacks.Add(callbackResponsesData);
+            lock (this.callbacksLocker)
+            {
+                this.messagesRespCallbacks.Add(callbackResponsesData);
+            }
         }
 
         public void SendingMessageToDevice(MessageBase message)
@@ -92,7 +106,7 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
             this.LastMessageSendAt = DateTime.Now;
             MessagesResponseDataItem msgRspItem = null;
             // Only the first batch that holds this message gets its send time stamped.
-            if (this.messagesRespCallbacks.FirstOrDefault(x => x.TryGetMessageResponseItem(message, out msgRspItem)) != null && msgRspItem != null)
+            if (this.GetCallbacksCopy().FirstOrDefault(x => x.TryGetMessageResponseItem(message, out msgRspItem)) != null && msgRspItem != null)
             {
                 msgRspItem.MessageSendAt = DateTime.Now;
                 msgRspItem.WasSent = true;
@@ -102,13 +116,16 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
         public void RaiseCallbacksOfDoneItems()
         {
             // Iterates a copy because done batches are removed inside the loop.
-            foreach (MessagesResponsesCallbackData msgRespCallbck in new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks))
+            foreach (MessagesResponsesCallbackData msgRespCallbck in this.GetCallbacksCopy())
             {
                 if (msgRespCallbck.GetIsDoneCorrectly())
                 {
                     // The batch is removed before its callback runs, so anything the callback does
                     // with this manager no longer sees it.
-                    this.messagesRespCallbacks.Remove(msgRespCallbck);
+                    lock (this.callbacksLocker)
+                    {
+                        this.messagesRespCallbacks.Remove(msgRespCallbck);
+                    }
                     msgRespCallbck.RaiseCallback();
                 }
             }
@@ -116,7 +133,7 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
         public async Task ResponseReceived(ResponseBase responseFromReceived, bool shouldCheckPayload, bool wasFromInnerMessage, bool isError)
         {
             this.LastResponseReceivedAt = DateTime.Now;
-            foreach (MessagesResponsesCallbackData msgsRespsCallbckData in this.messagesRespCallbacks)
+            foreach (MessagesResponsesCallbackData msgsRespsCallbckData in this.GetCallbacksCopy())
             {
                 MessagesResponseDataItem msgResponseDataItem = msgsRespsCallbckData.GetMessageResponseItem(responseFromReceived, shouldCheckPayload, wasFromInnerMessage);
                 if (msgResponseDataItem != null)
@@ -161,11 +178,13 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
 
                     if (msgsRespsCallbckData.GetIsDoneCorrectly())
                     {
-                        this.messagesRespCallbacks.Remove(msgsRespsCallbckData);
+                        lock (this.callbacksLocker)
+                        {
+                            this.messagesRespCallbacks.Remove(msgsRespsCallbckData);
+                        }
                         msgsRespsCallbckData.RaiseCallback();
                     }
-                    // Returning straight after the Remove keeps the foreach from continuing over
-                    // the modified list.
+                    // The reply is taken by the first batch that matches it.
                     return;
                 }
             }
@@ -173,10 +192,14 @@ namespace SharedProjectQuamemex.NewComProtocol.CallbacksServices
 
         public void ClearAll(bool shouldRaiseCallbacks = true)
         {
-            List<MessagesResponsesCallbackData> msgsRespsCbsData = new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks);
+            List<MessagesResponsesCallbackData> msgsRespsCbsData;
             // The list is cleared before callbacks fire, so batches added by those callbacks are
             // kept.
-            this.messagesRespCallbacks.Clear();
+            lock (this.callbacksLocker)
+            {
+                msgsRespsCbsData = new List<MessagesResponsesCallbackData>(this.messagesRespCallbacks);
+                this.messagesRespCallbacks.Clear();
+            }
             if (shouldRaiseCallbacks)
             {
                 foreach (MessagesResponsesCallbackData msgsRespsCbData in msgsRespsCbsData)
