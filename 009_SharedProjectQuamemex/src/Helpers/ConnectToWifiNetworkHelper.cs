@@ -28,7 +28,9 @@ namespace SharedProjectQuamemex.Helpers
         /// </summary>
         public static async void ConnectNotToAp(Action<bool> connectedCallback)
         {
-            var messages = new List<MessageBase>();
+            // The type goes back to the module first, so that a module left in AP mode joins.
+            WifiEtherConfig.Instance.IsApModeSelected = false;
+            var messages = new List<MessageBase> { new SendCommunicationTypeMessage() };
             if (WifiEtherConfig.Instance.WifiEtherCommunicationType == WifiEtherDeviceType.Eth)
             {
                 messages.Add(new ConnectToEtherNetworkMessage());

@@ -96,6 +96,9 @@ namespace SharedProjectQuamemex.ViewModels
                     }
                     else
                     {
+                        // The module left the link it was configured on when it joined the
+                        // network; the app's side is closed before the local connection is tried.
+                        await CurrentApp.DataSenderManager.DataSender.DisconnectConnection();
                         var ip = await DialogsManager.GetIpFromUserAsync(CurrentApp.AppWidthDataBaseNotGeneric?.SelectedDevice?.IpAddress);
                         // Null means the IP dialog was cancelled.
                         if (ip == null)
