@@ -193,8 +193,11 @@ namespace Devices
                         var frame = new byte[4 + header[3] + 256 * (header[2] & 1)];
                         header.CopyTo(frame, 0);
                         await stream.ReadExactlyAsync(frame.AsMemory(4), _stop.Token);
+                        int joins = _device.Wifi.Joins;
                         byte[] reply = _device.Answer(frame);
                         if (reply != null) await stream.WriteAsync(reply, _stop.Token);
+                        // The module joined a network: it leaves the link it was reached on.
+                        if (_device.Wifi.Joins != joins) return;
                     }
                 }
                 catch (Exception)

@@ -25,6 +25,8 @@ namespace Devices
         public bool IsConnected { get; private set; }
         public bool IsMqttConnected { get; private set; }
         public bool IsAccessPoint { get; private set; }
+        /// <summary>Counts the networks joined: a join leaves the link the module was reached on.</summary>
+        public int Joins { get; private set; }
         /// <summary>The TCP port the device really listens on, reported until one is written.</summary>
         public int ListeningPort { get; set; }
 
@@ -84,10 +86,10 @@ namespace Devices
             return null;
         }
 
-        /// <summary>[b3 joined a network, b6 connected to MQTT], communication type, 0.</summary>
+        /// <summary>[b3 joined a network or the access point is up, b6 connected to MQTT], communication type, 0.</summary>
         private byte[] StateBytes()
         {
-            return new[] { (byte)((IsConnected ? 0x08 : 0) | (IsMqttConnected ? 0x40 : 0)), CommunicationType, (byte)0 };
+            return new[] { (byte)((IsConnected || IsAccessPoint ? 0x08 : 0) | (IsMqttConnected ? 0x40 : 0)), CommunicationType, (byte)0 };
         }
 
         private static byte[] Result(byte status, byte t1, byte t2)
@@ -95,11 +97,16 @@ namespace Devices
             return status == 0 ? SimulatedDevice.Ok(t1, t2) : SimulatedDevice.Status(status, t1, t2);
         }
 
-        /// <summary>Joins the network of the stored SSID and password (or the cable); 0 or the status
-        /// code of what failed.</summary>
+        /// <summary>Joins the network of the stored SSID and password (or the cable), or with the type
+        /// access point starts that; 0 or the status code of what failed.</summary>
         private byte Join(bool withMqtt)
         {
             IsConnected = IsMqttConnected = false;
+            if (Device.Get(0xB778, 0, Wifi) == AccessPoint)
+            {
+                IsAccessPoint = true;
+                return 0;
+            }
             if (Device.Get(0xB778, 0, Wifi) == Ethernet)
             {
                 if (!Device.Initial.Wifi.HasEthernet) return EthernetFailed;
@@ -113,6 +120,7 @@ namespace Devices
             if (Device.Get(0xB77E) != 1 && Device.Get(0xB77A) == 0) return NoIpAddress;
             IsAccessPoint = false;
             IsConnected = true;
+            Joins++;
             if (!withMqtt || Device.Get(0xB784) != 1) return 0;
             if (Device.Get(0xB785) == 0) return MqttFailed;
             IsMqttConnected = true;

@@ -126,13 +126,13 @@ namespace UnitTests.Apps
                 "type 0 127.0.0.1", "type 1 $DEVICE_PORT", "tap OK", "wait Start AP mode", "tap Connect to another network", "wait Ethernet",
                 "tap WiFi", "wait Networks found", "tap Home", "tap Next", "wait Enter the password", "type 0 secret123", "tap Next",
                 "wait Do you want", "tap No", "wait IP address", "tap OK", "wait Connect to the same network", "tap OK", "sleep 3000",
-                "tap settings.png", "wait Profile", "screen",
+                "tap settings.png", "wait Profile", "screen", "tap Start service mode", "type 0 1234", "tap OK", "wait Reset operating time",
             });
 
             Assert.Contains("Device is connected to network Home\n", screen);
             Assert.Contains("Do you want to control the device over the internet?", screen);
-            // Connected again over the home network: service mode is offered only while connected.
-            Assert.Contains("[Start service mode]", After(screen, "---- MainPage"));
+            // Connected again over the home network, the controller's data read: service mode opens.
+            Assert.Contains("[Reset operating time]", After(screen, "---- MainPage"));
             Assert.DoesNotContain("\n! ", screen);
         }
 
