@@ -56,9 +56,10 @@ namespace UnitTests.Apps
                 "pick 1 Manual", "type 1 192.168.1.50", "type 3 192.168.1.1", "type 4 192.168.1.2", "tap Save settings to the module", "gone (busy)", "device B77D",
                 "tap Configure AP mode", "wait PT32_AP", "screen", "type 0 MyThermostat", "tap Start AP mode", "wait OK", "gone (busy)", "device B78C", "device B778",
                 "back", "wait Configure AP mode", "back", "wait Enter the password", "type 0 secret123", "tap Next",
-                "wait Do you want", "tap No", "type Name MyPt", "tap OK", "wait Connected", "device B781", "device B782", "device B778",
-                // The module left the set-up link on joining: the app connects to it on the network and reads its data.
-                "wait IP address", "gone Connected", "tap OK", "wait Connect to the same network", "tap OK", "wait Connected", "gone (busy)", "screen",
+                "wait Do you want", "tap No", "type Name MyPt", "tap OK", "wait IP address", "device B781", "device B782", "device B778",
+                // The module left the set-up link on joining: the app connects to it on the network and reads its data
+                // (once the earlier toasts' timers have run out, so that none hides the new "Connected").
+                "sleep 3500", "tap OK", "wait Connect to the same network", "tap OK", "wait Connected", "gone (busy)", "screen",
                 "tap settings.png", "tap Start service mode", "type 0 1234", "tap OK", "wait Service worker name");
 
             // The module's settings are read once the link is up, its scan lists the networks in reach.
@@ -73,10 +74,10 @@ namespace UnitTests.Apps
             // The module started its access point: the app said OK, and the join turned the type back to Wi-Fi.
             Assert.Contains("! device B778 = 03\n", screen);
             Assert.Contains("! device B778 = 01\n", screen);
-            // The module joined Home with that password: the last step reports it connected.
+            // The module joined Home with that password: the app asks for the device's address on that network.
             int choice = screen.LastIndexOf("Do you want to control the device over the internet?");
             Assert.True(choice > 0);
-            Assert.Contains("Connected", screen.Substring(choice));
+            Assert.Contains("IP address", screen.Substring(choice));
             Assert.Contains("! device B781 = 48 6F 6D 65\n", screen);
             Assert.Contains("! device B782 = 73 65 63 72 65 74 31 32 33\n", screen);
             // Connected again: the status shows the room's temperature from the device (19.5° at the start), and service mode opens.
