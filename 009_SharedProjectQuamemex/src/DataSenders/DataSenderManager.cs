@@ -420,6 +420,10 @@ namespace SharedProjectQuamemex.DataSenders
 				DialogsManager.MyHideLoading();
 				return;
 			}
+			// A device taken from the server's list brings no first-transfer flag: its stored row
+			// holds it, and a device that this phone has not stored has had no transfer.
+			_currentApp.AppWidthDataBaseNotGeneric.SelectedDevice.WasFirstTransferDone = _currentApp.AppSpecificData.UsedDevicesRepositoryBase.GetAll()
+				.Any(x => x.Name == _currentApp.AppWidthDataBaseNotGeneric.SelectedDevice.Name && x.WasFirstTransferDone);
 			await ConnectAsync(dataSender, isConnectingWifiEtherDevice);
 		}
 
