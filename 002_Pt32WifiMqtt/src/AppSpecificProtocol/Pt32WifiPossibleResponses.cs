@@ -139,8 +139,6 @@ namespace Pt32WifiMqtt.AppSpecificProtocol
             var hashSet = new HashSet<MessageBase>();
             hashSet.Add(new SendIsClimaModeMessage());
             hashSet.Add(new SendRegulationTypeMessage());
-            hashSet.Add(new SendLanguageMessage());
-            hashSet.Add(new SendTempCorrectionMessage());
             hashSet.Add(new GetPortNumberMessage());
             hashSet.Add(new UtClockManageMessage(false));
             hashSet.Add(new SendIsEvenOddModeSelectedMessage());
@@ -159,6 +157,7 @@ namespace Pt32WifiMqtt.AppSpecificProtocol
 
             if (_currenApp.AppWidthDataBaseNotGeneric.SelectedDevice.DeviceType != WebModels.Enums.DeviceType.Opentherm)
             {
+                hashSet.Add(new SendLanguageMessage());
                 hashSet.Add(new SendTempCorrectionMessage());
             }
 
