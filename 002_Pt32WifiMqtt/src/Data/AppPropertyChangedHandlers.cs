@@ -132,10 +132,10 @@ namespace Pt32WifiMqtt.Data {
 
 
         private void IsSummerModeChanged(object arg1, PropertyChangedEventArgs arg2) {
-            // Leaving summer mode restores the carousel to auto (0) or manual (1) from the stored
-            // mode before the index is re-evaluated.
+            // Leaving summer mode restores the carousel to off (2), auto (0) or manual (1) from the
+            // stored mode before the index is re-evaluated.
             if (ComProtocolConfig.Instance.IsNormalNotSummerMode) {
-                Pt32SpecificData.GetInstance().Pt32WifiConfig.ImageCarouselSelectedIndex = ComProtocolConfig.Instance.IsAutoModeSelected ? 0 : 1;
+                Pt32SpecificData.GetInstance().Pt32WifiConfig.ImageCarouselSelectedIndex = ComProtocolConfig.Instance.IsOffSelected ? 2 : (ComProtocolConfig.Instance.IsAutoModeSelected ? 0 : 1);
             }
 
             ImageCarouselIndexChanged(arg1, arg2);
