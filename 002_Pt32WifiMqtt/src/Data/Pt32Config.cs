@@ -93,7 +93,7 @@ namespace Pt32WifiMqtt.Data
             {
                 // Changes under 0.001 are ignored. While geofence temperature is active the value
                 // is dropped, because it would be hidden by the geofence value anyway.
-                if (Math.Abs(_desiredTemp - value) > 0.001)
+                if (Math.Abs(DesiredTemp - value) > 0.001)
                 {
                     if (ComProtocolConfig.Instance.IsGeofenceTempActivated) return;
                     _desiredTemp = value;
