@@ -145,11 +145,15 @@ namespace Pt32WifiMqtt.Views
 
                     await _mqttClient.ConnectAsync(_options);
                 }
+                else if (!_mqttClient.IsConnected)
+                {
+                    await _mqttClient.ConnectAsync(_options);
+                }
 
                 
 
-                // On the first refresh the Connected handler has already sent one request per
-                // device, so this pass sends a second; on later refreshes it is the only request.
+                // On a refresh that connects, the Connected handler has already sent one request per
+                // device, so this pass sends a second; otherwise it is the only request.
                 if (_mqttClient.IsConnected)
                 {
                     foreach (var device in _viewModel.CurrentApp.AppWidthDataBaseNotGeneric.SelectedUser.UsersDevices)
