@@ -76,9 +76,19 @@ namespace Pt32WifiMqtt.Views
                 }
                 else
                 {
-                    // With an error number of zero the view keeps whatever visibility it last had;
-                    // it is not reset here.
-                    if (OpenthermDataProject.OtConfig.Instance.OptErrorNumber > 0)
+                    // With an error number of zero the view is forced hidden, so a blink left
+                    // mid-cycle never stays on screen.
+                    if (OpenthermDataProject.OtConfig.Instance.OptErrorNumber <= 0)
+                    {
+                        if (optErrorContentView.IsVisible)
+                        {
+                            Device.BeginInvokeOnMainThread(() =>
+                            {
+                                optErrorContentView.IsVisible = false;
+                            });
+                        }
+                    }
+                    else
                     {
                         Device.BeginInvokeOnMainThread(() =>
                         {
