@@ -194,11 +194,14 @@ namespace Pt32WifiMqttAndroid {
                             // Ignore, should be an impossible error.
                         }
                         break;
-                    // No callback is called in this case or for other status codes, so the caller
-                    // gets no answer.
+                    // In this case and for other status codes the caller is told of the error.
                     case LocationSettingsStatusCodes.SettingsChangeUnavailable:
                         // Location settings are not satisfied. However, we have no way to fix the
                         // settings so we won't show the dialog.
+                        _wasGooglePlayError?.Invoke(true);
+                        break;
+                    default:
+                        _wasGooglePlayError?.Invoke(true);
                         break;
                 }
             }
