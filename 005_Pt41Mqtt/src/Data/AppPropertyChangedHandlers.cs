@@ -158,8 +158,8 @@ namespace Pt41Mqtt.Data
             foreach (var zone in zones) 
                 zone.RaisePropertyChanged(nameof(zone.ShouldHaveBlueBackground));
 
-            // Assumes a selected zone exists; a null selection would throw here.
-            ComProtocolConfig.Instance.IsOutputOn = Pt41SpecificData.GetInstance().AppData.SelectedProgramForEditing.StateOfZone == ZoneState.OtuputOn;
+            // With no selected zone, the output is reported as off.
+            ComProtocolConfig.Instance.IsOutputOn = Pt41SpecificData.GetInstance().AppData.SelectedProgramForEditing?.StateOfZone == ZoneState.OtuputOn;
         }
 
         private void SelectedProgramPropChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
