@@ -307,7 +307,7 @@ namespace Pt41Mqtt.Domain
 			get
 			{
 				// The getter reads the mode values, not _desiredTemp. _desiredTemp only holds the
-				// last value set, so that equal values can be skipped.
+				// last value set.
 				if (IsTempManagedByKeepingTemp)
 					return Pt41SharedConfig.Instance.KeepingTemp;
 
@@ -319,7 +319,7 @@ namespace Pt41Mqtt.Domain
 			{
 				// Changes of 0.001 or less are ignored. While keeping temperature is active the
 				// value is not stored at all.
-				if (Math.Abs(_desiredTemp - value) > 0.001) //temp was changed
+				if (Math.Abs(DesiredTemp - value) > 0.001) //temp was changed
 				{
 					if (IsTempManagedByKeepingTemp)
 						return;
