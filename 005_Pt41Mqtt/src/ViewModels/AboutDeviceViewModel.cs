@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 using Xamarin.Forms;
 
@@ -109,13 +110,17 @@ namespace Pt41Mqtt.ViewModels
                             IAndroidPermissionGetter getter = DependencyService.Get<IAndroidPermissionGetter>();
                             if(getter != null)
                             {
-                                 // When a permission getter is registered, the file is loaded once
-                                 // in the permission callback and again below regardless of the
-                                 // callback.
-                                 getter.GetExternalStoragePermission(async (bool permissionGiven) =>
+                                 // When a permission getter is registered, the file is loaded below
+                                 // only after the permission callback reports no error.
+                                 var permissionResult = new TaskCompletionSource<bool>();
+                                 getter.GetExternalStoragePermission((bool wasError) =>
                                  {
-                                    await this.CurrentApp.AppSpecificData.AppDataObject.LoadDataFromFileContent();
+                                    permissionResult.TrySetResult(wasError);
                                  });
+                                 if (await permissionResult.Task)
+                                 {
+                                    return;
+                                 }
                             }
 
 
