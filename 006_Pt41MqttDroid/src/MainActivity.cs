@@ -96,8 +96,8 @@ namespace Pt41Mqtt.Droid
                 wasLocationPermitionErrorFunc(false);
                 return;
             }
-            // Below Android 11 (API 30), no background request is made and success is reported.
-            if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.R)
+            // Below Android 10 (API 29), no background request is made and success is reported.
+            if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.Q)
             {
                 wasLocationPermitionErrorFunc(false);
                 return;
@@ -138,6 +138,19 @@ namespace Pt41Mqtt.Droid
             // Lets Xamarin.Essentials permission requests that are awaiting a result complete.
             Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            if (requestCode == RequestLocationId || requestCode == RequestReadFileId || requestCode == RequestBackgroundLocationId)
+            {
+                bool wasError = grantResults.Length == 0;
+                for (int i = 0; i < grantResults.Length; i++)
+                {
+                    // Write access is not required, matching the check in GetPickFilePermission.
+                    if (permissions[i] == Manifest.Permission.WriteExternalStorage)
+                        continue;
+                    if (grantResults[i] != Permission.Granted)
+                        wasError = true;
+                }
+                _wasErrorFunc?.Invoke(wasError);
+            }
         }
 
         public async void GetGooglePlayPermision(Action<bool> wasGooglePlayError)
@@ -191,7 +204,10 @@ namespace Pt41Mqtt.Droid
                     case LocationSettingsStatusCodes.SettingsChangeUnavailable:
                         // Location settings are not satisfied. However, we have no way to fix the
                         // settings so we won't show the dialog.
-
+                        _wasGooglePlayError?.Invoke(true);
+                        break;
+                    default:
+                        _wasGooglePlayError?.Invoke(true);
                         break;
                 }
             }
