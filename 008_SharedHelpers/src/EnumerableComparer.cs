@@ -33,7 +33,7 @@ namespace SharedHelpers
             // ElementAt on a List is indexed, so this loop is linear.
             for (int i = 0; i < firstList.Count(); i++)
             {
-                if (!firstList.ElementAt(i).Equals(secondList.ElementAt(i)))
+                if (!EqualityComparer<T>.Default.Equals(firstList.ElementAt(i), secondList.ElementAt(i)))
                 {
                     return false;
                 }
