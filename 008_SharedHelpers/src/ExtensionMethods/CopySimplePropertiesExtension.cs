@@ -20,7 +20,7 @@ namespace SharedHelpers.ExtensionMethods
             foreach (var destProp in dest.GetType().GetProperties()
                 .Where(x => x.CanWrite && sourceProps.Any(z => z.Name == x.Name && x.PropertyType == z.PropertyType)))
             {
-                if (!destProp.PropertyType.IsClass || destProp.PropertyType == typeof(string))
+                if (destProp.PropertyType.IsValueType || destProp.PropertyType == typeof(string))
                 {
                     if (!ignoredProperies.Contains(destProp.Name))
                     {
