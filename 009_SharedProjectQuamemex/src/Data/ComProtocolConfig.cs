@@ -728,8 +728,8 @@ namespace SharedProjectQuamemex.Data
 			set
 			{
 				value = GetCorrectHolidayStart(value, HolidayStartTimeSpan);
-				HolidayStartTimeSpan = GetCorrectHolidayStart(value, HolidayStartTimeSpan).GetTimeSpan();
 				Set(ref _holidayStartAtDateTime, value);
+				HolidayStartTimeSpan = value.GetTimeSpan();
 				// HolidayUntilMinDateTime lives on another object, so its bindings are told
 				// directly that the start moved.
 				_currentApp.AppWidthDataBaseNotGeneric.RaisePropertyChanged(nameof(_currentApp.AppWidthDataBaseNotGeneric.HolidayUntilMinDateTime));
