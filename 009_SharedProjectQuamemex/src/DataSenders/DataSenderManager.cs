@@ -628,7 +628,7 @@ namespace SharedProjectQuamemex.DataSenders
 		private bool IsSeriousError(CallbackData data)
 		{
 			//Serious error means i didnt get a response form device or all messages I sent had an error
-			if (data.IsError)
+			if (data != null && data.IsError)
 			{
 				if (!ComProtocolConfig.Instance.IsAnyDeviceConnected)
 				{
