@@ -355,7 +355,7 @@ namespace SharedProjectQuamemex.GraphEfModel
         {
             var textPaint = GetPaintForTextInRect(r, new Color(0, 0, 0), textAlign, maxTextSize);
             var substrings = GetSubstringsToBeDrawnInRect(r, text, textPaint, maxLinesCount);
-            MakeTextPaintToHaveTheBiggerTextSize(r, substrings, textPaint); //if required
+            MakeTextPaintToHaveTheBiggerTextSize(r, substrings, textPaint, maxTextSize); //if required
 
             var maxHeight = substrings.Count * textPaint.TextSize;
             double maxWidth = 0;
@@ -374,9 +374,9 @@ namespace SharedProjectQuamemex.GraphEfModel
             }
             else
             {
-                // For centred text, the width and height are halved and x is placed relative to
-                // the right edge.
-                return new Rectangle(r.X + r.Width - maxWidth / 2, r.Y + (r.Height - maxHeight) / 2, maxWidth / 2, maxHeight / 2);
+                // For centred text, x is placed so the box sits in the middle of the rectangle
+                // horizontally.
+                return new Rectangle(r.X + (r.Width - maxWidth) / 2, r.Y + (r.Height - maxHeight) / 2, maxWidth, maxHeight);
             }
         }
 
@@ -660,7 +660,7 @@ namespace SharedProjectQuamemex.GraphEfModel
             {
                 if (currentAngle > newAngle)
                 {
-                    return currentAngle - (2 * Math.PI) + newAngle;
+                    return currentAngle - (2 * Math.PI) - newAngle;
                 }
                 else
                 {
