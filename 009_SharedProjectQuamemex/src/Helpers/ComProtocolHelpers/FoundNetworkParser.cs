@@ -166,7 +166,7 @@ namespace SharedProjectQuamemex.Helpers.ComProtocolHelpers
             var list = new List<WifiEtherModel>();
             var answer = value.GetAsciiString();
             var ans1 = answer.Split(',');
-            for (int i = 0; i < ans1.Length - 4; i += 5)
+            for (int i = 0; i < ans1.Length - 5; i += 5)
             {
                 {
                     list.Add(new WifiEtherModel( int.Parse(ans1[i + 5].Substring(0, 2)),
