@@ -206,7 +206,7 @@ namespace SharedProjectQuamemex.Helpers
                 // returns 21.5. Cancel returns null.
                 minusImage.GestureRecognizers.Add(new TapGestureRecognizer() { Command = new Command(() =>
                 {
-                    data -= step;
+                    data = Math.Max(minValue, data - step);
                     numberLabel.Text = $"{data.ToString("F1")}°C";
                 }) });
 
@@ -214,7 +214,7 @@ namespace SharedProjectQuamemex.Helpers
                 {
                     Command = new Command(() =>
                     {
-                        data += step;
+                        data = Math.Min(maxValue, data + step);
                         numberLabel.Text = $"{data.ToString("F1")}°C";
                     })
                 });
@@ -620,6 +620,8 @@ namespace SharedProjectQuamemex.Helpers
 
                 dialogsGrid.Children.Clear();
                 dialogsGrid.GestureRecognizers.Clear();
+                enterAction = null;
+                escapeAction = null;
 
                 dialogsGrid.IsVisible = true;
 
