@@ -149,7 +149,7 @@ namespace SharedProjectQuamemex.Helpers
             }
             catch
             {
-                return lines;
+                return new List<string>();
             }
         }
     }
