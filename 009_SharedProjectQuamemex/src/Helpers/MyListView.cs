@@ -32,14 +32,18 @@ namespace SharedProjectQuamemex.Helpers
             {
                 if (_items is not null)
                 {
-                    foreach (var item in _items)
+                    var oldList = new List<T>(_items);
+                    Device.BeginInvokeOnMainThread(() =>
                     {
-                        if (_itemsDict.TryGetValue(item.Id, out var oldView))
+                        foreach (var item in oldList)
                         {
-                            Device.BeginInvokeOnMainThread(() => _removeView(oldView));
-                            _itemsDict.Remove(item.Id);
+                            if (_itemsDict.TryGetValue(item.Id, out var oldView))
+                            {
+                                _removeView(oldView);
+                                _itemsDict.Remove(item.Id);
+                            }
                         }
-                    }
+                    });
 
                     _items.CollectionChanged -= ItemsCollChanged;
                 }
@@ -65,36 +69,42 @@ namespace SharedProjectQuamemex.Helpers
             var newItems = e.NewItems;
             var oldItems = e.OldItems;
 
-            if (newItems is not null)
-            {
-                AddNewItems(_getNewView, _addView, newItems);
-            }
-
             // A Reset carries no OldItems, so every tracked view is removed and the dictionary
             // emptied.
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                foreach (var itemsDictValue in _itemsDict.Values)
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    // Each queued removal captures its own view, so clearing the dictionary
-                    // afterwards does not affect them.
-                    Device.BeginInvokeOnMainThread(() => _removeView(itemsDictValue));
-                }
-                _itemsDict.Clear();
+                    // Runs on the main thread after any queued adds, so every view added so far
+                    // is removed before the dictionary is cleared.
+                    foreach (var itemsDictValue in _itemsDict.Values)
+                    {
+                        _removeView(itemsDictValue);
+                    }
+                    _itemsDict.Clear();
+                });
             }
 
             if (oldItems is not null)
             {
-                foreach (var item in oldItems)
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    // Items whose view has not been added yet are not in the dictionary and are
-                    // skipped here.
-                    if (_itemsDict.TryGetValue(((T)item).Id, out var oldView))
+                    foreach (var item in oldItems)
                     {
-                        Device.BeginInvokeOnMainThread(() => _removeView(oldView));
-                        _itemsDict.Remove(((T)item).Id);
+                        // Runs on the main thread after any queued adds, so earlier items are
+                        // already in the dictionary here.
+                        if (_itemsDict.TryGetValue(((T)item).Id, out var oldView))
+                        {
+                            _removeView(oldView);
+                            _itemsDict.Remove(((T)item).Id);
+                        }
                     }
-                }
+                });
+            }
+
+            if (newItems is not null)
+            {
+                AddNewItems(_getNewView, _addView, newItems);
             }
         }
 
