@@ -236,8 +236,8 @@ namespace SharedProjectQuamemex.QuamemexModels
             var currentTimeTemp = GetCurrentTimeTemp(dayDatas);
             var result = currentTimeTemp;
 
-            // current time temp is not part of the given day => take the first entry of that day
-            if (currentDayData.TimeTemperatureEntries.All(x => x.Id != currentTimeTemp.Id))
+            // current time temp is missing or not part of the given day => take the first entry of that day
+            if (currentTimeTemp == null || currentDayData.TimeTemperatureEntries.All(x => x.Id != currentTimeTemp.Id))
             {
                 // If the current entry belongs to another day, the given day's lowest-Id entry is
                 // returned.
@@ -267,13 +267,7 @@ namespace SharedProjectQuamemex.QuamemexModels
             var selectedDayIndex = allDays.IndexOf(selectedDayData.DayText);
             var targetDayIndex = allDays.IndexOf(selectedDayText);
 
-            // The target index is treated as counted in a list without the selected day, so
-            // indexes at or past it shift up one. Example: selected 2, target 2 → 3.
-            if (targetDayIndex >= selectedDayIndex)
-            {
-                ++targetDayIndex;
-            }
-
+            // The target index is counted in the full list of day names.
             if (targetDayIndex == -1)
             {
                 return false;
