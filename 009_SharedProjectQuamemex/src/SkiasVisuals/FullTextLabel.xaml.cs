@@ -79,7 +79,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
 
 			// The computed size is written back so anything bound to TextSize receives the value
 			// used for this layout.
-			this.TextSize = GraphicalHelper.GetTextSize(surfaceBoundsPx, Text, TextColor, VerticalAlignment, HorizontalAlignment, double.MaxValue, false, MaxLinesCount);
+			this.TextSize = GraphicalHelper.GetTextSize(surfaceBoundsPx, Text, TextColor, VerticalAlignment, HorizontalAlignment, MaxTextSize, false, MaxLinesCount);
 			GraphicalHelper.DrawTextInRect(surfaceBoundsPx, Text, TextColor, e.Surface.Canvas, VerticalAlignment, HorizontalAlignment, MaxTextSize, false, MaxLinesCount);
 		}
 	}
