@@ -374,7 +374,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
         {
             var textPaint = GetPaintForTextInRect(r, new Xamarin.Forms.Color(0,0,0), textAlign, maxTextSize);
             var substrings = GetSubstringsToBeDrawnInRect(r, text, textPaint, maxLinesCount);
-            MakeTextPaintToHaveTheBiggerTextSize(r, substrings, textPaint);
+            MakeTextPaintToHaveTheBiggerTextSize(r, substrings, textPaint, maxTextSize);
 
             double height = substrings.Count * textPaint.TextSize;
             double width = 0;
@@ -394,7 +394,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
             }
             else 
             {
-                return new Xamarin.Forms.Rectangle(r.X + r.Width - width / 2, r.Y + (r.Height - height) / 2, width/2, height/2);
+                return new Xamarin.Forms.Rectangle(r.X + (r.Width - width) / 2, r.Y + (r.Height - height) / 2, width, height);
 
             }
         }
@@ -717,7 +717,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
         {
             if (currentAngle + newAngle > Math.PI && Math.Abs(currentAngle - newAngle) > Math.PI)
             {
-                if (currentAngle > newAngle) return currentAngle - (2 * Math.PI) + newAngle;
+                if (currentAngle > newAngle) return currentAngle - (2 * Math.PI) - newAngle;
                 return currentAngle + (2 * Math.PI) - newAngle;
             }
             return currentAngle - newAngle;
