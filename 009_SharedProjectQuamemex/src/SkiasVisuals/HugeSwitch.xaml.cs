@@ -63,7 +63,7 @@ namespace SharedProjectQuamemex.SkiasVisuals {
 			returnType: typeof(bool),
             declaringType: typeof(HugeSwitch),
 			defaultValue: false,
-			defaultBindingMode: BindingMode.OneWayToSource,
+			defaultBindingMode: BindingMode.TwoWay,
             propertyChanged: (bindable, value, newValue) => {
 				var sw = (HugeSwitch)bindable;
 				// Writing through the CLR setter sends the new value back through SetValue, which
@@ -197,8 +197,8 @@ namespace SharedProjectQuamemex.SkiasVisuals {
         /// Bar height in pixels grows by ParentHeight times HeightToParentCoeficient. The knob
         /// radius below grows by half that, so the knob keeps fitting the bar.
         /// </summary>
-        float BarHeightPx {get { return (float)(BarHeight * _compresRatioToDiu + ParentHeight * HeightToParentCoeficient); }}
-        double CircleRadiusPx {get {return CircleRadius * _compresRatioToDiu + ParentHeight/2* HeightToParentCoeficient;}}
+        float BarHeightPx {get { return (float)((BarHeight + ParentHeight * HeightToParentCoeficient) * _compresRatioToDiu); }}
+        double CircleRadiusPx {get {return (CircleRadius + ParentHeight/2* HeightToParentCoeficient) * _compresRatioToDiu;}}
         double StrokeThicknessPx {get {return StrokeThickness * _compresRatioToDiu;}}
 		public double BodyLengthPx {
 			get { return BodyLength * _compresRatioToDiu; }
