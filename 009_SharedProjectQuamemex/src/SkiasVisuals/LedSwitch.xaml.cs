@@ -68,7 +68,8 @@ namespace SharedProjectQuamemex.SkiasVisuals
         /// is onTheLed
         /// </summary>
         public static readonly BindableProperty IsOnProperty =
-           BindableProperty.Create(nameof(IsOn), typeof(bool), typeof(LedSwitch), false, BindingMode.OneWay);
+           BindableProperty.Create(nameof(IsOn), typeof(bool), typeof(LedSwitch), false, BindingMode.OneWay,
+               propertyChanged: (bindable, oldValue, newValue) => ((LedSwitch)bindable).canvasElement?.MyInvalidateSurface());
 
         public double HorizontalMargin
         {
