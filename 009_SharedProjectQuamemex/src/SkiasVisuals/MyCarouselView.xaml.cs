@@ -178,6 +178,11 @@ namespace SharedProjectQuamemex.SkiasVisuals
                 SelectedIndex = 0;
             }
 
+            if (ItemsPositions.Count != myItemsCount)
+            {
+                LoadPositions();
+            }
+
             int itemNumber = 0;
             foreach (CarousellItem item in ItemsPositions)
             {
