@@ -656,7 +656,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
                             // was only queued, positioning is left to the first paint.
                             if (!sliderBindable.IsValid())
                                 return;
-                            sliderBindable._lowXPx = sliderBindable.GetDistanceFromValue((double)newValue);
+                            sliderBindable._lowXPx = sliderBindable.GetDistanceFromValue(sliderBindable.LowValue);
                             sliderBindable.CanvasView.MyInvalidateSurface();
                         }
                     });
@@ -673,7 +673,9 @@ namespace SharedProjectQuamemex.SkiasVisuals
                         if (!sliderBindable._isDragOrPress)
                         {
                             sliderBindable.HighValue = (double)newValue;
-                            sliderBindable._highXPx = sliderBindable.GetDistanceFromValue((double)newValue);
+                            if (!sliderBindable.IsValid())
+                                return;
+                            sliderBindable._highXPx = sliderBindable.GetDistanceFromValue(sliderBindable.HighValue);
                             sliderBindable.CanvasView.MyInvalidateSurface();
                         }
                     });
