@@ -25,7 +25,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
         }
 
         /// <summary>
-        /// Halving search over items sorted by date. It stops when item[index-1] &lt; ticks &lt;
+        /// Halving search over items sorted by date. It stops when item[index-1] &lt; ticks &lt;=
         /// item[index], or at the first or last index. Steps for 1000 items are 250, 125, 62, 31
         /// and so on, down to 1. Assumes ChartItemsCollection is non-null and ordered by
         /// ChartItemDate.
@@ -39,7 +39,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
             while (index != 0
                     && index != ChartItemsCollection.Count - 1
                     && (ChartItemsCollection[index - 1].ChartItemDate.Ticks >= ticks
-                        || ChartItemsCollection[index].ChartItemDate.Ticks <= ticks)
+                        || ChartItemsCollection[index].ChartItemDate.Ticks < ticks)
                 )
             {
                 int step = Math.Max(1, ChartItemsCollection.Count / indexAddTimes);
@@ -66,7 +66,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
         {
             // One vertical grid line per 150 view units of width and one horizontal line per 75 of
             // height.
-            int vertStepCount = (int)(WidthtPx / (150 * _compressRatioToDiu));
+            int vertStepCount = Math.Max(1, (int)(WidthtPx / (150 * _compressRatioToDiu)));
             int horStepCount = (int)(HeightPx / (75 * _compressRatioToDiu));
 
             e.Surface.Canvas.Clear(BgColor.ToSKColor());
