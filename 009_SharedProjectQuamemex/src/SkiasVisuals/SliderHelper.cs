@@ -11,7 +11,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
         {
             var l = new List<T>();
             // Builds the ordered list of allowed slider values from min up to max.
-            if (min.CompareTo(max) >= 0 && isSetpValidFunc(step))
+            if (min.CompareTo(max) >= 0 || !isSetpValidFunc(step))
                 return l;
             // The value after each step is produced by addStepFunc, and the loop stops before
             // reaching or passing max.
