@@ -4,7 +4,6 @@ namespace SharedProjectQuamemex.SkiasVisuals
     {
         public static void Init()
         {
-            Init();
         }
     }
 }
