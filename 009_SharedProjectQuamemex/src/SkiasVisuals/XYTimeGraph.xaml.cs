@@ -425,6 +425,11 @@ namespace SharedProjectQuamemex.SkiasVisuals
                 instance.DayData.ItemsSorted -= instance.ItemsSorted;
             }
 
+            if (value != null)
+            {
+                ((ProgramModel)value).PropertyChanged -= instance.ProgramPropChanged;
+            }
+
             // A binding changes the value without calling the CLR setter. Going through the setter
             // keeps the Program subscription, the Min/Max bindings and MaxTime in step.
             instance.Program = (ProgramModel)newValue;
@@ -454,6 +459,7 @@ namespace SharedProjectQuamemex.SkiasVisuals
                 {
                     RaiseMinMaxTemp();
 
+                    value.PropertyChanged -= ProgramPropChanged;
                     value.PropertyChanged += ProgramPropChanged;
 
                     // In TUV mode the time axis covers a full day; otherwise it ends at 23:50.
