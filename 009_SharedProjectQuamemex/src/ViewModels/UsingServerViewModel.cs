@@ -103,6 +103,7 @@ namespace SharedProjectQuamemex.ViewModels
                         // Null means the IP dialog was cancelled.
                         if (ip == null)
                         {
+                            DialogsManager.MyHideLoading();
                             return;
                         }
                         CurrentApp.AppWidthDataBaseNotGeneric.SelectedDevice.IpAddress = ip.ToString();
@@ -140,6 +141,7 @@ namespace SharedProjectQuamemex.ViewModels
                         var ip = await DialogsManager.GetIpFromUserAsync(CurrentApp.AppWidthDataBaseNotGeneric?.SelectedDevice?.IpAddress);
                         if (ip == null)
                         {
+                            DialogsManager.MyHideLoading();
                             return;
                         }
                         CurrentApp.AppWidthDataBaseNotGeneric.SelectedDevice.IpAddress = ip.ToString();
