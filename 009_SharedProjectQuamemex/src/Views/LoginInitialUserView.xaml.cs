@@ -41,9 +41,9 @@ namespace SharedProjectQuamemex.Views
 			Image appLogo = new Image { Source = SharedVisualConstants.AppIconImageSource, HeightRequest = SharedVisualConstants.appLogoHeightWidth, WidthRequest = SharedVisualConstants.appLogoHeightWidth, Margin = SharedVisualConstants.appLogoPadding, VerticalOptions = LayoutOptions.Start };
 
 			Grid entryMailLayout = ViewHelper.GetEntryWhiteWithImage(SharedVisualConstants.SelectedUserForEditingLoginBinding, SharedVisualConstants.EmailGrayImageSource, SharedStrings.Login, imageIsSvgSource: false, isSecureTextEntry: false, password: false);
-			// Positional arguments follow the e-mail entry's order, so here only imageIsSvgSource
-			// is true and the password text is not masked.
-			Grid entryPwdLayout = ViewHelper.GetEntryWhiteWithImage(SharedVisualConstants.SelectedUserForEditingPasswordBinding, SharedVisualConstants.PasswordGrayImageSource, SharedStrings.Password, true, false, false);
+			// Positional arguments follow the e-mail entry's order, so here imageIsSvgSource,
+			// isSecureTextEntry and password are all true and the password text is masked.
+			Grid entryPwdLayout = ViewHelper.GetEntryWhiteWithImage(SharedVisualConstants.SelectedUserForEditingPasswordBinding, SharedVisualConstants.PasswordGrayImageSource, SharedStrings.Password, true, true, true);
 
 			StackLayout keepLoggedInSwitchStack = new StackLayout { Margin = new Thickness(0, 8, 0, 8) };
 			ViewHelper.AddSingleSwitchAndLabel(keepLoggedInSwitchStack, SharedStrings.KeepLoggedIn, ViewHelper.GetBinding(ComProtocolConfig.Instance, nameof(ComProtocolConfig.KeepUserLoggedIn)), _viewModel.KeepUserLoggedChangedCommand, labelMargin: new Thickness(0));
