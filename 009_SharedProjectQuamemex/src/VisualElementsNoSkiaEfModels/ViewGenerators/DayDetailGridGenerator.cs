@@ -283,8 +283,8 @@ namespace SharedProjectQuamemex.VisualElementsNoSkiaEfModels.ViewGenerators
                     {
                         var currentApp = (AppBase) Application.Current;
                         var temp = await DialogsManager.ShowTempPicker(currentApp.AppSpecificData.SelectedDayData
-                            .TimeTemperatureEntries[iCopy].Temperature, 0.5, ComProtocolConfig.Instance.TempRangeMin,
-                            ComProtocolConfig.Instance.TempRangeMax);
+                            .TimeTemperatureEntries[iCopy].Temperature, 0.5, ComProtocolConfig.Instance.MinTuvTemp,
+                            ComProtocolConfig.Instance.MaxTuvTemp);
                         if (temp.HasValue)
                         {
                             currentApp.AppSpecificData.SelectedDayData.TimeTemperatureEntries[iCopy].Temperature = temp.Value;
