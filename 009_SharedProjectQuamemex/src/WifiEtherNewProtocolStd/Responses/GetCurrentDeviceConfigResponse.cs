@@ -36,12 +36,14 @@ namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses
                 // only in the message text.
                 app.AppWidthDataBaseNotGeneric.SelectedDevice.IpAddress = ips[0];
 
+                string message =
+                    $"{IPAddress} {ips[0]}\n{WiFiEtherConfiguration.Data.WiFiEtherStrings.NetworkMask} {ips[1]}\n{LocalizationManager.SharedStrings.DefaultGateway} {ips[2]}";
+                Message = message;
 
                 await app.AppSpecificData.UsedDevicesRepositoryBase.SaveItemBasedOnName(
                     app.AppWidthDataBaseNotGeneric.SelectedDevice);
 
-                return
-                    $"{IPAddress} {ips[0]}\n{WiFiEtherConfiguration.Data.WiFiEtherStrings.NetworkMask} {ips[1]}\n{LocalizationManager.SharedStrings.DefaultGateway} {ips[2]}";
+                return message;
             }
 
             return DeviceNotConnectedWifiEther;
@@ -51,8 +53,8 @@ namespace SharedProjectQuamemex.WifiEtherNewProtocolStd.Responses
         public Action<byte[]> SaveAction => LoadMessage;
 
         /// <summary>
-        /// Message is set only after the device record has been saved, so it can still hold an
-        /// earlier value when SaveAction returns.
+        /// Message is set before the device record is saved, so it is current when SaveAction
+        /// returns.
         /// </summary>
         private async void LoadMessage(byte[] obj)
         {
