@@ -229,13 +229,16 @@ namespace Pt32WifiMqtt.ViewModels
                           if (getter != null)
                           {
 
-                              // When a getter exists, the file load is also started from the
-                              // permission callback, separately from the awaited load below.
+                              // When a getter exists, the file is loaded below only after the
+                              // permission callback reports no error.
+                              var permissionResult = new TaskCompletionSource<bool>();
                               getter.GetExternalStoragePermission(
-                                  async (b) =>
+                                  (wasError) =>
                                   {
-                                      await CurrentApp.AppSpecificData.AppDataObject.LoadDataFromFileContent();   
-                                  }); 
+                                      permissionResult.TrySetResult(wasError);
+                                  });
+                              if (await permissionResult.Task)
+                                  return;
                           }
                           // A false result ends the command quietly, with no message to the user.
                           var success = await CurrentApp.AppSpecificData.AppDataObject.LoadDataFromFileContent();
