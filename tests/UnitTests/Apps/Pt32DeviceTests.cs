@@ -59,7 +59,9 @@ namespace UnitTests.Apps
             {
                 "back", "wait Program 1", "touch 1 0.5 0.5", "touch 0 0.85 0.79", "touch 0 0.85 0.79", "sleep 3000", "device 0002", "screen",
                 "touch 1 0.68 0.5", "sleep 1000", "device 0002",
-                "touch 1 0.32 0.5", "tap Program 1", "tap Program 3", "sleep 1000", "device 0002", "screen",
+                "touch 1 0.32 0.5", "tap Program 1", "tap Program 3", "sleep 1000", "device 0002", "screen", "touch 1 0.68 0.5",
+                "tap settings.png", "tap Constants settings", "wait Summer mode", "touch 5 0.5 0.5", "tap save.png", "sleep 1000", "device D34D",
+                "back", "back", "sleep 1000", "screen",
                 "tap settings.png", "tap Constants settings", "wait Summer mode", "touch 5 0.5 0.5", "tap save.png", "sleep 1000", "device D34D",
                 "back", "back", "sleep 1000", "screen",
             });
@@ -76,7 +78,9 @@ namespace UnitTests.Apps
             Assert.Contains("Program 3  (tap)", last);
             // Summer mode, switched on among the constants of this model, shows on the status screen.
             Assert.Contains("! device D34D = 01\n", screen);
-            Assert.Contains("SpecialCenterText=Summer mode\n[SKCanvasView in ImagesStaticPicker] 1: SelectedIndex=3", After(screen, "! device D34D"));
+            Assert.Contains("SpecialCenterText=Summer mode\n[SKCanvasView in ImagesStaticPicker] 1: SelectedIndex=3", After(screen, "! device D34D = 01"));
+            // Summer mode, entered while off, ends in off again.
+            Assert.Contains("SpecialCenterText=Off\n[SKCanvasView in ImagesStaticPicker] 1: SelectedIndex=2", After(screen, "! device D34D = 00"));
         }
 
         [Fact]
