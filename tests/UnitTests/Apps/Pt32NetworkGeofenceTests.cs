@@ -89,6 +89,20 @@ namespace UnitTests.Apps
         }
 
         [Fact]
+        public void NetworkSetUpOverTcpCancelledAtTheDeviceAddressLeavesTheAppFree()
+        {
+            var screen = new PhoneRun().Run("pt32",
+                "tap I bought a new device", "tap USING WiFi", "type 0 127.0.0.1", "type 1 $DEVICE_PORT", "tap OK",
+                "wait Start AP mode", "gone (busy)", "tap Connect to another network", "wait Networks found", "tap Home", "tap Next",
+                "wait Enter the password", "type 0 secret123", "tap Next", "wait Do you want", "tap No", "type Name MyPt", "tap OK",
+                "wait IP address", "tap Cancel", "gone (busy)");
+
+            // Cancelling the address dialog ends the set-up without leaving the busy overlay over the app.
+            Assert.DoesNotContain("! the screen still shows '(busy)'", screen);
+            Assert.DoesNotContain("! app error", screen);
+        }
+
+        [Fact]
         public void NetworkSetUpOverUsbOnADesktopJoinsAnotherNetwork()
         {
             // The set-up over the USB cable is offered on a desktop only.
