@@ -1,3 +1,0 @@
-namespace Pt32WifiMqtt.ViewModels
-{
-}
