@@ -5,7 +5,7 @@
 // chain), so the apps' unchanged certificate checks pass, revocation check included: the certificate
 // names a CRL that the broker serves on 127.0.0.1. The CA leaves the store on Stop and no key is
 // written anywhere. Logins are checked against the accounts added (each device's MQTT login and
-// password). One front port takes TLS and plain MQTT (the device list view of 002 connects without
+// password). One front port takes TLS and plain MQTT (the device list view of Pt32WifiMqtt connects without
 // TLS to the same port): it looks at the
 // first byte of a connection (0x16 starts a TLS handshake) and hands it to the matching endpoint.
 using System;

@@ -1,5 +1,5 @@
 // A stand-in of the PT32 room thermostat and of the OpenTherm boiler behind it, as the requests and
-// replies of 002/src/AppSpecificProtocol and 004/src/OtCommunicationProtocol see them; it is not
+// replies of Pt32WifiMqtt/src/AppSpecificProtocol and OpenthermDataProject/src/OtCommunicationProtocol see them; it is not
 // that firmware. The room warms while the output is on and cools towards the outdoor temperature
 // while it is off; the output follows the desired temperature (the written one, the program's in
 // auto mode, the geofence one) with the hysteresis; the operating time, the boiler data, the
@@ -154,7 +154,7 @@ namespace Devices
             return status;
         }
 
-        /// <summary>0x80 0x36, 21 bytes (004 GetOpenthermDataResponse and its longer variants).</summary>
+        /// <summary>0x80 0x36, 21 bytes (OpenthermDataProject GetOpenthermDataResponse and its longer variants).</summary>
         private byte[] OpenthermData()
         {
             DateTime now = Device.Now;

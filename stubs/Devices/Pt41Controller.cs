@@ -1,5 +1,5 @@
 // A stand-in of the PT41 multi-zone controller, as the requests and replies of
-// 005/src/AppSpecificProtocol see them; it is not that firmware. The auto and manual temperatures
+// Pt41Mqtt/src/AppSpecificProtocol see them; it is not that firmware. The auto and manual temperatures
 // and the flags of the 32 zones are registers the app writes (0x63 0xA6..0xA8); each connected zone
 // warms while it heats and cools otherwise, heating towards its desired temperature (off, keeping
 // temperature, its program in auto mode, else the manual one); the zones set as pump or boiler in

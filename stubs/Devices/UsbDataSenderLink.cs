@@ -1,6 +1,6 @@
 // A stand-in of the Android USB data sender that the platform hands the App: the App's
-// IUsbDataSender (009 EventDrivenDataSenders) over a DeviceLink to a device stand-in. Compiled by
-// the project that references both 009 and stubs/Devices (the phone stand-in), not by Devices.
+// IUsbDataSender (SharedProjectQuamemex EventDrivenDataSenders) over a DeviceLink to a device stand-in. Compiled by
+// the project that references both SharedProjectQuamemex and stubs/Devices (the phone stand-in), not by Devices.
 using System;
 using System.Threading.Tasks;
 using SharedProjectQuamemex.DataSenders;

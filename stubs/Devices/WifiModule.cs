@@ -1,5 +1,5 @@
 // A stand-in of the Wi-Fi/Ethernet module on the device's board, as the requests of
-// 009/src/WifiEtherNewProtocolStd see it; it is not that module. Its settings are plain registers
+// SharedProjectQuamemex/src/WifiEtherNewProtocolStd see it; it is not that module. Its settings are plain registers
 // (0x37 xx writes, 0xB7 xx reads); joining a network, the MQTT state, the scan and the status bytes
 // are computed from those settings and from the networks in reach (the device's JSON file). A
 // network hands out this machine's loopback address, so the app's TCP link reaches the stand-in.

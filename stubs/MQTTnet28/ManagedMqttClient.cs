@@ -1,5 +1,5 @@
 // A stand-in of the outside package MQTTnet.Extensions.ManagedClient 2.8, written from its caller
-// 009/src/EventDrivenDataSenders/MqttDataSender.cs: a client that, once started, keeps itself
+// SharedProjectQuamemex/src/EventDrivenDataSenders/MqttDataSender.cs: a client that, once started, keeps itself
 // connected (a new attempt after the reconnect delay), subscribes again to every topic filter after
 // each (re)connect, and queues published messages until it can send them.
 using System;

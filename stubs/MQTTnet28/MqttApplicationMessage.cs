@@ -1,6 +1,6 @@
 // A stand-in of the outside package MQTTnet 2.8 (client API), written from the callers in
-// 009/src/EventDrivenDataSenders/MqttDataSender.cs, 009/src/DataSenders/OneShotMqttSender.cs and
-// 002/src/Views/AllDevicesView.xaml.cs: messages, topic filters and their builders.
+// SharedProjectQuamemex/src/EventDrivenDataSenders/MqttDataSender.cs, SharedProjectQuamemex/src/DataSenders/OneShotMqttSender.cs and
+// Pt32WifiMqtt/src/Views/AllDevicesView.xaml.cs: messages, topic filters and their builders.
 using System;
 using System.Text;
 using MQTTnet.Protocol;

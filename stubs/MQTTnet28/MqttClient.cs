@@ -1,5 +1,5 @@
-// A stand-in of the outside package MQTTnet 2.8 (client API), written from the callers in 009 and
-// 002: the client with C# events and a byte[] payload, handing each call on to an MQTTnet 5
+// A stand-in of the outside package MQTTnet 2.8 (client API), written from the callers in SharedProjectQuamemex and
+// Pt32WifiMqtt: the client with C# events and a byte[] payload, handing each call on to an MQTTnet 5
 // client.
 extern alias v5;
 using System;

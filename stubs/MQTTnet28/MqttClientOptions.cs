@@ -1,5 +1,5 @@
-// A stand-in of the outside package MQTTnet 2.8 (client API), written from the callers in 009 and
-// 002: the client options, their builder and the TLS parameters with the 2.8 certificate
+// A stand-in of the outside package MQTTnet 2.8 (client API), written from the callers in SharedProjectQuamemex and
+// Pt32WifiMqtt: the client options, their builder and the TLS parameters with the 2.8 certificate
 // validation callback, turned into MQTTnet 5 options when a client connects.
 extern alias v5;
 using System;

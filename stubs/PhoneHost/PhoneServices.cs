@@ -1,4 +1,4 @@
-// Stands in for the platform services that the Android heads (003, 006) give the apps' shared code
+// Stands in for the platform services that the Android heads (Pt32WifiMqttAndroid, Pt41Mqtt.Droid) give the apps' shared code
 // through DependencyService: the app's private folder, the screen density, permissions (granted),
 // the location service behind geofencing (the position is the one the host sets), local
 // notifications (recorded and told), the push token and the device id. On Android the file picker

@@ -1,4 +1,4 @@
-// A stand-in of the outside package Xam.Plugin.Connectivity, written from the callers in 009:
+// A stand-in of the outside package Xam.Plugin.Connectivity, written from the callers in SharedProjectQuamemex:
 // whether the phone has a network connection, read here from the machine's network interfaces.
 using System.Net.NetworkInformation;
 

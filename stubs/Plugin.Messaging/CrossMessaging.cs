@@ -1,5 +1,5 @@
 // A stand-in of the outside package Xam.Plugins.Messaging, written from its caller
-// 009/src/Helpers/EmailSender.cs: the phone's mail app is stood in by an outbox folder, where each
+// SharedProjectQuamemex/src/Helpers/EmailSender.cs: the phone's mail app is stood in by an outbox folder, where each
 // sent message is written as a text file (recipients, subject, attachments, body) with a copy of
 // each attached file beside it.
 using System;

@@ -1,4 +1,4 @@
-// A stand-in of the outside package SkiaSharp.Views.Forms, written from the callers in 009:
+// A stand-in of the outside package SkiaSharp.Views.Forms, written from the callers in SharedProjectQuamemex:
 // conversions between Xamarin.Forms and SkiaSharp values.
 using Xamarin.Forms;
 

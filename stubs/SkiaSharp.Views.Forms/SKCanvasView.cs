@@ -1,4 +1,4 @@
-// A stand-in of the outside package SkiaSharp.Views.Forms, written from the callers in 009:
+// A stand-in of the outside package SkiaSharp.Views.Forms, written from the callers in SharedProjectQuamemex:
 // a view whose drawing is done by its PaintSurface handlers on a real SkiaSharp surface.
 using System;
 using Xamarin.Forms;

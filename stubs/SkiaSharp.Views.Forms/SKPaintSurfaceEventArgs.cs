@@ -1,4 +1,4 @@
-// A stand-in of the outside package SkiaSharp.Views.Forms, written from the callers in 009:
+// A stand-in of the outside package SkiaSharp.Views.Forms, written from the callers in SharedProjectQuamemex:
 // what a PaintSurface handler gets to draw on.
 using System;
 

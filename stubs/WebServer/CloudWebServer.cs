@@ -1,6 +1,6 @@
 // A stand-in of the cloud web server that the apps call at ServerConstants.BaseUrl; it is not that
-// server. Written from its callers (009/src/Helpers/HttpClientManager.cs, HttpClientMethodsHelper.cs,
-// SharedCommand/ConnectCommands.cs) and the contract 001: only the calls that the app makes, plain
+// server. Written from its callers (SharedProjectQuamemex/src/Helpers/HttpClientManager.cs, HttpClientMethodsHelper.cs,
+// SharedCommand/ConnectCommands.cs) and the contract TelmeNo.Contract: only the calls that the app makes, plain
 // HTTP on 127.0.0.1, state in memory, and account e-mails written as text files to an outbox folder
 // (the confirmation mail holds the api/auth/verify link that verifies the account).
 using System;

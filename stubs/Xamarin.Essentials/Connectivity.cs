@@ -1,4 +1,4 @@
-// A stand-in of the outside package Xamarin.Essentials, written from the callers in 009: the
+// A stand-in of the outside package Xamarin.Essentials, written from the callers in SharedProjectQuamemex: the
 // phone's network access, read here from the machine's network interfaces.
 using System.Net.NetworkInformation;
 

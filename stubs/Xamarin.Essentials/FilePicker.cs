@@ -1,5 +1,5 @@
 // A stand-in of the outside package Xamarin.Essentials, written from the caller
-// 009/src/Helpers/PickFileHelper.cs: the user's choice in the file picker is the file that the
+// SharedProjectQuamemex/src/Helpers/PickFileHelper.cs: the user's choice in the file picker is the file that the
 // host has set (null stands for a cancelled pick).
 using System.IO;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
-// A stand-in of the outside package Xamarin.Essentials, written from the callers in 002, 003 and
-// 009: the phone's position is the one the host has set (null while there is no fix), and
+// A stand-in of the outside package Xamarin.Essentials, written from the callers in Pt32WifiMqtt, Pt32WifiMqttAndroid and
+// SharedProjectQuamemex: the phone's position is the one the host has set (null while there is no fix), and
 // distances between positions are computed on a sphere of the earth's mean radius.
 using System;
 using System.Threading.Tasks;

@@ -1,4 +1,4 @@
-// A stand-in of the outside package Xamarin.Essentials, written from the callers in 009: there is
+// A stand-in of the outside package Xamarin.Essentials, written from the callers in SharedProjectQuamemex: there is
 // no browser or other app to hand an address to, so Launcher and Browser tell on standard error
 // which address the phone would open.
 using System;
