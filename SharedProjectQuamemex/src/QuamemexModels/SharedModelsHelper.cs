@@ -264,7 +264,6 @@ namespace SharedProjectQuamemex.QuamemexModels
         {
             var allDays = DayOfWeek.GetAllNames().ToList();
 
-            var selectedDayIndex = allDays.IndexOf(selectedDayData.DayText);
             var targetDayIndex = allDays.IndexOf(selectedDayText);
 
             // The target index is counted in the full list of day names.
