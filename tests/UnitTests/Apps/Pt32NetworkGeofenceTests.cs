@@ -19,7 +19,8 @@ namespace UnitTests.Apps
             int user = Account("eva@example.com", "password1", out string token, "Home PT32");
             string shown = Phone().Run("pt32",
                 "tap I already use the device", "type 0 eva@example.com", "type 1 password1", "tap Login",
-                "wait settings.png", "tap settings.png", "wait Geofence", "tap Geofence", "wait Set current position",
+                // Once the connection's toast has run out, so that its timer hides no later toast ("Location saved").
+                "wait settings.png", "wait Connected", "sleep 3500", "tap settings.png", "wait Geofence", "tap Geofence", "wait Set current position",
                 "type 0 1",
                 // Home is where the phone is when the user sets the position: the thermostat hears "at home".
                 "position 50.0755 14.4378", "tap Set current position", "tap OK", "wait Location saved",
