@@ -19,7 +19,7 @@ namespace SharedProjectQuamemex.Data
             // Names the PT32 app uses for the modes above.
             OpenthermSetOffsetAroundUt=ConstUT,
             TempBased=ConstUT,
-            pt59HomogenousHeating=Normal
+            pt59HomogenousHeating=AutoSummerMode
         }
 
         public Pt59PZModeHelper(Pt59PzMode defaultValue) : base(defaultValue)

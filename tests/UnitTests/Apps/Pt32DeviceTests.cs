@@ -165,10 +165,12 @@ namespace UnitTests.Apps
         {
             string screen = Run("pt32", ConnectLocally, ReadIdentity, EnterServiceMode, new[]
             {
-                "drag 7 0.1 0.5 0.9 0.5", "type 0 Dvorak", "type 1 777123456", "tap save.png", "sleep 2000",
+                "pick 0 AUTO summer mode", "drag 7 0.1 0.5 0.9 0.5", "type 0 Dvorak", "type 1 777123456", "tap save.png", "sleep 2000",
                 "device CC59", "device D34A", "device D354", "screen",
             });
 
+            // The averaged temperatures belong to the AUTO summer mode only.
+            Assert.DoesNotContain("Average temp", screen.Substring(0, screen.IndexOf("Picker 0:  = Normal mode")));
             Assert.Contains("Average temp for switching to heating mode", screen);
             Assert.Contains("Average temperature for switching to summer mode\n21.5°", screen);
             Assert.Contains("! device CC59 = 2B\n", screen);
