@@ -117,9 +117,9 @@ namespace OpenthermDataProject
                         {
                             if (GetTuvProgramFunc != null)
                             {
-                                // Unlike the setter of IsTuvAutoSelected, a null program here
-                                // throws.
-                                TuvDesiredTemp = (int)GetTuvProgramFunc.Invoke().ProgramTemp;
+                                // As in the setter of IsTuvAutoSelected, a null program leaves
+                                // the temperature as it is (0 is dropped by the setter).
+                                TuvDesiredTemp = (int)(GetTuvProgramFunc.Invoke()?.ProgramTemp ?? 0);
                             }
                         }
                         else
