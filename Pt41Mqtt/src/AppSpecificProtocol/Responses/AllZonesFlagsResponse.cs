@@ -1,7 +1,9 @@
 using System;
 using System.Threading.Tasks;
+using Pt41Mqtt.AppSpecificProtocol.Messages.SendingData;
 using Pt41Mqtt.Data;
 using Pt41Mqtt.ExtemsionMethods;
+using SharedProjectQuamemex.DataSenders;
 using SharedProjectQuamemex.NewComProtocol.Responses.AbstractClassesInterfaces;
 using System.Linq;
 using Pt41Mqtt.Domain;
@@ -22,6 +24,12 @@ namespace Pt41Mqtt.AppSpecificProtocol.Responses
         {
             if (!VerifyPayload(payload))
                 return;
+
+            // While a send of the flags is still queued, the device value is older than the local
+            // one; storing it would overwrite the user's pending edit.
+            if (MessagesWaitingToBeSendManager.GetInstance().GetIsMessageWaitingByType(typeof(SendAllZonesFlagsMessage)))
+                return;
+
             var dataSource = Pt41SpecificData.GetInstance().Repositories.ZoneRepository.GetAll().OrderBy(x => x.Id).ToList();
             var index = 0;
             foreach (var item in dataSource)
