@@ -204,6 +204,11 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
 
         public void BackToRoot(bool wasWantredByUserPress = false)
         {
+            if (DialogsManager.IsLoadingVisible & wasWantredByUserPress)
+            {
+                return;
+            }
+
             while (_backPressViews.Count > 1)
             {
                 GoBack(wasWantredByUserPress);
@@ -225,6 +230,11 @@ namespace SharedProjectQuamemex.Helpers.NavigationHelpers
         /// </summary>
         public void BackToView(Type mainViewType, bool wasWantredByUserPress)
         {
+            if (DialogsManager.IsLoadingVisible & wasWantredByUserPress)
+            {
+                return;
+            }
+
             while (_backPressViews.Count > 1 && CurrentlyShownItem.TypeOfMainView != mainViewType)
             {
                 GoBack(wasWantredByUserPress);
