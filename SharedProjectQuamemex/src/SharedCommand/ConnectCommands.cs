@@ -106,10 +106,10 @@ namespace SharedProjectQuamemex.SharedCommand
                     return;
                 }
 
-                // The local password is set before the server call, so a failed request leaves the
-                // local value changed.
-                currentApp.AppWidthDataBaseNotGeneric.SelectedUser.Password = aw;
+                // The local password is set only after the server took it, so a failed request
+                // leaves the local value as it was.
                 await HttpClientManager.GetInstance().ChangePassword(new WebModels.Dtos.Requests.ChangePasswdRequest() { UserId = currentApp.AppWidthDataBaseNotGeneric.SelectedUser.Id, NewPassword = aw });
+                currentApp.AppWidthDataBaseNotGeneric.SelectedUser.Password = aw;
                 DialogsManager.ShowSuccess(SharedStrings.Ok);
             }
             catch (System.Exception ex)
