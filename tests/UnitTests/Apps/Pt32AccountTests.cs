@@ -73,7 +73,8 @@ namespace UnitTests.Apps
         {
             Account("anna@example.com", "password1", out _, "Living room");
             PhoneRun phone = Phone();
-            string change = phone.Run("pt32", Steps(LogIn("anna@example.com", "password1"), ToProfile,
+            // The device's connection ends first, so that its toast cannot hide the answer's.
+            string change = phone.Run("pt32", Steps(LogIn("anna@example.com", "password1"), ToProfile, "gone (busy)", "sleep 3500",
                 "tap Edit my profile", "tap Change profile password", "type 3 password2", "tap OK", "wait OK"));
             Assert.Contains("Change password", change);
             Assert.Contains("\nOK\n", Last(change));
